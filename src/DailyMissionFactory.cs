@@ -1,0 +1,98 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Draws the day's missions from the configured pool and saves their pool indices and difficulties
+/// under "Mission:[i]" keys.
+/// </summary>
+[System.Serializable]
+public class DailyMissionFactory : MonoBehaviour {
+
+	[SerializeField]
+	DailyMissionData[] missionData;
+
+	int missionCount;
+
+	/// <summary>
+	/// The pool entries themselves are tagged and returned, so the same objects are shared with the
+	/// caller.
+	/// </summary>
+	public List<DailyMissionData> CreateDailyMission(int count){
+		missionCount = count;
+
+		List<DailyMissionData> missionDate = new List<DailyMissionData>();
+		SetDificultMission (missionDate, DailyMission.DIFFICULTY.DIFFICULTY_EASY);
+		SetDificultMission (missionDate, DailyMission.DIFFICULTY.DIFFICULTY_NORMAL);
+		SetDificultMission (missionDate, DailyMission.DIFFICULTY.DIFFICULTY_DIFFICULT);
+
+		SaveMissionData (missionDate);
+		return missionDate;
+	}
+
+	/// <summary>
+	/// A missing saved ID falls back to pool entry 0. The returned entries are the shared pool
+	/// objects with their difficulty overwritten.
+	/// </summary>
+	public List<DailyMissionData> LoadDailyMission(int count){
+		missionCount = count;
+
+		SaveManager save = SaveManager.Instance;
+
+		List<DailyMissionData> missionDate = new List<DailyMissionData>();
+
+		for (int i = 0; i < missionCount; ++i) {
+			int index = save.GetInt ("Mission:[" + i + "]" + "MissonID", 0, false);
+			int difficulty = save.GetInt ("Mission:[" + i + "]" + "Difficulty", (int)DailyMission.DIFFICULTY.DIFFICLUTY_NONE, false);
+
+			DailyMissionData dat = missionData [index];
+			dat.difficulty = (DailyMission.DIFFICULTY)difficulty;
+			missionDate.Add (dat);
+		}
+
+		return missionDate;
+	}
+
+	/// <summary>
+	/// Retries until it draws an entry whose difficulty is still unset, so the same entry is never
+	/// given to two difficulties in one draw. This loops forever if every entry is already tagged,
+	/// so the pool needs more entries than the calls made on it.
+	/// </summary>
+	void SetDificultMission(List<DailyMissionData> dat, DailyMission.DIFFICULTY dif){
+		int num = 0;
+		do{
+			num = UnityEngine.Random.Range(0, missionData.Length);
+		}while(missionData[num].difficulty != DailyMission.DIFFICULTY.DIFFICLUTY_NONE);
+
+		missionData[num].difficulty = dif;
+		missionData[num].missionID = num;
+		dat.Add (missionData[num]);
+	}
+
+	/// <summary>
+	/// Each slot i gets its ID and difficulty saved, and its IsClear flag is reset to 0.
+	/// </summary>
+	void SaveMissionData(List<DailyMissionData> dat){
+		int requireNum = 0;
+		for (int i = 0; i < missionCount; ++i) {
+			switch (missionData [i].difficulty) {
+			case DailyMission.DIFFICULTY.DIFFICULTY_EASY:
+				requireNum = dat [i].requireEasy;
+					break;
+			case DailyMission.DIFFICULTY.DIFFICULTY_NORMAL:
+				requireNum = dat [i].requireNarmal;
+				break;
+			case DailyMission.DIFFICULTY.DIFFICULTY_DIFFICULT:
+				requireNum = dat [i].requireDifficult;
+				break;
+			default:
+				break;
+			}
+
+			SaveManager save = SaveManager.Instance;
+
+			save.SetInt ("Mission:" + "[" + i + "]" + "MissonID", dat [i].missionID, false);
+			save.SetInt ("Mission:" + "[" + i + "]" + "Difficulty", (int)dat [i].difficulty, false);
+			save.SetInt ("Mission:" + "[" + i + "]" + "IsClear", 0, false);
+		}
+	}
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shown after a clear. It displays the mission just finished and places its reward in the gift
+/// box.
+/// </summary>
+public class GetDailyBonusPanel : MonoBehaviour {
+	[SerializeField]
+	Image iconImage;
+	[SerializeField]
+	Image itemImage;
+	[SerializeField]
+	Text itemCountText;
+	[SerializeField]
+	Text explainText;
+
+	[SerializeField]
+	Sprite[] iconSprite;
+	[SerializeField]
+	Sprite[] itemSprite;
+
+	void OnEnable(){
+		DailyMissionManager mission = DailyMissionManager.instance;
+
+		// ProceedNextMission has already advanced the index, so the cleared mission is the one
+		// before it.
+		int num = mission.nowMissionNum - 1;
+
+		if (num < 0) {
+			return;
+		}
+
+		// isClearNow is reset on load, so the reward is granted only for clears made in this
+		// session.
+		if (mission.isClearNow [num]) {
+			DailyMissionData dat = mission.GetTodayMission (num);
+
+			SetUpImage (num, dat);
+			SetUpText (dat);
+
+			PresentData presentDat = dat.ConvertPresentData ();
+			PresentStock.instance.AddPresent (presentDat);
+		}
+	}
+
+	/// <summary>
+	/// The panel destroys itself when hidden, so each clear builds a new panel and OnEnable runs
+	/// once per instance.
+	/// </summary>
+	void OnDisable(){
+		Destroy (gameObject);
+	}
+
+	void SetUpImage(int num, DailyMissionData dat){
+		iconImage.sprite = iconSprite [num];
+		itemImage.sprite = itemSprite [(int)dat.rewardCategory];
+	}
+
+	void SetUpText(DailyMissionData dat){
+		itemCountText.text = "×" + dat.rewardNum;
+
+		string itemName = dat.GetItemName ();
+		explainText.text = "ゲットした　" + itemName + "　はプレゼントカゴに入ります。";
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the base collision unchanged.
+/// </summary>
+public class Oke : Obstacle {
+
+}
