@@ -52,4 +52,11 @@ public class AssetBundleLoadAssetRequest : AssetBundleLoadRequestBase {
 
 		return request != null && request.isDone;
 	}
+
+	/// <summary>
+	/// 読み込んだアセットを返す（読み込みが終わっていなければnull）
+	/// </summary>
+	public override T GetAsset<T>(){
+		return IsDone () && request != null ? request.asset as T : null;
+	}
 }

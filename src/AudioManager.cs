@@ -108,7 +108,7 @@ public class AudioManager : MonoBehaviour
 	/// </summary>
 	/// <param name="name">SEの名前を入力</param>
 	/// ループするかループさせないかを判別
-	public void PlaySE(string name, bool isLoop)
+	public void PlaySE(string name, bool isLoop = false)
 	{
 		AudioSource source;
 

@@ -13,7 +13,7 @@ public class ButtonScroll : MonoBehaviour {
   private double nowTime;//経過した時間
 
   [SerializeField]
-  private Easing.Easing.TYPE easetype;
+  private Easing.TYPE easetype;
 
   [SerializeField]
   private double _duration;

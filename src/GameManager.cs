@@ -66,6 +66,7 @@ public class GameManager : MonoBehaviour
 		NAGAYA_TO_MAIN = 0,
 		NAGAYA_TO_SETUP,
 		MAIN,
+		GACHA_TO_EQUIPMENT,
 	}
 
 	/// <summary>

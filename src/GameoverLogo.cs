@@ -1,5 +1,4 @@
 using UnityEngine;
-using VSavedata;
 using UnityEngine.SceneManagement;
 
 public class GameoverLogo : MonoBehaviour

@@ -19,6 +19,8 @@ public class ItemData : MonoBehaviour
 
 		//ファンタズムダッシュ中に取得出来るアイテム　アイテム同士の重複判定あり＝アイテムを持っている時は取れない
 		ITEM_DRAW_COLLIDER_UP,
+		// ここから下はスキルではないアイテム
+		ITEM_YES = ITEM_DRAW_COLLIDER_UP,
 
 		//空気読みアイテム　アイテム同士の重複判定あり＝アイテムを持っている時は取れない
 		ITEM_NONE_OVERLAP,
@@ -35,7 +37,8 @@ public class ItemData : MonoBehaviour
 		/// ITEM_GET_FISH_NUM_UP shares its value with ITEM_NONE_OVERLAP, so the two kinds cannot be
 		/// told apart by value, and ITEM_ALL counts one fewer than the names listed.
 		/// </summary>
-		ITEM_ALL
+		ITEM_ALL,
+		ITEM_MAX = ITEM_ALL
 	}
 
 	int count;

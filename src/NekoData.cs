@@ -62,6 +62,7 @@ public class NekoData : MonoBehaviour
         /// Combined entry for all cats rather than a single cat.
         /// </summary>
         ID_ALL,         // 全猫統合
+        ID_MAX = ID_ALL,
     }
     
     //猫名

@@ -94,6 +94,7 @@ public class Rijndael : MonoBehaviour
         // 復号
         cryptoStream.Read(drBytes, 0, drBytes.Length);
 
-        return System.Text.Encoding.UTF8.GetString(drBytes);
+        // PaddingMode.Zeros で埋められた末尾の0を取り除く
+        return System.Text.Encoding.UTF8.GetString(drBytes).TrimEnd('\0');
     }
 }

@@ -89,7 +89,7 @@ Instance = this;
 	/// <returns>指定したキーと関連付けられている整数値。指定したキーに、整数値と関連付けられていない場合は0。</returns>
 	/// <param name="key">整数値を取得するキー。</param>
 	/// <param name="initialize">初期化値</param>
-	public int GetInt(string key, int initialize, bool backup = false) 
+	public int GetInt(string key, int initialize = 0, bool backup = false) 
 	{
 		string decrypt;
 		// GetString で保存されている暗号化された文字列を取得し復号化し数値に変換

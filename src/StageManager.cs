@@ -21,7 +21,8 @@ public class StageManager : MonoBehaviour {
     public enum STAGE
     {
         CITY,
-        GRASS_FIELD
+        GRASS_FIELD,
+        STANDBY
     };
 
     public bool nearChageComplete;

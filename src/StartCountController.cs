@@ -1,5 +1,4 @@
 using UnityEngine;
-using VSavedata;
 
 public class StartCountController : MonoBehaviour
 {

@@ -18,5 +18,6 @@ namespace DailyMission
         MISSION_RUN_DISTANCE,
         MISSION_GET_FISH,
         MISSION_GET_SCORE,
+        MISSION_CATEGORY_NONE,
     }
 }

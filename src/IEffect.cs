@@ -1,0 +1,6 @@
+/// <summary>
+/// 演出（エフェクト）を表す印
+/// </summary>
+public interface IEffect
+{
+}
