@@ -186,6 +186,8 @@ public class GameManager : MonoBehaviour
         GameObject purchaseCurrency = new GameObject("PurchaseCurrencyManager", new Type[] { typeof(PurchasableCurrencyManager) });
         //魚通貨の初期化
         GameObject fishManager = new GameObject("FishManager", new Type[] { typeof(FishManager) });
+        //ハートの初期化
+        GameObject staminaManager = new GameObject("StaminaManager", new Type[] { typeof(StaminaManager) });
 
         //チュートリアル終了の確認
         CheckTtorialEnd();
