@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// What the game's scenes and prefabs hold in the editor, built on the engine stand-in:
 /// the host's part, not game logic.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
 	/// <summary>The asset-bundle server replacement copied beside the binaries.</summary>
 	public static string BundleServerUrl

@@ -27,6 +27,7 @@ namespace UnityEngine
 		readonly HttpListener listener = new HttpListener();
 		readonly List<ScorePost> posts = new List<ScorePost>();
 		Thread thread;
+		bool disposed;
 		long nowTop, prevTop;
 
 		/// <summary>port 0: a free one. The tops start at the given scores.</summary>
@@ -70,6 +71,8 @@ namespace UnityEngine
 
 		public void Dispose()
 		{
+			if (disposed) return;
+			disposed = true;
 			if (listener.IsListening) listener.Stop();
 			listener.Close();
 			if (thread != null) thread.Join(5000);
