@@ -21,6 +21,8 @@ public class DailyMissionFactory : MonoBehaviour {
 		missionCount = count;
 
 		List<DailyMissionData> missionDate = new List<DailyMissionData>();
+		// 前の日（ロードした分も含む）の難易度タグを外してから抽選する
+		foreach (DailyMissionData dat in missionData) dat.difficulty = DailyMission.DIFFICULTY.DIFFICLUTY_NONE;
 		SetDificultMission (missionDate, DailyMission.DIFFICULTY.DIFFICULTY_EASY);
 		SetDificultMission (missionDate, DailyMission.DIFFICULTY.DIFFICULTY_NORMAL);
 		SetDificultMission (missionDate, DailyMission.DIFFICULTY.DIFFICULTY_DIFFICULT);
@@ -54,8 +56,8 @@ public class DailyMissionFactory : MonoBehaviour {
 
 	/// <summary>
 	/// Retries until it draws an entry whose difficulty is still unset, so the same entry is never
-	/// given to two difficulties in one draw. This loops forever if every entry is already tagged,
-	/// so the pool needs more entries than the calls made on it.
+	/// given to two difficulties in one draw. CreateDailyMission clears the tags first, so the pool
+	/// needs at least as many entries as the draws of one day.
 	/// </summary>
 	void SetDificultMission(List<DailyMissionData> dat, DailyMission.DIFFICULTY dif){
 		int num = 0;

@@ -102,18 +102,9 @@ public class ItemPresenter : MonoBehaviour {
         if (IsResceivable(presentData) == false)
             return;
 
-        switch (presentData.category)
-        {
-            // どにゃつぼうを増やす
-            case PresentData.CATEGORY.PRESENT_DONYATSU:
-                {
-                    Debug.Log("どにゃつぼうを" + presentData.presentNum + "こプレゼントします");
-
-                    // プレゼントストックにストック
-                    PresentStock.instance.AddPresent(presentData);
-                    break;
-                }
-        }
+        // プレゼントストックにストック（どのカテゴリーも、受け取った日付で）
+        presentData.presentDate = System.DateTime.Now;
+        PresentStock.instance.AddPresent(presentData);
 
         // プレゼントを受け取り済みとして保存する
         SaveManager.Instance.SetInt(presentData.presentName, 1, false);

@@ -98,7 +98,7 @@ public class PresentStock : MonoBehaviour
                 if (reason == 5)
                 {
                     reason_else = PlayerPrefs.GetString("Present[" + i + "]:reasonElse", string.Empty);
-                    if (reason_else == string.Empty)
+                    if (!PlayerPrefs.HasKey("Present[" + i + "]:reasonElse"))
                     {
                         Debug.LogError("理由が保存されていません");
                         return;
@@ -195,19 +195,10 @@ public class PresentStock : MonoBehaviour
                 {
                     PlayerPrefs.SetString("Present[" + i + "]:equipmentID", data.equipDictionaryKey);
                 }
-                // A free-text reason with empty text writes no reason key, so loading falls back
-                // to default 5 and then rejects the entry.
+                SaveManager.Instance.SetInt("Present[" + i + "]:reason", (int)data.reason,false);
                 if (data.reason == PresentData.REASON.REASON_ELSE)
                 {
-                    if (data.elseReasonText != string.Empty)
-                    {
-                        SaveManager.Instance.SetInt("Present[" + i + "]:reason", (int)data.reason,false);
-                        PlayerPrefs.SetString("Present[" + i + "]:reasonElse", data.elseReasonText);
-                    }
-                }
-                else
-                {
-                    SaveManager.Instance.SetInt("Present[" + i + "]:reason", (int)data.reason,false);
+                    PlayerPrefs.SetString("Present[" + i + "]:reasonElse", data.elseReasonText);
                 }
                 SaveManager.Instance.SetInt("Present[" + i + "]:presentNum", data.presentNum,false);
                 string time = data.presentDate.ToString();
