@@ -77,7 +77,8 @@ public static partial class Scenes
 
 	/// <summary>
 	/// The main menu as far as the shop, trades and presents use it: the panel stack with its
-	/// top buttons, and the buttons that open the trade panel, the shop and the present box.
+	/// top buttons, and the buttons that open the trade panel, the shop, the heart trade and the
+	/// present box.
 	/// </summary>
 	public static PanelManager Menu()
 	{
@@ -100,6 +101,11 @@ public static partial class Scenes
 		Add<MainModeChangeButton>(left, "kind", MainModeChangeButton.MAIN_BUTTON_KIND.LEFT_TOP, "buttonSprite", Sprites("mode", 4));
 		Add<OpenPanelButton>(Child(canvas, "TradeButton"), "nextMakePanelPrefab", TradePanel(check, shop));
 		Add<OpenPanelButton>(Child(canvas, "ShopButton"), "nextMakePanelPrefab", shop);
+		GameObject heartTrade = Child(canvas, "HeartTradePanel");
+		GameObject heartPurchase = Child(canvas, "HeartPurchasePanel");
+		heartTrade.SetActive(false);
+		heartPurchase.SetActive(false);
+		Add<HeartTradeButton>(Child(canvas, "HeartButton"), "RequiredDonyatubouNum", 2, "tradePanel", heartTrade, "purchasePanel", heartPurchase);
 		GameObject box = Child(canvas, "PresentButton");
 		box.AddComponent<Animator>();
 		box.AddComponent<PresentButton>();

@@ -167,6 +167,9 @@ public class EconomyTests
 		PurchasableCurrencyManager donyatsu = PurchasableCurrencyManager.instance;
 		donyatsu.AddCurrency(12);
 		FishManager.Instance.AddFish(299);
+		HeartTradeButton heart = GameObject.Find("HeartButton").GetComponent<HeartTradeButton>();
+		heart.CheckDonyatubouTrade();
+		Assert.True(heart.tradePanel.activeSelf);
 		TradeItemPanel trades = Open("TradeButton", b => b.CallMakeTradePanel()).GetComponent<TradeItemPanel>();
 		Assert.Equal("× 500", trades.transform.Find("ScrollView/Content/fish/Text/TradeCountText").GetComponent<Text>().text);
 		Assert.Equal("× 10", trades.transform.Find("ScrollView/Content/fish/Text/RequireDonyaText").GetComponent<Text>().text);
@@ -180,6 +183,8 @@ public class EconomyTests
 		Assert.Equal(1, StaminaManager.instance.staminaCount);
 		Assert.Equal(799, FishManager.Instance.fishCount);
 		Assert.Equal(0, donyatsu.currencyCount);
+		heart.CheckDonyatubouTrade();
+		Assert.True(heart.purchasePanel.activeSelf);
 		trades.CheckDonyatsuTrade("heart");
 		Assert.Equal("BuyCurrencyPanel(Clone)", Panels.nowOpenPanel.name);
 		Close();
