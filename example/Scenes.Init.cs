@@ -17,7 +17,7 @@ public static partial class Scenes
 		for (int i = 0; i < cats.Length; i++)
 		{
 			cats[i] = StandIn.Prefab("Neko" + i);
-			AddTo<NekoData>(cats[i], "_name", NekoKeys[i], "id", (NekoData.NekoId)i, "mewSoundFile", "05_jump");
+			AddTo<NekoData>(cats[i], "_name", NekoKeys[i], "id", (NekoData.NekoId)i, "mewSoundFile", "05_jump", "nekoGalleryProfileSprite", Art(NekoKeys[i] + "Profile"));
 		}
 		Add<NekoDataManager>(new GameObject("NekoDataManager"), "NekoDataObj", cats);
 		Add<EquipmentDataManager>(new GameObject("EquipmentDataManager"), "EquipDataObj", Outfits(), "maxPossessionNum", new[] { 5, 4, 3, 2 });
@@ -27,7 +27,7 @@ public static partial class Scenes
 		AddTo<DailyMissionFactory>(missions, "missionData", Missions());
 		AddTo<DailyMissionManager>(missions, "missionCount", 3);
 		missions.SetActive(true);
-		new GameObject("EquipmentManager", typeof(EquipmentManager));
+		EquipmentManagerObject();
 		return new GameObject("InitSceneManager").AddComponent<InitSceneManager>();
 	}
 
@@ -53,7 +53,7 @@ public static partial class Scenes
 	static GameObject Outfit(string key, NekoData.NekoId id, string localKey, NEquipment.RARITY rarity)
 	{
 		GameObject outfit = StandIn.Prefab(key);
-		AddTo<EquipmentData>(outfit, "equipName", key, "id", id, "localKey", localKey, "rarity", rarity);
+		AddTo<EquipmentData>(outfit, "equipName", key, "id", id, "localKey", localKey, "rarity", rarity, "sprite", Art(key), "choiceSprite", Art(key + "Choice"), "runSprite", Art(key + "Run"));
 		return outfit;
 	}
 
