@@ -97,6 +97,7 @@ public class ItemButton : MonoBehaviour
 
 				isUse = true;
 				itemData.IsUse = true;
+				itemData.isConsume = false;
 				runReadyManager.SetItemUse((int)kind, true);
 				Debug.Log(kind + "を使用します");
 

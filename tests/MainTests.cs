@@ -89,6 +89,167 @@ public class MainTests
 	}
 
 	[Fact]
+	public void J17_PanelsOpenAsAStackATradeReplacesTheOldOneAndTheQuitDialogOpensOnce()
+	{
+		StartMain();
+		PanelManager panels = UnityEngine.Object.FindObjectOfType<PanelManager>();
+		Get<OpenPanelButton>("TradeButton").CallMakeTradePanel();
+		Assert.False(Get<Button>("MenuButton").interactable);
+		Assert.Equal("Close", Get<Image>("LeftTopButton").sprite.name);
+		Get<OpenPanelButton>("NoticeButton").CallMakeNoticePanel();
+		Get<OpenPanelButton>("TradeButton").CallMakeTradePanel();
+		StandIn.Frame();
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<MenuPanel>(), p => p.name == "TradePanel(Clone)");
+		MenuPanel top = panels.nowOpenPanel.GetComponent<MenuPanel>();
+		Assert.Equal(new[] { "TradePanel(Clone)", "InfoPanel(Clone)" }, new[] { top.name, top.prev.name });
+		Assert.Null(top.prev.prev);
+
+		Press("LeftTopButton");
+		Assert.Equal("InfoPanel(Clone)", panels.nowOpenPanel.name);
+		Get<OpenPanelButton>("NoticeButton").CallDestroyPanel();
+		StandIn.Frame();
+		Assert.False(panels.PanelOpenCheck());
+		Assert.True(Get<Button>("MenuButton").interactable);
+		Assert.Equal("LeftTopButton0", Get<Image>("LeftTopButton").sprite.name);
+
+		Input.PressKey(KeyCode.Escape);
+		StandIn.Frame();
+		Input.PressKey(KeyCode.Escape);
+		StandIn.Frame();
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<CheckQuit>());
+		UnityEngine.Object.FindObjectOfType<CheckQuit>().DestroyObj();
+		StandIn.Frame();
+		Assert.False(panels.PanelOpenCheck());
+		Assert.False(UnityEngine.Object.FindObjectOfType<MainMenu>().isOpenQuit);
+		Assert.Empty(StandIn.errors);
+	}
+
+	static T Cat<T>(NekoData.NekoId id) where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType<NekoButton>().First(b => b.nekoId == id).GetComponent<T>();
+	}
+
+	[Fact]
+	public void J18_AChosenCatIsSavedAndItsSpritesAndProfileFollow()
+	{
+		MainSceneManager main = StartMain(() => { SaveManager.Instance.SetInt("Neko[0]", 1); SaveManager.Instance.SetInt("Neko[1]", 1); });
+		Press("RightBottomSmallButton");
+		Assert.Equal("NekoChoice0", Cat<Image>(NekoData.NekoId.ID_TAMANOJOU).sprite.name);
+		Assert.False(Cat<Button>(NekoData.NekoId.ID_LU_AND_CY).interactable);
+		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<Image>().Count(i => i.name == "Imagelock"));
+		Assert.Equal("tama", Get<Text>("NekoName").text);
+
+		Cat<NekoButton>(NekoData.NekoId.ID_MIKOGAMI).PushButton();
+		Scenes.SlidesEnd();
+		Assert.Equal(Mode.EQUIPMENT_2, main.nowMode);
+		Assert.Equal(1, SaveManager.Instance.GetInt(PlayerDataManager.SELECT_NEKO_KEY, 0));
+		Assert.Equal("miko000", PlayerPrefs.GetString(PlayerDataManager.SELECT_EQUIP_KEY, ""));
+		Assert.Equal("Neko0", Cat<Image>(NekoData.NekoId.ID_TAMANOJOU).sprite.name);
+		Assert.Equal("NekoChoice1", Cat<Image>(NekoData.NekoId.ID_MIKOGAMI).sprite.name);
+		Assert.Equal("miko000Run", Get<Image>("NowEquipment").sprite.name);
+		Assert.Equal("miko", Get<Text>("NekoName").text);
+		Assert.Equal("mikoProfile", Get<Image>("NekoProfile").sprite.name);
+		Assert.Equal("miko000Choice", UnityEngine.Object.FindObjectOfType<EquipButton>().GetComponent<Image>().sprite.name);
+		Assert.Empty(StandIn.errors);
+	}
+
+	/// <summary>The second outfit's fish rate (inspector values of "tama001"): 100 % at level 1, 5 more a level.</summary>
+	static void FishRate()
+	{
+		RateUpGetSnack rate = EquipmentDataManager.Instance.GetEquipmentData("tama001").GetComponent<RateUpGetSnack>();
+		rate.rateUpDefaultGetSnack = 100f;
+		rate.rateUpGetSnack = 5f;
+	}
+
+	[Fact]
+	public void J19_AnOwnedOutfitShowsItsDetailAndIsSavedForTheCat()
+	{
+		MainSceneManager main = StartMain(() => SaveManager.Instance.SetInt("Neko[0]", 1));
+		FishRate();
+		Press("RightBottomSmallButton");
+		Cat<NekoButton>(NekoData.NekoId.ID_TAMANOJOU).PushButton();
+		Scenes.SlidesEnd();
+		EquipButton locked = UnityEngine.Object.FindObjectsOfType<EquipButton>().First(b => b.equipKey == "tama001");
+		Assert.False(locked.GetComponent<Button>().interactable);
+		Assert.NotNull(locked.transform.Find("Unknown(Clone)"));
+
+		EquipmentDataManager.Instance.AddEquipmentHasCount("tama001", 2);
+		Press("RightBottomSmallButton");
+		Cat<NekoButton>(NekoData.NekoId.ID_TAMANOJOU).PushButton();
+		Scenes.SlidesEnd();
+		EquipButton outfit = UnityEngine.Object.FindObjectsOfType<EquipButton>().First(b => b.equipKey == "tama001");
+		Assert.True(outfit.GetComponent<Button>().interactable);
+		outfit.PushButton();
+		Assert.Equal("tama001", Get<Text>("Name").text);
+		Assert.Equal("tama001Run", Get<Image>("Image").sprite.name);
+		Assert.Equal("能力： おさかな獲得アップ  105  ％\r\n能力： 滑空\r\n", Get<Text>("Param").text);
+		Assert.Equal("tama001Choice", outfit.GetComponent<Image>().sprite.name);
+		StandIn.Frame();
+		Assert.True(Get<Button>("RightBottomBigButton").interactable);
+
+		Press("RightBottomBigButton");
+		Assert.Equal(Mode.EQUIPMENT, main.nowMode);
+		Assert.Equal("tama001", PlayerDataManager.Instance.equipKey);
+		Assert.Equal("tama001", PlayerPrefs.GetString("Equip0", ""));
+		Assert.Empty(StandIn.errors);
+	}
+
+	static ItemButton Item(ItemData.ITEM_KIND kind)
+	{
+		return UnityEngine.Object.FindObjectsOfType<ItemButton>().First(b => b.kind == kind);
+	}
+
+	static AudioSource Sound(string name)
+	{
+		return AudioManager.instance.GetComponentsInChildren<AudioSource>().First(s => s.name == name);
+	}
+
+	[Fact]
+	public void J20_AnItemUsesTheStockFirstElseItsPriceInFishAndTooFewFishOpensAPanel()
+	{
+		StartMain(() => { SaveManager.Instance.SetInt(FishManager.FISH_KEY, 250); SaveManager.Instance.SetInt("Item:item0", 1); });
+		Press("RightBottomBigButton");
+		Assert.Equal(new[] { "1", "200", "300", "400", "500", "600", "700" }, Find("ItemTexts").GetComponentsInChildren<Text>().Select(t => t.text));
+		RunReadyManager ready = RunReadyManager.Instance;
+		Item(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER).PushButton();
+		Assert.Equal(0, ItemDataManager.Instance.GetItemData(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER).Count);
+		Assert.Equal(0, ready.totalItemPrice);
+		Item(ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP).PushButton();
+		Assert.Equal(200, ready.totalItemPrice);
+		Item(ItemData.ITEM_KIND.ITEM_GLIDE_ACTION_ON).PushButton();
+		Assert.Equal(200, ready.totalItemPrice);
+		Assert.Equal("FishEmptyPanel(Clone)", UnityEngine.Object.FindObjectOfType<PanelManager>().nowOpenPanel.name);
+		Assert.Equal(new[] { true, true, false }, ready.isUse.Take(3));
+		Assert.Equal(2, Sound("01_decide_1").oneShots.Count);
+
+		Item(ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP).PushButton();
+		Assert.Equal(0, ready.totalItemPrice);
+		Assert.False(ready.GetItemUse((int)ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP));
+		Assert.Single(Sound("03_cancel").oneShots);
+		Assert.Equal(250, FishManager.Instance.fishCount);
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void AnItemBoughtWithFishAfterARunOnItsStockIsCancelledForItsPrice()
+	{
+		StartMain(() => { SaveManager.Instance.SetInt(FishManager.FISH_KEY, 1000); SaveManager.Instance.SetInt("stamina", 1); SaveManager.Instance.SetInt("Item:item0", 1); });
+		Press("RightBottomBigButton");
+		Item(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER).PushButton();
+		Get<MainModeChangeButton>("RightBottomBigButton").PushButton();
+		Assert.True(Arrive("FreeRun"));
+		new GameObject("EventSystem", typeof(EventSystem));
+		GameManager.instance.LoadScene("Main", 1f);
+		Assert.True(Arrive("Main"));
+		Press("RightBottomBigButton");
+		Item(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER).PushButton();
+		Assert.Equal(100, RunReadyManager.Instance.totalItemPrice);
+		Item(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER).PushButton();
+		Assert.Equal(0, RunReadyManager.Instance.totalItemPrice);
+		Assert.Equal(0, ItemDataManager.Instance.GetItemData(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER).Count);
+	}
+
+	[Fact]
 	public void TheCapsuleToyEnteredFromTheMenuReturnsToTheOutfitsAndBackToTheMenu()
 	{
 		StartMain();
