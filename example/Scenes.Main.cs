@@ -61,6 +61,7 @@ public static partial class Scenes
 		AddTo<MainMenuManager>(canvas, "getDailyBonusPanelPrefab", Panel("GetDailyBonusPanel"));
 		AddTo<BestScoreButton>(Opener(menu, "BestScoreButton", PlayDataPanel(), typeof(Animator)));
 		AddTo<PlaySoundButton>(Opener(menu, "SettingButton", EtcPanel()), "seKind", Enum.ToObject(typeof(PlaySoundButton).GetNestedType("SE_KIND", System.Reflection.BindingFlags.NonPublic), 0));
+		Add<MoveSceneButton>(UI<Button>(menu, "ToGallery").gameObject, "moveSceenName", "Gallery", "fadeTime", 0.3f);
 		Opener(menu, "NoticeButton", Panel("InfoPanel"));
 		Opener(menu, "TradeButton", Panel("TradePanel"));
 
@@ -98,7 +99,6 @@ public static partial class Scenes
 		AddTo<ChangeButton>(big, "buttonType", ChangeButton.ChangeType.TYPE_CHANGE_EQUIP, "enabled", false);
 		Child(big, "GohukuCheckIcon").SetActive(false);
 		GameObject small = ModeButton(canvas, "RightBottomSmallButton", MainModeChangeButton.MAIN_BUTTON_KIND.RIGHT_BOTTOM_SMALL);
-		AddTo<MoveSceneButton>(small, "moveSceenName", "Gallery", "fadeTime", 0.3f);
 		Child(small, "GohukuIcon");
 		Sprite[] places = Arts("Place", 3);
 		Image place = UI<Image>(canvas, "MainPlaceImage");

@@ -25,6 +25,8 @@ public class GalleryEquipButtonMaker : ButtonMaker
     list = EquipmentDataManager.Instance.GetEquipmentDataList(PlayerDataManager.Instance.nekoId);
     Create();
     iconMaker.Initialize();
+    //ギャラリーの猫を今の装備のアニメーターで出す（もどる時に GalleryButton が消す）
+    EquipmentManager.instance.NekoEquipmentAnimatorUpdate(EquipmentManager.EQUIPSTATE.EQUIP_GALLERY);
   }
 
   void OnDisable()

@@ -250,6 +250,86 @@ public class MainTests
 	}
 
 	[Fact]
+	public void J21_ARunTakesTheOutfitAndItemsIntoTheCatChargesFishAndAHeartOrAsksForAHeart()
+	{
+		StartMain(() =>
+		{
+			SaveManager.Instance.SetInt(FishManager.FISH_KEY, 1000);
+			SaveManager.Instance.SetInt("Neko[0]001", 2);
+			PlayerPrefs.SetString("Equip0", "tama001");
+		});
+		FishRate();
+		Press("RightBottomBigButton");
+		Assert.False(Item(ItemData.ITEM_KIND.ITEM_GLIDE_ACTION_ON).GetComponent<Button>().interactable);
+		Item(ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP).PushButton();
+		Item(ItemData.ITEM_KIND.ITEM_GUTS_ONE).PushButton();
+		Get<MainModeChangeButton>("RightBottomBigButton").PushButton();
+		Assert.Equal("HeartEmptyPanel(Clone)", UnityEngine.Object.FindObjectOfType<PanelManager>().nowOpenPanel.name);
+		Assert.False(FadeManager.instance.isFading);
+
+		StaminaManager.instance.AddStamina(1);
+		Get<MainModeChangeButton>("RightBottomBigButton").PushButton();
+		NekoParameter cat = EquipmentManager.instance.NekoParam;
+		Assert.Equal(105f, cat.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_FISH_UP));
+		Assert.Equal(1f, cat.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD));
+		Assert.Equal(new[] { false, true, true, false, false, false }, Enumerable.Range(0, 6).Select(s => cat.IsValidSkill((NSkillAndParameter.SKILL_LIST)s)));
+		Assert.Equal(100, FishManager.Instance.fishCount);
+		Assert.Equal(0, StaminaManager.instance.staminaCount);
+		Assert.False(ItemDataManager.Instance.GetItemData(ItemData.ITEM_KIND.ITEM_GUTS_ONE).IsUse);
+		Assert.True(Arrive("FreeRun"));
+		Assert.Equal(GameManager.RETURN_MAIN_MODE.MAIN, GameManager.instance.returnMainMode);
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J22_TheCapsuleToyWeighsItsRaritiesAndDrawsAnOutfitFromTheAskedTable()
+	{
+		StartMain();
+		Press("RightBottomSmallButton");
+		Get<MainModeChangeButton>("RightBottomBigButton").PushButton();
+		Assert.True(Arrive("CapsuleToy"));
+		CapsuleData capsule = UnityEngine.Object.FindObjectOfType<CapsuleData>();
+		Assert.Equal(new[] { 80f, 20f }, new[] { capsule.GetProbablyValue(0), capsule.GetProbablyValue(1) });
+		Assert.Equal("tama001", capsule.GetCapsule(1));
+		string[] drawn = Enumerable.Range(0, 30).Select(i => capsule.GetCapsule(0)).Distinct().ToArray();
+		Assert.InRange(drawn.Length, 2, 5);
+		Assert.Subset(Scenes.NekoKeys.Select(k => k + "000").ToHashSet(), drawn.ToHashSet());
+	}
+
+	[Fact]
+	public void J23_TheGalleryShowsAbilitiesWithTheirMaximaAnimatesTurnsPagesAndReturnsToMain()
+	{
+		StartMain(() => { SaveManager.Instance.SetInt("Neko[0]001", 2); PlayerPrefs.SetString("Equip0", "tama001"); });
+		FishRate();
+		Get<MoveSceneButton>("ToGallery").MoveScene();
+		Assert.True(Arrive("Gallery"));
+		Assert.Equal("能力： おさかな獲得アップ  105  ％  （最大値 : 115 ％ ）\r\n能力： 滑空\r\n", Get<Text>("Skill").text);
+		Assert.Equal(new[] { "2", "/  4" }, new[] { Get<Text>("NowLevel").text, Get<Text>("MaxLevel").text });
+		GalleryButton gallery = UnityEngine.Object.FindObjectOfType<GalleryButton>();
+		Animator cat = EquipmentManager.instance.galleryAnim.GetComponentInChildren<Animator>();
+		gallery.NekoRandomAnimationButton();
+		string first = cat.playing;
+		gallery.NekoRandomAnimationButton();
+		Assert.Subset(new[] { "Run", "Tmanojou@Glide", "Tamanojou@Dead" }.ToHashSet(), new[] { first, cat.playing }.ToHashSet());
+		Assert.NotEqual(first, cat.playing);
+
+		Transform content = Find("ContentGallery").transform;
+		Get<ArrowButton>("NextArrow").PushNext();
+		StandIn.Frames(30);
+		Get<ArrowButton>("NextArrow").PushNext();
+		StandIn.Frames(30);
+		Assert.Equal(-200f, content.localPosition.x, 3);
+		Get<ArrowButton>("BackArrow").PushBack();
+		StandIn.Frames(30);
+		Assert.Equal(0f, content.localPosition.x, 3);
+
+		gallery.EndGalleryButton();
+		Assert.True(Arrive("Main"));
+		Assert.False(cat.gameObject.activeSelf);
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
 	public void TheCapsuleToyEnteredFromTheMenuReturnsToTheOutfitsAndBackToTheMenu()
 	{
 		StartMain();

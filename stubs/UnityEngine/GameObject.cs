@@ -161,11 +161,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal void DestroyNow()
+		/// <summary>OnDisable once for the whole tree (disabled: the parent sent it), then OnDestroy.</summary>
+		internal void DestroyNow(bool disabled = false)
 		{
 			if (destroyed) return;
-			if (activeInHierarchy) SendDisable();
-			foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
+			if (!disabled && activeInHierarchy) SendDisable();
+			foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow(true);
 			foreach (Component c in components.ToArray())
 			{
 				if (c is MonoBehaviour && ((MonoBehaviour)c).awoken) StandIn.Send(c, "OnDestroy");
