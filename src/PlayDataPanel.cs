@@ -32,12 +32,11 @@ public class PlayDataPanel : MonoBehaviour {
         playCountNumber.GetComponent<ScoreAmountRender>().CreateEffect(PlayerDataManager.Instance.GetplayCount());
 
         string equipKey = PlayerDataManager.Instance.hiScoreEquipKey;
-        // With no best-score equipment recorded, the image is hidden and the per-cat counts below
-        // are not filled in at all.
+        // With no best-score equipment recorded, the image is hidden; the per-cat counts below are
+        // still filled in.
         if (equipKey.Equals(string.Empty))
         {
             UseNekoImage.gameObject.SetActive(false);
-            return;
         }
         else
         {

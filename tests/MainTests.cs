@@ -329,6 +329,54 @@ public class MainTests
 		Assert.Empty(StandIn.errors);
 	}
 
+	/// <summary>Saved records: best score, fish and distance, plays per cat, a new record, and maybe the best score's outfit.</summary>
+	static void Records(bool withOutfit)
+	{
+		SaveManager.Instance.SetString(PlayerDataManager.HISCORE_KEY, "12345");
+		SaveManager.Instance.SetInt(PlayerDataManager.HIFISH_KEY, 67);
+		SaveManager.Instance.SetInt(PlayerDataManager.HIDISTANCE_KEY, 890);
+		SaveManager.Instance.SetInt("NekoUseCount[0]", 3);
+		SaveManager.Instance.SetInt("NekoUseCount[1]", 2);
+		SaveManager.Instance.SetInt(PlayerDataManager.SCORE_UPDATE_KEY, 1);
+		if (withOutfit) PlayerPrefs.SetString(PlayerDataManager.HISCORE_SELECT_EQUIP, "tama000");
+	}
+
+	/// <summary>The number a ScoreAmountRender shows: its digit images, least significant first.</summary>
+	static string Shown(string number)
+	{
+		return string.Concat(Find(number).GetComponentsInChildren<Image>().Reverse().Select(i => i.sprite.name));
+	}
+
+	static string[] PlaysPerCat()
+	{
+		return Scenes.NekoKeys.Select(k => Get<Text>(k + "PlayCount").text).ToArray();
+	}
+
+	[Fact]
+	public void J24_PlayDataShowsTheRecordsAndPlaysPerCatAndTheNewRecordMarkUntilLookedAt()
+	{
+		StartMain(() => Records(true));
+		Animator mark = Get<Animator>("BestScoreButton");
+		Assert.True(mark.GetBool("IsNewRecord"));
+		Get<BestScoreButton>("BestScoreButton").LookNewRecord();
+		Get<OpenPanelButton>("BestScoreButton").CallMakePanel();
+		StandIn.Frame();
+		Assert.False(mark.GetBool("IsNewRecord"));
+		Assert.Equal(new[] { "12345", "67", "890", "5" }, new[] { "BestScore", "BestFish", "BestDistance", "PlayCount" }.Select(Shown));
+		Assert.Equal(new[] { "3", "2", "0", "0", "0" }, PlaysPerCat());
+		Assert.Equal("tama000Run", Get<Image>("UseNeko").sprite.name);
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void PlaysPerCatShowWhenNoBestScoreOutfitIsRecorded()
+	{
+		StartMain(() => Records(false));
+		Get<OpenPanelButton>("BestScoreButton").CallMakePanel();
+		Assert.Null(Find("UseNeko"));
+		Assert.Equal(new[] { "3", "2", "0", "0", "0" }, PlaysPerCat());
+	}
+
 	[Fact]
 	public void TheCapsuleToyEnteredFromTheMenuReturnsToTheOutfitsAndBackToTheMenu()
 	{
