@@ -82,7 +82,7 @@ public class AdfurikunManager : MonoBehaviour {
 	void Awake () {
 
 		// A later copy, for example from reloading a scene, destroys itself. Only the first
-		// instance and the EventSystem it found are kept.
+		// instance is kept; the EventSystem is looked up again when an ad opens.
 		if( _instance != null ){
 			Destroy(this.gameObject);
 			return;
@@ -188,6 +188,7 @@ public class AdfurikunManager : MonoBehaviour {
 	public void ShowIntersAd( int index ){
 		// Input stays off until AdfurikunIntersAdClose or AdfurikunIntersAdCustomClose turns the
 		// EventSystem back on.
+		system = FindObjectOfType<EventSystem>();
 		system.enabled = false;
 		adfurikun.showIntersAd( this.gameObject, 0 );
 	}
@@ -196,6 +197,7 @@ public class AdfurikunManager : MonoBehaviour {
 	/// ウォール広告を表示する
 	/// </summary>
 	public void ShowWallAd(){
+		system = FindObjectOfType<EventSystem>();
 		system.enabled = false;
 		Debug.Log ("ウォール広告を開きました");
 		adfurikun.showWallAd( this.gameObject );

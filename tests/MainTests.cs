@@ -378,6 +378,123 @@ public class MainTests
 	}
 
 	[Fact]
+	public void J25_TheDaysFirstMenuShowsTheNoticeAFriendCatTheMissionBonusAndTheMoviesLeftOnce()
+	{
+		StartMain(() => PlayerPrefs.SetString("LOGINDAY", DateTime.Today.AddDays(-1).ToString()), "LoginBonus");
+		// the login bonus draws today's missions, a run's result clears the first; then the menu
+		new GameObject("EventSystem", typeof(EventSystem));
+		DailyMissionManager.instance.InitDailyMission();
+		DailyMissionManager.instance.ReflectPlayResult(10, 10, 10);
+		GameManager.instance.LoadScene("Main", 0.6f);
+		Assert.True(Arrive("Main"));
+		GameObject top = UnityEngine.Object.FindObjectOfType<PanelManager>().nowOpenPanel;
+		Assert.Equal(new[] { "GetDailyBonusPanel(Clone)", "NoticePanel(Clone)" }, new[] { top.name, top.GetComponent<MenuPanel>().prev.name });
+		Assert.False(PlayerDataManager.Instance.isTodayLoginFirst);
+		Assert.False(DailyMissionManager.instance.isClearNow[0]);
+		Assert.NotNull(Find("FriendNeko"));
+		Assert.Contains(Get<Image>("NekoImage").sprite.name, new[] { "mikoProfile", "lucyProfile", "toraProfile", "monaProfile" });
+		Assert.Equal("1500", Shown("RankingTop"));
+		Get<OpenPanelButton>("MovieButton").CallMakePanel();
+		Assert.Equal("3", Get<Text>("NowCount").text);
+
+		Get<MoveSceneButton>("ToGallery").MoveScene();
+		Assert.True(Arrive("Gallery"));
+		UnityEngine.Object.FindObjectOfType<GalleryButton>().EndGalleryButton();
+		Assert.True(Arrive("Main"));
+		Assert.False(UnityEngine.Object.FindObjectOfType<PanelManager>().PanelOpenCheck());
+		Assert.Null(Find("FriendNeko"));
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J26_TheSettingsShowTheUserIdOpenTheLinksSwitchTheSoundAndClearTheCache()
+	{
+		StartMain(() => SaveManager.Instance.SetString("UserIDKey", "1234567890"));
+		Get<OpenPanelButton>("SettingButton").CallMakePanel();
+		StandIn.Frame();
+		Assert.Equal(new[] { "1234567890", "1234567890" }, new[] { Get<Text>("IDText").text, Get<Text>("UserID").text });
+		EtcPanel etc = UnityEngine.Object.FindObjectOfType<EtcPanel>();
+		etc.OpenHomePage();
+		etc.OpenQuestionPage();
+		etc.OpenTwetterPage();
+		Assert.Equal(new[] { "https://tamarun.example/", "https://tamarun.example/question", "https://twitter.example/tamarun" }, Application.OpenedURLs);
+
+		etc.AudioControl();
+		Assert.Equal(new[] { 0f, 0f }, new[] { Sound("bgm_main").volume, Sound("01_decide_1").volume });
+		Assert.Equal("OFF", PlayerPrefs.GetString("AudioControlFlag", ""));
+		Assert.Equal("Volume0", Get<Image>("VolumeButton").sprite.name);
+		etc.AudioControl();
+		Assert.Equal(new[] { 1f, 1f }, new[] { Sound("bgm_main").volume, Sound("01_decide_1").volume });
+		Assert.Equal("ON", PlayerPrefs.GetString("AudioControlFlag", ""));
+
+		etc.ClearCache();
+		Assert.True(Arrive("Coution"));
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J37_AFinishedMovieAdPutsADonyatsuInThePresentBoxUntilTheDailyCap()
+	{
+		StartMain();
+		Get<OpenPanelButton>("MovieButton").CallMakePanel();
+		MovieButton movie = UnityEngine.Object.FindObjectOfType<MovieButton>();
+		for (int i = 0; i < 4; i++) movie.PushSeeAdvertiseMovieButton();
+		Assert.Equal(new[] { "rewardedVideo", "rewardedVideo", "rewardedVideo" }, UnityEngine.Advertisements.Advertisement.shownPlacements);
+		Assert.Equal(3, AdvertisementMovieManager.instance.countPlayMovie);
+		Assert.Equal(3, SaveManager.Instance.GetInt("CountPlayMovie", 0));
+		Assert.Equal(3, PresentStock.instance.GetPresentList().Count(p => p.category == PresentData.CATEGORY.PRESENT_DONYATSU && p.presentNum == 1));
+		Assert.Equal(3, SaveManager.Instance.GetInt("hasPresentNum", 0));
+		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<MenuPanel>().Count(p => p.name == "GetDonyatsuPanel(Clone)"));
+		Assert.False(AdvertisementMovieManager.instance.OKToPlayMovie());
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J38_TheBannerShowsOnlyUnderTheSettingsAndWallAndInterstitialAdsHoldInputUntilClosed()
+	{
+		StartMain();
+		AdfurikunUtility ads = UnityEngine.Object.FindObjectOfType<AdfurikunUtility>();
+		Assert.Equal("adfurikun-app", ads.banners.Single().appId);
+		Get<OpenPanelButton>("SettingButton").CallMakePanel();
+		Assert.True(ads.banners[0].shown);
+		Get<OpenPanelButton>("NoticeButton").CallMakeNoticePanel();
+		Assert.False(ads.banners[0].shown);
+		Get<OpenPanelButton>("NoticeButton").CallDestroyPanel();
+		Assert.True(ads.banners[0].shown);
+		Get<OpenPanelButton>("NoticeButton").CallDestroyPanel();
+		Assert.False(ads.banners[0].shown);
+
+		EventSystem input = UnityEngine.Object.FindObjectOfType<EventSystem>();
+		Get<MainModeChangeButton>("LeftTopButton").PushButton();
+		Assert.False(input.enabled);
+		StandIn.Frame();
+		Assert.True(input.enabled);
+		AdfurikunManager.instance.canShowInters = true;
+		AdfurikunManager.instance.CheckOpenInters();
+		Assert.False(input.enabled);
+		StandIn.Frame();
+		Assert.True(input.enabled);
+		AdfurikunManager.instance.CheckOpenInters();
+		Assert.Equal(new[] { "showWall", "close AdfurikunWallAdClose", "showInters 0", "close AdfurikunIntersAdClose" }, ads.log.Where(l => !l.Contains("Banner")));
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void AWallAdAfterMainLoadsAgainHoldsTheNewScenesInput()
+	{
+		StartMain();
+		Get<MoveSceneButton>("ToGallery").MoveScene();
+		Assert.True(Arrive("Gallery"));
+		UnityEngine.Object.FindObjectOfType<GalleryButton>().EndGalleryButton();
+		Assert.True(Arrive("Main"));
+		EventSystem input = UnityEngine.Object.FindObjectOfType<EventSystem>();
+		Get<MainModeChangeButton>("LeftTopButton").PushButton();
+		Assert.False(input.enabled);
+		StandIn.Frame();
+		Assert.True(input.enabled);
+	}
+
+	[Fact]
 	public void TheCapsuleToyEnteredFromTheMenuReturnsToTheOutfitsAndBackToTheMenu()
 	{
 		StartMain();
