@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using Mode = MainSceneManager.MAIN_SCENE_MODE;
+using Object = UnityEngine.Object;
 
 public class MainTests
 {
@@ -23,12 +24,12 @@ public class MainTests
 		if (saved != null) saved();
 		PlayerPrefs.Save();
 		Scenes.Launch(data);
-		UnityEngine.Object.Instantiate(Scenes.AudioManagerPrefab());
-		UnityEngine.Object.Instantiate(Scenes.SoundChangeManagerPrefab());
+		Object.Instantiate(Scenes.AudioManagerPrefab());
+		Object.Instantiate(Scenes.SoundChangeManagerPrefab());
 		Scenes.BuildMainScenesOnLoad();
 		Scenes.Init();
 		Assert.True(Arrive(first));
-		return UnityEngine.Object.FindObjectOfType<MainSceneManager>();
+		return Object.FindObjectOfType<MainSceneManager>();
 	}
 
 	static bool Arrive(string scene)
@@ -51,7 +52,7 @@ public class MainTests
 	public void J16_ScreenModesSwitchWithTheirButtonsAndTheCapsuleToyReturnsToTheOutfits()
 	{
 		MainSceneManager main = StartMain();
-		EventSystem input = UnityEngine.Object.FindObjectOfType<EventSystem>();
+		EventSystem input = Object.FindObjectOfType<EventSystem>();
 		Get<MainModeChangeButton>("RightBottomBigButton").PushButton();
 		Assert.Equal(Mode.SET_UP, main.nowMode);
 		Assert.False(input.enabled);
@@ -78,11 +79,11 @@ public class MainTests
 		Assert.True(Arrive("CapsuleToy"));
 		Get<MoveSceneButton>("BackButton").MoveScene();
 		Assert.True(Arrive("Main"));
-		main = UnityEngine.Object.FindObjectOfType<MainSceneManager>();
+		main = Object.FindObjectOfType<MainSceneManager>();
 		Assert.Equal(Mode.EQUIPMENT, main.nowMode);
 		Assert.NotNull(Find("EquipmentUI"));
 		Assert.Null(Find("MainMenuUI"));
-		Assert.True(UnityEngine.Object.FindObjectOfType<EventSystem>().enabled);
+		Assert.True(Object.FindObjectOfType<EventSystem>().enabled);
 		Press("LeftTopButton");
 		Assert.Equal(Mode.SET_UP, main.nowMode);
 		Assert.Empty(StandIn.errors);
@@ -92,14 +93,14 @@ public class MainTests
 	public void J17_PanelsOpenAsAStackATradeReplacesTheOldOneAndTheQuitDialogOpensOnce()
 	{
 		StartMain();
-		PanelManager panels = UnityEngine.Object.FindObjectOfType<PanelManager>();
+		PanelManager panels = Object.FindObjectOfType<PanelManager>();
 		Get<OpenPanelButton>("TradeButton").CallMakeTradePanel();
 		Assert.False(Get<Button>("MenuButton").interactable);
 		Assert.Equal("Close", Get<Image>("LeftTopButton").sprite.name);
 		Get<OpenPanelButton>("NoticeButton").CallMakeNoticePanel();
 		Get<OpenPanelButton>("TradeButton").CallMakeTradePanel();
 		StandIn.Frame();
-		Assert.Single(UnityEngine.Object.FindObjectsOfType<MenuPanel>(), p => p.name == "TradePanel(Clone)");
+		Assert.Single(Object.FindObjectsOfType<MenuPanel>(), p => p.name == "TradePanel(Clone)");
 		MenuPanel top = panels.nowOpenPanel.GetComponent<MenuPanel>();
 		Assert.Equal(new[] { "TradePanel(Clone)", "InfoPanel(Clone)" }, new[] { top.name, top.prev.name });
 		Assert.Null(top.prev.prev);
@@ -116,17 +117,17 @@ public class MainTests
 		StandIn.Frame();
 		Input.PressKey(KeyCode.Escape);
 		StandIn.Frame();
-		Assert.Single(UnityEngine.Object.FindObjectsOfType<CheckQuit>());
-		UnityEngine.Object.FindObjectOfType<CheckQuit>().DestroyObj();
+		Assert.Single(Object.FindObjectsOfType<CheckQuit>());
+		Object.FindObjectOfType<CheckQuit>().DestroyObj();
 		StandIn.Frame();
 		Assert.False(panels.PanelOpenCheck());
-		Assert.False(UnityEngine.Object.FindObjectOfType<MainMenu>().isOpenQuit);
+		Assert.False(Object.FindObjectOfType<MainMenu>().isOpenQuit);
 		Assert.Empty(StandIn.errors);
 	}
 
 	static T Cat<T>(NekoData.NekoId id) where T : Component
 	{
-		return UnityEngine.Object.FindObjectsOfType<NekoButton>().First(b => b.nekoId == id).GetComponent<T>();
+		return Object.FindObjectsOfType<NekoButton>().First(b => b.nekoId == id).GetComponent<T>();
 	}
 
 	[Fact]
@@ -136,7 +137,7 @@ public class MainTests
 		Press("RightBottomSmallButton");
 		Assert.Equal("NekoChoice0", Cat<Image>(NekoData.NekoId.ID_TAMANOJOU).sprite.name);
 		Assert.False(Cat<Button>(NekoData.NekoId.ID_LU_AND_CY).interactable);
-		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<Image>().Count(i => i.name == "Imagelock"));
+		Assert.Equal(3, Object.FindObjectsOfType<Image>().Count(i => i.name == "Imagelock"));
 		Assert.Equal("tama", Get<Text>("NekoName").text);
 
 		Cat<NekoButton>(NekoData.NekoId.ID_MIKOGAMI).PushButton();
@@ -149,7 +150,7 @@ public class MainTests
 		Assert.Equal("miko000Run", Get<Image>("NowEquipment").sprite.name);
 		Assert.Equal("miko", Get<Text>("NekoName").text);
 		Assert.Equal("mikoProfile", Get<Image>("NekoProfile").sprite.name);
-		Assert.Equal("miko000Choice", UnityEngine.Object.FindObjectOfType<EquipButton>().GetComponent<Image>().sprite.name);
+		Assert.Equal("miko000Choice", Object.FindObjectOfType<EquipButton>().GetComponent<Image>().sprite.name);
 		Assert.Empty(StandIn.errors);
 	}
 
@@ -169,7 +170,7 @@ public class MainTests
 		Press("RightBottomSmallButton");
 		Cat<NekoButton>(NekoData.NekoId.ID_TAMANOJOU).PushButton();
 		Scenes.SlidesEnd();
-		EquipButton locked = UnityEngine.Object.FindObjectsOfType<EquipButton>().First(b => b.equipKey == "tama001");
+		EquipButton locked = Object.FindObjectsOfType<EquipButton>().First(b => b.equipKey == "tama001");
 		Assert.False(locked.GetComponent<Button>().interactable);
 		Assert.NotNull(locked.transform.Find("Unknown(Clone)"));
 
@@ -177,7 +178,7 @@ public class MainTests
 		Press("RightBottomSmallButton");
 		Cat<NekoButton>(NekoData.NekoId.ID_TAMANOJOU).PushButton();
 		Scenes.SlidesEnd();
-		EquipButton outfit = UnityEngine.Object.FindObjectsOfType<EquipButton>().First(b => b.equipKey == "tama001");
+		EquipButton outfit = Object.FindObjectsOfType<EquipButton>().First(b => b.equipKey == "tama001");
 		Assert.True(outfit.GetComponent<Button>().interactable);
 		outfit.PushButton();
 		Assert.Equal("tama001", Get<Text>("Name").text);
@@ -196,7 +197,7 @@ public class MainTests
 
 	static ItemButton Item(ItemData.ITEM_KIND kind)
 	{
-		return UnityEngine.Object.FindObjectsOfType<ItemButton>().First(b => b.kind == kind);
+		return Object.FindObjectsOfType<ItemButton>().First(b => b.kind == kind);
 	}
 
 	static AudioSource Sound(string name)
@@ -218,7 +219,7 @@ public class MainTests
 		Assert.Equal(200, ready.totalItemPrice);
 		Item(ItemData.ITEM_KIND.ITEM_GLIDE_ACTION_ON).PushButton();
 		Assert.Equal(200, ready.totalItemPrice);
-		Assert.Equal("FishEmptyPanel(Clone)", UnityEngine.Object.FindObjectOfType<PanelManager>().nowOpenPanel.name);
+		Assert.Equal("FishEmptyPanel(Clone)", Object.FindObjectOfType<PanelManager>().nowOpenPanel.name);
 		Assert.Equal(new[] { true, true, false }, ready.isUse.Take(3));
 		Assert.Equal(2, Sound("01_decide_1").oneShots.Count);
 
@@ -264,7 +265,7 @@ public class MainTests
 		Item(ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP).PushButton();
 		Item(ItemData.ITEM_KIND.ITEM_GUTS_ONE).PushButton();
 		Get<MainModeChangeButton>("RightBottomBigButton").PushButton();
-		Assert.Equal("HeartEmptyPanel(Clone)", UnityEngine.Object.FindObjectOfType<PanelManager>().nowOpenPanel.name);
+		Assert.Equal("HeartEmptyPanel(Clone)", Object.FindObjectOfType<PanelManager>().nowOpenPanel.name);
 		Assert.False(FadeManager.instance.isFading);
 
 		StaminaManager.instance.AddStamina(1);
@@ -288,7 +289,7 @@ public class MainTests
 		Press("RightBottomSmallButton");
 		Get<MainModeChangeButton>("RightBottomBigButton").PushButton();
 		Assert.True(Arrive("CapsuleToy"));
-		CapsuleData capsule = UnityEngine.Object.FindObjectOfType<CapsuleData>();
+		CapsuleData capsule = Object.FindObjectOfType<CapsuleData>();
 		Assert.Equal(new[] { 80f, 20f }, new[] { capsule.GetProbablyValue(0), capsule.GetProbablyValue(1) });
 		Assert.Equal("tama001", capsule.GetCapsule(1));
 		string[] drawn = Enumerable.Range(0, 30).Select(i => capsule.GetCapsule(0)).Distinct().ToArray();
@@ -305,7 +306,7 @@ public class MainTests
 		Assert.True(Arrive("Gallery"));
 		Assert.Equal("能力： おさかな獲得アップ  105  ％  （最大値 : 115 ％ ）\r\n能力： 滑空\r\n", Get<Text>("Skill").text);
 		Assert.Equal(new[] { "2", "/  4" }, new[] { Get<Text>("NowLevel").text, Get<Text>("MaxLevel").text });
-		GalleryButton gallery = UnityEngine.Object.FindObjectOfType<GalleryButton>();
+		GalleryButton gallery = Object.FindObjectOfType<GalleryButton>();
 		Animator cat = EquipmentManager.instance.galleryAnim.GetComponentInChildren<Animator>();
 		gallery.NekoRandomAnimationButton();
 		string first = cat.playing;
@@ -387,7 +388,7 @@ public class MainTests
 		DailyMissionManager.instance.ReflectPlayResult(10, 10, 10);
 		GameManager.instance.LoadScene("Main", 0.6f);
 		Assert.True(Arrive("Main"));
-		GameObject top = UnityEngine.Object.FindObjectOfType<PanelManager>().nowOpenPanel;
+		GameObject top = Object.FindObjectOfType<PanelManager>().nowOpenPanel;
 		Assert.Equal(new[] { "GetDailyBonusPanel(Clone)", "NoticePanel(Clone)" }, new[] { top.name, top.GetComponent<MenuPanel>().prev.name });
 		Assert.False(PlayerDataManager.Instance.isTodayLoginFirst);
 		Assert.False(DailyMissionManager.instance.isClearNow[0]);
@@ -399,9 +400,9 @@ public class MainTests
 
 		Get<MoveSceneButton>("ToGallery").MoveScene();
 		Assert.True(Arrive("Gallery"));
-		UnityEngine.Object.FindObjectOfType<GalleryButton>().EndGalleryButton();
+		Object.FindObjectOfType<GalleryButton>().EndGalleryButton();
 		Assert.True(Arrive("Main"));
-		Assert.False(UnityEngine.Object.FindObjectOfType<PanelManager>().PanelOpenCheck());
+		Assert.False(Object.FindObjectOfType<PanelManager>().PanelOpenCheck());
 		Assert.Null(Find("FriendNeko"));
 		Assert.Empty(StandIn.errors);
 	}
@@ -413,7 +414,7 @@ public class MainTests
 		Get<OpenPanelButton>("SettingButton").CallMakePanel();
 		StandIn.Frame();
 		Assert.Equal(new[] { "1234567890", "1234567890" }, new[] { Get<Text>("IDText").text, Get<Text>("UserID").text });
-		EtcPanel etc = UnityEngine.Object.FindObjectOfType<EtcPanel>();
+		EtcPanel etc = Object.FindObjectOfType<EtcPanel>();
 		etc.OpenHomePage();
 		etc.OpenQuestionPage();
 		etc.OpenTwetterPage();
@@ -437,14 +438,14 @@ public class MainTests
 	{
 		StartMain();
 		Get<OpenPanelButton>("MovieButton").CallMakePanel();
-		MovieButton movie = UnityEngine.Object.FindObjectOfType<MovieButton>();
+		MovieButton movie = Object.FindObjectOfType<MovieButton>();
 		for (int i = 0; i < 4; i++) movie.PushSeeAdvertiseMovieButton();
 		Assert.Equal(new[] { "rewardedVideo", "rewardedVideo", "rewardedVideo" }, UnityEngine.Advertisements.Advertisement.shownPlacements);
 		Assert.Equal(3, AdvertisementMovieManager.instance.countPlayMovie);
 		Assert.Equal(3, SaveManager.Instance.GetInt("CountPlayMovie", 0));
 		Assert.Equal(3, PresentStock.instance.GetPresentList().Count(p => p.category == PresentData.CATEGORY.PRESENT_DONYATSU && p.presentNum == 1));
 		Assert.Equal(3, SaveManager.Instance.GetInt("hasPresentNum", 0));
-		Assert.Equal(3, UnityEngine.Object.FindObjectsOfType<MenuPanel>().Count(p => p.name == "GetDonyatsuPanel(Clone)"));
+		Assert.Equal(3, Object.FindObjectsOfType<MenuPanel>().Count(p => p.name == "GetDonyatsuPanel(Clone)"));
 		Assert.False(AdvertisementMovieManager.instance.OKToPlayMovie());
 		Assert.Empty(StandIn.errors);
 	}
@@ -453,7 +454,7 @@ public class MainTests
 	public void J38_TheBannerShowsOnlyUnderTheSettingsAndWallAndInterstitialAdsHoldInputUntilClosed()
 	{
 		StartMain();
-		AdfurikunUtility ads = UnityEngine.Object.FindObjectOfType<AdfurikunUtility>();
+		AdfurikunUtility ads = Object.FindObjectOfType<AdfurikunUtility>();
 		Assert.Equal("adfurikun-app", ads.banners.Single().appId);
 		Get<OpenPanelButton>("SettingButton").CallMakePanel();
 		Assert.True(ads.banners[0].shown);
@@ -464,7 +465,7 @@ public class MainTests
 		Get<OpenPanelButton>("NoticeButton").CallDestroyPanel();
 		Assert.False(ads.banners[0].shown);
 
-		EventSystem input = UnityEngine.Object.FindObjectOfType<EventSystem>();
+		EventSystem input = Object.FindObjectOfType<EventSystem>();
 		Get<MainModeChangeButton>("LeftTopButton").PushButton();
 		Assert.False(input.enabled);
 		StandIn.Frame();
@@ -485,13 +486,42 @@ public class MainTests
 		StartMain();
 		Get<MoveSceneButton>("ToGallery").MoveScene();
 		Assert.True(Arrive("Gallery"));
-		UnityEngine.Object.FindObjectOfType<GalleryButton>().EndGalleryButton();
+		Object.FindObjectOfType<GalleryButton>().EndGalleryButton();
 		Assert.True(Arrive("Main"));
-		EventSystem input = UnityEngine.Object.FindObjectOfType<EventSystem>();
+		EventSystem input = Object.FindObjectOfType<EventSystem>();
 		Get<MainModeChangeButton>("LeftTopButton").PushButton();
 		Assert.False(input.enabled);
 		StandIn.Frame();
 		Assert.True(input.enabled);
+	}
+
+	[Fact]
+	public void J41_EachSceneHasItsMusicEffectsPlayByNameAndSoundOffIsKeptOverARestart()
+	{
+		StartMain(() => SaveManager.Instance.SetInt("stamina", 1));
+		Assert.True(Sound("bgm_main").isPlaying && Sound("bgm_main").loop);
+		Get<PlaySoundButton>("SettingButton").PlaySe();
+		Assert.Single(Sound("01_decide_1").oneShots);
+		Get<OpenPanelButton>("SettingButton").CallMakePanel();
+		StandIn.Frame();
+		Object.FindObjectOfType<EtcPanel>().AudioControl();
+		StandIn.Frame();
+
+		Press("RightBottomBigButton");
+		Get<MainModeChangeButton>("RightBottomBigButton").PushButton();
+		Assert.True(Sound("bgm_run_start").isPlaying);
+		Assert.False(Sound("bgm_run_start").loop || Sound("bgm_main").isPlaying);
+		Assert.True(Arrive("FreeRun"));
+		new GameObject("EventSystem", typeof(EventSystem));
+		GameManager.instance.LoadScene("Result", 1f);
+		Assert.True(Arrive("Result"));
+		Assert.True(Sound("bgm_result").isPlaying);
+		Assert.False(Sound("bgm_run_start").isPlaying);
+
+		Scenes.Launch(data);
+		Object.Instantiate(Scenes.AudioManagerPrefab());
+		Assert.Equal(new[] { 0f, 0f }, new[] { Sound("bgm_main").volume, Sound("05_jump").volume });
+		Assert.Empty(StandIn.errors);
 	}
 
 	[Fact]
@@ -504,7 +534,7 @@ public class MainTests
 		Assert.True(Arrive("CapsuleToy"));
 		Get<MoveSceneButton>("BackButton").MoveScene();
 		Assert.True(Arrive("Main"));
-		MainSceneManager main = UnityEngine.Object.FindObjectOfType<MainSceneManager>();
+		MainSceneManager main = Object.FindObjectOfType<MainSceneManager>();
 		Assert.Equal(Mode.EQUIPMENT, main.nowMode);
 		Assert.NotNull(Find("EquipmentUI"));
 		Press("LeftTopButton");
