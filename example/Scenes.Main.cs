@@ -227,33 +227,20 @@ public static partial class Scenes
 		return go;
 	}
 
-	static GameObject Panel(string name, params Type[] more)
-	{
-		return StandIn.Prefab(name, new[] { typeof(MenuPanel) }.Concat(more).ToArray());
-	}
-
-	/// <summary>A child of a prefab.</summary>
-	static GameObject Part(GameObject prefab, string name, params Type[] types)
-	{
-		GameObject go = StandIn.Prefab(name, types);
-		go.transform.SetParent(prefab.transform, false);
-		return go;
-	}
-
 	static GameObject LabelPrefab(string name)
 	{
 		GameObject label = StandIn.Prefab(name);
-		Part(label, "Text", typeof(Text));
+		PrefabChild(label, "Text", typeof(Text));
 		return label;
 	}
 
 	static GameObject PlayDataPanel()
 	{
 		GameObject panel = Panel("PlayDataPanel");
-		AddTo<PlayDataPanel>(panel, "bestScoreNumber", Number(Part(panel, "BestScore")), "bestFishNumber", Number(Part(panel, "BestFish")),
-			"bestDistanceNumber", Number(Part(panel, "BestDistance")), "playCountNumber", Number(Part(panel, "PlayCount")),
-			"nekoPlayCount", NekoKeys.Select(k => Part(panel, k + "PlayCount", typeof(Text)).GetComponent<Text>()).ToArray(),
-			"UseNekoImage", Part(panel, "UseNeko", typeof(Image)).GetComponent<Image>());
+		AddTo<PlayDataPanel>(panel, "bestScoreNumber", Number(PrefabChild(panel, "BestScore")), "bestFishNumber", Number(PrefabChild(panel, "BestFish")),
+			"bestDistanceNumber", Number(PrefabChild(panel, "BestDistance")), "playCountNumber", Number(PrefabChild(panel, "PlayCount")),
+			"nekoPlayCount", NekoKeys.Select(k => PrefabChild(panel, k + "PlayCount", typeof(Text)).GetComponent<Text>()).ToArray(),
+			"UseNekoImage", PrefabChild(panel, "UseNeko", typeof(Image)).GetComponent<Image>());
 		return panel;
 	}
 
@@ -261,10 +248,10 @@ public static partial class Scenes
 	static GameObject EtcPanel()
 	{
 		GameObject panel = Panel("EtcPanel");
-		Part(panel, "UserID", typeof(Text), typeof(UserIDText));
-		AddTo<EtcPanel>(panel, "IDText", Part(panel, "IDText", typeof(Text)).GetComponent<Text>(), "homePageURL", "https://tamarun.example/",
+		PrefabChild(panel, "UserID", typeof(Text), typeof(UserIDText));
+		AddTo<EtcPanel>(panel, "IDText", PrefabChild(panel, "IDText", typeof(Text)).GetComponent<Text>(), "homePageURL", "https://tamarun.example/",
 			"questionURL", "https://tamarun.example/question", "twetterURL", "https://twitter.example/tamarun", "volumuSwitchSprite", Arts("Volume", 2),
-			"volumuButton", Part(panel, "VolumeButton", typeof(Image), typeof(Button)).GetComponent<Button>());
+			"volumuButton", PrefabChild(panel, "VolumeButton", typeof(Image), typeof(Button)).GetComponent<Button>());
 		return panel;
 	}
 
@@ -272,11 +259,11 @@ public static partial class Scenes
 	static GameObject MoviePanel()
 	{
 		GameObject panel = Panel("MoviePanel");
-		GameObject button = Part(panel, "MovieButton", typeof(Image), typeof(Button));
-		PresentData reward = AddTo<PresentData>(Part(button, "Reward"), "_category", PresentData.CATEGORY.PRESENT_DONYATSU, "_presentNum", 1,
+		GameObject button = PrefabChild(panel, "MovieButton", typeof(Image), typeof(Button));
+		PresentData reward = AddTo<PresentData>(PrefabChild(button, "Reward"), "_category", PresentData.CATEGORY.PRESENT_DONYATSU, "_presentNum", 1,
 			"_reason", PresentData.REASON.REASON_MOVIE_PLAY);
 		AddTo<MovieButton>(button, "rewardData", reward);
-		AddTo<MoviePanel>(panel, "NowCountText", Part(panel, "NowCount", typeof(Text)).GetComponent<Text>(), "MovieButton", button.GetComponent<Button>());
+		AddTo<MoviePanel>(panel, "NowCountText", PrefabChild(panel, "NowCount", typeof(Text)).GetComponent<Text>(), "MovieButton", button.GetComponent<Button>());
 		return panel;
 	}
 }

@@ -66,7 +66,8 @@ public class GameManager : MonoBehaviour
 		NAGAYA_TO_MAIN = 0,
 		NAGAYA_TO_SETUP,
 		MAIN,
-		GACHA_TO_EQUIPMENT,
+		// カプセルトイから装備画面へ戻る（長屋からの戻りと同じ）
+		GACHA_TO_EQUIPMENT = NAGAYA_TO_MAIN,
 	}
 
 	/// <summary>

@@ -93,7 +93,7 @@ public class MainSceneManager : MonoBehaviour
 
         // Both return paths call ModeChangeButton first so nowMode and beforeMode are set before
         // the screen is forced into place.
-        if (GameManager.instance.returnMainMode == GameManager.RETURN_MAIN_MODE.NAGAYA_TO_MAIN)
+        if (GameManager.instance.returnMainMode == GameManager.RETURN_MAIN_MODE.GACHA_TO_EQUIPMENT)
         {
             ModeChangeButton(MAIN_SCENE_MODE.EQUIPMENT);
             ReturnMainSetUP();
