@@ -22,25 +22,10 @@ public class DetailPanel : MonoBehaviour {
     {
         if (data == null) return;
 
-        Component[] paramComArray = EquipmentDataManager.Instance.GetEquipmentParamater(equipKey);
-        Component[] skillComArray = EquipmentDataManager.Instance.GetEquipmentSkill(equipKey);
-
         EquipNameText.text = data.EquipName;
         EquipImage.sprite = data.RunSprite;
 
-        EquipParamText.text = string.Empty;
-
-        // キーを渡して、この装備のレベルでの値を表示する
-        foreach (InterfaceParameter paramCom in paramComArray)
-        {
-            EquipParamText.text += "能力： " + paramCom.GetParamString(equipKey);
-            EquipParamText.text += "\r\n";
-        }
-
-        foreach (InterfaceSkill skillCom in skillComArray)
-        {
-            EquipParamText.text += "能力： " + skillCom.GetSkillName();
-            EquipParamText.text += "\r\n";
-        }
+        // パラメーター（この装備のレベルでの値）とスキルの行
+        EquipmentDataManager.Instance.GetEquipSkillText(equipKey, EquipParamText);
     }
 }
