@@ -692,7 +692,7 @@ public class Neko : MonoBehaviour
             SetNekoState(NEKO_STATE.STATE_AIR_JAMP);
             AudioManager.instance.PlaySE("05_jump");
 
-            nekoEffect.MakeEffectInstace(nekoEffect.AirJumpEffect, nekoEffect.GetLandJumpPosition(transform.position));
+            nekoEffect.MakeEffectInstace(nekoEffect.AirJumpEffect, nekoEffect.GetAirJumpPosition(transform.position));
 
             if (sub != null && sub.state != NEKO_STATE.STATE_WATER)
             {

@@ -28,6 +28,7 @@ public class RunTests : IDisposable
 		foreach (SKILL_LIST skill in skills) EquipmentManager.instance.NekoParam.SetValidStateSkill(skill, true);
 		GameManager.instance.LoadScene("FreeRun", 0.3f);
 		Assert.True(StandIn.RunUntil(() => RunGameManager.instance != null));
+		StandIn.Frame();
 		return RunGameManager.instance;
 	}
 
@@ -76,7 +77,6 @@ public class RunTests : IDisposable
 	public void J27_AFreeRunReadiesCountsDownPlaysAndStreamsSectionsFasterEveryFew()
 	{
 		RunGameManager run = StartRun(SKILL_LIST.SKILL_EXTEND_JUMP_POWER);
-		StandIn.Frame();
 		Assert.Equal(RunGameManager.STATE.READY, run.state);
 		Assert.Equal(650f, run.neko.jumpVelocity);
 		Assert.False(run.kawarabanMaker.enabled);
@@ -99,6 +99,156 @@ public class RunTests : IDisposable
 		}
 		Assert.Equal(0.75f, stage.nowSpeed);
 		Assert.NotNull(GameObject.Find("RunGameUI/SpeedUpUI(Clone)"));
+		Assert.Empty(StandIn.errors);
+	}
+
+	static void Touch(TouchPhase phase, float y = 100f)
+	{
+		Input.AddTouch(new Touch { phase = phase, position = new Vector2(100f, y) });
+		StandIn.Frame();
+	}
+
+	static void Flick(float dy)
+	{
+		Touch(TouchPhase.Began);
+		Touch(TouchPhase.Moved, 100f + dy);
+	}
+
+	/// <summary>What the physics would do: the cat is carried up off the roof.</summary>
+	static void Lift(Neko cat)
+	{
+		cat.transform.position = new Vector3(-3f, 2f, 0f);
+	}
+
+	[Fact]
+	public void J28_ATapJumpsThriceWithTheSkillAndFlicksGlideAndDive()
+	{
+		RunGameManager run = Play(SKILL_LIST.SKILL_TRIPLE_JUMP, SKILL_LIST.SKILL_GLIDE, SKILL_LIST.SKILL_UNDER_DASH);
+		Neko cat = run.neko;
+		Touch(TouchPhase.Began);
+		Assert.Equal(Neko.NEKO_STATE.STATE_JAMP_UP, cat.state);
+		Assert.Equal(550f, cat.GetComponent<Rigidbody2D>().velocity.y);
+		Assert.NotNull(GameObject.Find("LandJumpEffect(Clone)"));
+		Lift(cat);
+		Touch(TouchPhase.Began);
+		Assert.Equal(Neko.NEKO_STATE.STATE_AIR_JAMP, cat.state);
+		Assert.Equal(run.nekoEffect.GetAirJumpPosition(cat.transform.position), GameObject.Find("AirJumpEffect(Clone)").transform.position);
+		Touch(TouchPhase.Began);
+		Touch(TouchPhase.Began);
+		Assert.Equal(3, cat.jumpCount);
+
+		Flick(200f);
+		Assert.Equal(Neko.NEKO_STATE.STATE_GLIDE, cat.state);
+		Assert.Equal(0.2f, cat.GetComponent<Rigidbody2D>().gravityScale);
+		StandIn.Frames(121);
+		Assert.Equal(Neko.NEKO_STATE.STATE_RUN, cat.state);
+		Assert.False(cat.IsGlide);
+
+		cat.transform.position = new Vector3(-3f, 0f, 0f);
+		StandIn.Frame();
+		Assert.Equal(0, cat.jumpCount);
+		Touch(TouchPhase.Began);
+		Lift(cat);
+		Flick(-200f);
+		Assert.Equal(Neko.NEKO_STATE.STATE_UNDER_DASH, cat.state);
+		StandIn.Frame();
+		Assert.True(cat.transform.position.y < 2f);
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J28_WithoutTheSkillsTheCatJumpsTwiceAndFlicksDoNothing()
+	{
+		Neko cat = Play().neko;
+		Touch(TouchPhase.Began);
+		Lift(cat);
+		Touch(TouchPhase.Began);
+		Touch(TouchPhase.Began);
+		Assert.Equal(2, cat.jumpCount);
+		Flick(200f);
+		Flick(-200f);
+		Assert.Equal(Neko.NEKO_STATE.STATE_AIR_JAMP, cat.state);
+		Assert.Equal(2f, cat.transform.position.y);
+	}
+
+	/// <summary>The fish comes on screen and the cat touches it.</summary>
+	static void Catch(Transform fish, Neko cat)
+	{
+		fish.SendMessage("OnBecameVisible", SendMessageOptions.RequireReceiver);
+		Contact(fish.gameObject, "OnTriggerEnter2D", cat);
+		StandIn.Frame();
+	}
+
+	[Fact]
+	public void J29_FishRaiseTheRunsFishAndScoreWithCombosTheGroupBonusTheJumpBonusAndTheSpeedRate()
+	{
+		RunGameManager run = Play(SKILL_LIST.SKILL_SCORE_UP_BY_JUMP);
+		ScoreManager score = run.scoreManager;
+		Transform group = GameObject.Find("StartSection/FishGroup").transform;
+		Catch(group.GetChild(0), run.neko);
+		Assert.Equal(100, score.score);
+		Assert.NotNull(GameObject.Find("GetFishEffect(Clone)"));
+		Catch(group.GetChild(0), run.neko);
+		Catch(group.GetChild(0), run.neko);
+		Assert.Equal(100 + 110 + 120 + 1000, score.score);
+		Assert.Equal(3, score.getFishNum);
+		Assert.Equal("1330", GameObject.Find("RunGameUI/Score").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("3", GameObject.Find("RunGameUI/Fish").GetComponent<UnityEngine.UI.Text>().text);
+		Transform digits = GameObject.Find("RunGameUI/Perfect/Numbers").transform;
+		Assert.Equal("digit1 digit0 digit0 digit0", string.Join(" ", digits.Cast<Transform>().Select(d => d.GetComponent<UnityEngine.UI.Image>().sprite.name)));
+
+		Touch(TouchPhase.Began);
+		Assert.Equal(1380, score.score);
+		Assert.Equal(3, GameObject.Find("JumpScoreEffect(Clone)").transform.childCount);
+
+		StageSection section = GameObject.Find("StartSection").GetComponent<StageSection>();
+		for (int i = 0; i < 3; i++) section = PassSection(section);
+		group = section.transform.Find("FishGroup");
+		Contact(GameObject.Find("SectionEnd"), "OnTriggerExit2D", group.GetChild(2));
+		Catch(group.GetChild(0), run.neko);
+		Assert.Equal(1380 + 110, score.score);
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J29_TheOutfitsParametersAndTheFishSkillScaleTheScoreTheFishAndTheBonus()
+	{
+		RunGameManager run = Play(SKILL_LIST.SKILL_GET_FISH_NUM_UP);
+		NekoParameter param = EquipmentManager.instance.NekoParam;
+		param.SetParamValue(PARAMETER_LIST.PARAM_SCORE_UP, 200f);
+		param.SetParamValue(PARAMETER_LIST.PARAM_FISH_UP, 150f);
+		param.SetParamValue(PARAMETER_LIST.PARAM_EX_PERFECT_BONUS, 50f);
+		Transform group = GameObject.Find("StartSection/FishGroup").transform;
+		for (int i = 0; i < 3; i++) Catch(group.GetChild(0), run.neko);
+		Assert.Equal((100 + 110 + 120) * 2 + 1000, run.scoreManager.score);
+		Assert.Equal(9, run.scoreManager.getFishNum);
+		Assert.Equal(3, run.scoreManager.BlueFishGetNum);
+	}
+
+	[Fact]
+	public void J29_ARainbowFishSwitchesToBonusSectionsAndAMagnetFishWidensTheSearchArea()
+	{
+		RunGameManager run = Play();
+		StageSection section = GameObject.Find("StartSection").GetComponent<StageSection>();
+		for (int i = 0; i < 6; i++) section = PassSection(section);
+		Assert.Equal("Rainbow", section.name);
+		Catch(section.transform.Find("RainbowFish"), run.neko);
+		section = PassSection(section);
+		Assert.Equal("Bonus", section.name);
+		section = PassSection(section);
+		Assert.Equal("Bonus", section.name);
+
+		BoxCollider2D search = GameObject.Find("TamanojouVer4/SearchCollider").GetComponent<BoxCollider2D>();
+		Vector2 size = search.size;
+		Catch(section.transform.Find("MagnetFish"), run.neko);
+		Assert.Equal(new Vector2(12f, 8f), search.size);
+		StandIn.Frames(7);
+		Assert.Equal(size, search.size);
+
+		section = PassSection(section);
+		Assert.Equal("Bonus", section.name);
+		section = PassSection(section);
+		Assert.Contains(section.name, Scenes.SectionNames);
 		Assert.Empty(StandIn.errors);
 	}
 }
