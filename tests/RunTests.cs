@@ -251,4 +251,81 @@ public class RunTests : IDisposable
 		Assert.Contains(section.name, Scenes.SectionNames);
 		Assert.Empty(StandIn.errors);
 	}
+
+	[Fact]
+	public void J30_TubsAndKawarabanCostALifeTheSpawnerWarnsFirstAndThreeLossesEndTheRun()
+	{
+		RunGameManager run = StartRun();
+		StandIn.Set(run.kawarabanMaker, "makePercent", 100f);
+		CountDown();
+		Neko cat = run.neko;
+		Assert.True(StandIn.RunUntil(() => GameObject.Find("CoutionEffect(Clone)") != null, 200));
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Kawaraban>());
+		Assert.True(StandIn.RunUntil(() => UnityEngine.Object.FindObjectOfType<Kawaraban>() != null, 60));
+		Contact(UnityEngine.Object.FindObjectOfType<Kawaraban>().gameObject, "OnTriggerEnter2D", cat);
+		Assert.Equal(2, Neko.life);
+		Assert.True(GameObject.Find("TamanojouVer4/HitEffect").activeSelf);
+		Contact(GameObject.Find("StartSection/Oke"), "OnTriggerEnter2D", cat);
+		Assert.Equal(2, Neko.life);
+		for (int life = 1; life >= 0; life--)
+		{
+			Assert.True(StandIn.RunUntil(() => !cat.IsKawarabanHit, 200));
+			Contact(life == 1 ? GameObject.Find("StartSection/Oke") : UnityEngine.Object.FindObjectOfType<Kawaraban>().gameObject, "OnTriggerEnter2D", cat);
+			Assert.Equal(life, Neko.life);
+		}
+		Assert.True(GameObject.Find("NekoEffect/Pinch").activeSelf);
+		StandIn.Frame();
+		Assert.False(cat.isAlive);
+		Assert.Equal(RunGameManager.STATE.GAMEOVER, run.state);
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J30_APerfectGuardHoldsOneHit()
+	{
+		RunGameManager run = Play();
+		NekoParameter param = EquipmentManager.instance.NekoParam;
+		param.SetParamValue(PARAMETER_LIST.PARAM_PERFECT_GUARD, 1f);
+		Contact(GameObject.Find("StartSection/Oke"), "OnTriggerEnter2D", run.neko);
+		Assert.Equal(3, Neko.life);
+		Assert.True(GameObject.Find("NekoEffect/Guard").activeSelf);
+		StageSection section = PassSection(GameObject.Find("StartSection").GetComponent<StageSection>());
+		Contact(section.transform.Find("Oke").gameObject, "OnTriggerEnter2D", run.neko);
+		Assert.Equal(2, Neko.life);
+		Assert.Equal(0f, param.GetParamValue(PARAMETER_LIST.PARAM_PERFECT_GUARD));
+	}
+
+	[Fact]
+	public void J31_PauseStopsTheRunTheCountdownResumesItAndRetireGoesToMainRecordingNothing()
+	{
+		RunGameManager run = Play();
+		RunGameButton pause = UnityEngine.Object.FindObjectOfType<RunGameButton>();
+		Transform section = GameObject.Find("StartSection").transform;
+		pause.StopRunGame();
+		StandIn.Frame();
+		Assert.Equal(RunGameManager.STATE.PAUSE, run.state);
+		Assert.True(run.neko.GetComponent<Rigidbody2D>().isKinematic);
+		Assert.False(GameObject.Find("FrontCity").GetComponent<LoopScroll>().enabled);
+		float x = section.position.x;
+		Touch(TouchPhase.Began);
+		StandIn.Frames(10);
+		Assert.Equal(x, section.position.x);
+		Assert.Equal(0, run.neko.jumpCount);
+
+		pause.ReturnRunGame();
+		CountDown();
+		Assert.Equal(RunGameManager.STATE.PLAY, run.state);
+		Assert.Equal(0.5f, run.stageManager.nowSpeed);
+		Assert.True(section.position.x < x);
+
+		Catch(section.Find("FishGroup").GetChild(0), run.neko);
+		pause.StopRunGame();
+		pause.RetireButton();
+		Assert.True(StandIn.RunUntil(() => SceneManager.GetActiveScene().name == "Main"));
+		Assert.Null(ScoreManager.instance);
+		Assert.Equal(0, PlayerDataManager.Instance.hiScore);
+		Assert.Equal(0, PlayerDataManager.Instance.GetplayCount());
+		Assert.Equal(0, FishManager.Instance.fishCount);
+		Assert.Empty(StandIn.errors);
+	}
 }
