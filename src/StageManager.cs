@@ -71,7 +71,6 @@ public class StageManager : MonoBehaviour {
         if (_instance == null)
         {
             _instance = this;
-            DontDestroyOnLoad(this.gameObject);
         }
         else
         {

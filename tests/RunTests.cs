@@ -328,4 +328,110 @@ public class RunTests : IDisposable
 		Assert.Equal(0, FishManager.Instance.fishCount);
 		Assert.Empty(StandIn.errors);
 	}
+
+	/// <summary>The cat is carried off the left of the screen; the run ends and "Result" loads.</summary>
+	static ResultManager Die(RunGameManager run)
+	{
+		run.neko.transform.position = new Vector3(-8f, 0f, 0f);
+		Assert.True(StandIn.RunUntil(() => run.state == RunGameManager.STATE.GAMEOVER, 10));
+		Assert.True(StandIn.RunUntil(() => UnityEngine.Object.FindObjectOfType<ResultManager>() != null && !FadeManager.instance.isFading));
+		return UnityEngine.Object.FindObjectOfType<ResultManager>();
+	}
+
+	[Fact]
+	public void J32_GameOverSavesTheRecordsMissionProgressAndFishAndTheResultShowsTheScore()
+	{
+		RunGameManager run = Play();
+		// today's missions as the day's login bonus saved them: the first asks for 10 fish
+		SaveManager.Instance.SetInt("Mission:[0]MissonID", 1, false);
+		SaveManager.Instance.SetInt("Mission:[0]Difficulty", (int)DailyMission.DIFFICULTY.DIFFICULTY_EASY, false);
+		DailyMissionManager.instance.LoadDailyStatus();
+		Transform group = GameObject.Find("StartSection/FishGroup").transform;
+		for (int i = 0; i < 3; i++) Catch(group.GetChild(0), run.neko);
+		StandIn.Frames(240);
+		int distance = (int)run.distance;
+		Assert.True(distance >= 2);
+		ResultManager result = Die(run);
+
+		PlayerDataManager player = PlayerDataManager.Instance;
+		Assert.Equal(1330, player.hiScore);
+		Assert.True(player.isScoreUpdate);
+		Assert.Equal(NekoData.NekoId.ID_TAMANOJOU, player.hiScoreNekoId);
+		Assert.Equal("tama000", player.hiScoreEquipKey);
+		Assert.Equal(3, player.hiFish);
+		Assert.Equal(distance, player.hiDistance);
+		Assert.Equal(1, player.GetUseCountNeko(NekoData.NekoId.ID_TAMANOJOU));
+		Assert.Equal(3, DailyMissionManager.instance.getFish);
+		Assert.Equal(1330, DailyMissionManager.instance.getScore);
+		Assert.Equal(distance, DailyMissionManager.instance.runDistance);
+		Assert.Equal(3, FishManager.Instance.fishCount);
+		Assert.Equal("Result", SceneManager.GetActiveScene().name);
+		Assert.Equal(1330, result.score);
+		Assert.Equal("1330", GameObject.Find("Canvas/Score").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.True(GameObject.Find("Canvas/NewRecord").activeSelf);
+		Assert.Empty(StandIn.errors);
+
+		Scenes.Launch(data);
+		Scenes.InitData();
+		Assert.Equal(1330, PlayerDataManager.Instance.hiScore);
+		Assert.Equal(3, FishManager.Instance.fishCount);
+	}
+
+	[Fact]
+	public void J32_TheNextRunStartsItsSectionsAndSpeedAfreshAndALowerScoreSetsNoNewRecord()
+	{
+		RunGameManager run = Play();
+		Catch(GameObject.Find("StartSection/FishGroup/Fish0").transform, run.neko);
+		StageSection section = GameObject.Find("StartSection").GetComponent<StageSection>();
+		for (int i = 0; i < 4; i++) section = PassSection(section);
+		Die(run);
+
+		GameManager.instance.LoadScene("FreeRun", 0.3f);
+		Assert.True(StandIn.RunUntil(() => RunGameManager.instance != run && RunGameManager.instance != null));
+		StandIn.Frame();
+		run = RunGameManager.instance;
+		CountDown();
+		Assert.Equal(0, run.stageManager.sectionEndNum);
+		Assert.Equal(0.5f, run.stageManager.nowSpeed);
+		section = GameObject.Find("StartSection").GetComponent<StageSection>();
+		StageSection next = PassSection(section);
+		Assert.Contains(next.name, Scenes.SectionNames.Take(5));
+		Assert.Equal(section.transform.position.x + 40f, next.transform.position.x, 2);
+		for (int i = 0; i < 2; i++) next = PassSection(next);
+		Assert.Equal(0.75f, run.stageManager.nowSpeed);
+
+		Die(run);
+		Assert.Equal(100, PlayerDataManager.Instance.hiScore);
+		Assert.False(GameObject.Find("Canvas/NewRecord").activeSelf);
+		Assert.Equal(2, PlayerDataManager.Instance.GetUseCountNeko(NekoData.NekoId.ID_TAMANOJOU));
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J33_TheCameraZoomsBackAfterItsWaitAndTheBackgroundsLoop()
+	{
+		RunGameManager run = Play();
+		Camera camera = Camera.main;
+		RunGameCamera follow = camera.GetComponent<RunGameCamera>();
+		Assert.Equal(RunGameCamera.CAMERA_STATE.ZOOM_NEKO, follow.state);
+		Assert.Equal(run.neko.transform.position.y + 1f, camera.transform.position.y);
+		Assert.True(StandIn.RunUntil(() => follow.state == RunGameCamera.CAMERA_STATE.CAMERA_RETURN, 120));
+		StandIn.Frames(75);
+		Assert.InRange(camera.orthographicSize, 2.9f, 3.1f);
+		StandIn.Frames(80);
+		Assert.Equal(4f, camera.orthographicSize);
+
+		Transform front = GameObject.Find("FrontCity").transform;
+		front.position = new Vector3(-19.98f, 0f, 0f);
+		StandIn.Frame();
+		Assert.Equal(19.97f, front.position.x, 3);
+		Transform cloud = GameObject.Find("MainCloud").transform;
+		cloud.position = new Vector3(-19.99f, 0f, 0f);
+		StandIn.Frame();
+		Assert.Equal(40f - 19.99f - 1f / 60f, cloud.position.x, 3);
+		GameObject sky = GameObject.Find("SkyA");
+		sky.SendMessage("OnBecameInvisible", SendMessageOptions.RequireReceiver);
+		Assert.Equal(GameObject.Find("SkyB").transform.position.x + 10.24f, sky.transform.position.x, 3);
+		Assert.Empty(StandIn.errors);
+	}
 }
