@@ -56,10 +56,16 @@ public class SNSRankng : MonoBehaviour
    
     public void CheckIsTopScore()
     {
+        StartCoroutine(CheckIsTopScoreAfterDownload());
+    }
+
+    //今の１位のダウンロードが終わってから比べる
+    private IEnumerator CheckIsTopScoreAfterDownload()
+    {
         string nowTopUrl = string.Empty;
         nowTopUrl += textNowTopUrl;
 
-        StartCoroutine(GetTopScore(nowTopUrl));
+        yield return StartCoroutine(GetTopScore(nowTopUrl));
 
         Debug.Log(rankingString);
         if (IsTopScore(rankingString))

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using NSkillAndParameter;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -433,5 +435,77 @@ public class RunTests : IDisposable
 		sky.SendMessage("OnBecameInvisible", SendMessageOptions.RequireReceiver);
 		Assert.Equal(GameObject.Find("SkyB").transform.position.x + 10.24f, sky.transform.position.x, 3);
 		Assert.Empty(StandIn.errors);
+	}
+
+	/// <summary>A run of three fish ended on "Result", with the ad manager the main menu keeps.</summary>
+	ResultManager Result()
+	{
+		RunGameManager run = Play();
+		for (int i = 0; i < 3; i++) Catch(GameObject.Find("StartSection/FishGroup").transform.GetChild(0), run.neko);
+		ResultManager result = Die(run);
+		new GameObject("AdfurikunManager", typeof(AdfurikunManager));
+		return result;
+	}
+
+	/// <summary>Frames while the ranking server answers (SNSRankng counts its timeout in frames).</summary>
+	static void WaitHttp(Func<bool> done)
+	{
+		Assert.True(StandIn.RunUntil(() => { Thread.Sleep(5); return done(); }, 500));
+	}
+
+	static void Share(string button)
+	{
+		GameObject.Find("Canvas/" + button).GetComponent<SNS>().Share();
+		StandIn.Frame();
+	}
+
+	[Fact]
+	public void J39_ASharePostsTheCatAndOutfitNamesAndTheDaysFirstShareGivesFiveHearts()
+	{
+		Result();
+		int hearts = StaminaManager.instance.staminaCount;
+		Share("TwitterButton");
+		SocialConnector.Post post = Assert.Single(SocialConnector.posts);
+		Assert.Equal(SocialConnector.ServiceType.Twitter, post.service);
+		Assert.Contains("走ったねこ:tama、着ている服:tama000", post.text);
+		Assert.Equal("https://play.example/tamarun", post.url);
+		Assert.True(File.Exists(post.imagePath));
+		Assert.Equal(hearts + 5, StaminaManager.instance.staminaCount);
+		Assert.Equal(1, PlayerDataManager.Instance.isTweet);
+
+		Share("FacebookButton");
+		Assert.Equal(SocialConnector.ServiceType.Facebook, SocialConnector.posts[1].service);
+		Assert.Equal(hearts + 5, StaminaManager.instance.staminaCount);
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J40_ThePreviousTopIsFetchedAtStartAndAShareAboveTheCurrentTopPostsTheScore()
+	{
+		Result();
+		WaitHttp(() => SNSRankng.instance.RankingString == "300\r\n");
+		Share("TwitterButton");
+		WaitHttp(() => ranking.Posts.Length == 1);
+		Assert.Equal("1330", ranking.Posts[0].score);
+		Assert.Equal(GameManager.instance.userID.ToString(), ranking.Posts[0].userID);
+		Assert.Equal("Android", ranking.Posts[0].platform);
+
+		Share("TwitterButton");
+		WaitHttp(() => SNSRankng.instance.RankingString == "1330\r\n");
+		StandIn.Frames(5);
+		Assert.Single(ranking.Posts);
+		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J40_AScoreAboveOnlyThePreviousTopIsNotPosted()
+	{
+		ranking.NowTop = 2000;
+		Result();
+		WaitHttp(() => SNSRankng.instance.RankingString == "300\r\n");
+		Share("TwitterButton");
+		WaitHttp(() => SNSRankng.instance.RankingString == "2000\r\n");
+		for (int i = 0; i < 20; i++) WaitHttp(() => true);
+		Assert.Empty(ranking.Posts);
 	}
 }
