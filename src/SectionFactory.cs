@@ -76,7 +76,7 @@ public class SectionFactory : MonoBehaviour {
             case SECTION_MAKE_MODE.NORMAL:
                 if (!IsStartSection())
                 {
-                    num = Random.Range(oneModeSectionEndNum * modeEndNum , oneModeSectionEndNum * modeEndNum + (oneModeSectionEndNum - 1));
+                    num = Random.Range(oneModeSectionEndNum * modeEndNum , oneModeSectionEndNum * modeEndNum + oneModeSectionEndNum);
                     GameManager.instance.LoadSceneAddAsync(sectionNameList[num]);
                 }
                 break;
@@ -85,7 +85,7 @@ public class SectionFactory : MonoBehaviour {
 
                 if (randomSelect <= 0.5f)
                 {
-                    num = Random.Range(oneModeSectionEndNum * modeEndNum, oneModeSectionEndNum * modeEndNum + (oneModeSectionEndNum - 1));
+                    num = Random.Range(oneModeSectionEndNum * modeEndNum, oneModeSectionEndNum * modeEndNum + oneModeSectionEndNum);
                     GameManager.instance.LoadSceneAddAsync(sectionNameList[num]);
                 }
 
@@ -110,7 +110,7 @@ public class SectionFactory : MonoBehaviour {
 
         if(result = stageManager.sectionEndNum < 5)
         {
-            int num = Random.Range(0, oneModeSectionEndNum / 4 - 1);
+            int num = Random.Range(0, oneModeSectionEndNum / 4);
             GameManager.instance.LoadSceneAddAsync(sectionNameList[num]);
         }
 

@@ -508,4 +508,27 @@ public class RunTests : IDisposable
 		for (int i = 0; i < 20; i++) WaitHttp(() => true);
 		Assert.Empty(ranking.Posts);
 	}
+
+	[Fact]
+	public void J27_EveryStartSectionAndEveryNormalSectionCanBeDrawn()
+	{
+		RunGameManager run = Play();
+		var loaded = new System.Collections.Generic.SortedSet<string>();
+		SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.name);
+		SectionFactory factory = UnityEngine.Object.FindObjectOfType<SectionFactory>();
+		UnityEngine.Random.InitState(7);
+		for (int i = 0; i < 100; i++) factory.LoadNewSection();
+		StandIn.Frame();
+		Assert.Equal(Scenes.SectionNames.Take(5), loaded);
+		loaded.Clear();
+		run.stageManager.sectionEndNum = 6;
+		for (int i = 0; i < 200; i++) factory.LoadNewSection();
+		StandIn.Frame();
+		Assert.Equal(Scenes.SectionNames, loaded);
+		loaded.Clear();
+		factory.SectionModeUpdate();
+		for (int i = 0; i < 400; i++) factory.LoadNewSection();
+		StandIn.Frame();
+		Assert.Equal(Scenes.SectionNames.Concat(new[] { "Hard00", "Hard01" }).OrderBy(n => n), loaded);
+	}
 }
