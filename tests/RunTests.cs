@@ -448,9 +448,9 @@ public class RunTests : IDisposable
 	}
 
 	/// <summary>Frames while the ranking server answers (SNSRankng counts its timeout in frames).</summary>
-	static void WaitHttp(Func<bool> done)
+	static bool WaitHttp(Func<bool> done, int frames = 500)
 	{
-		Assert.True(StandIn.RunUntil(() => { Thread.Sleep(5); return done(); }, 500));
+		return StandIn.RunUntil(() => { Thread.Sleep(5); return done(); }, frames);
 	}
 
 	static void Share(string button)
@@ -483,17 +483,16 @@ public class RunTests : IDisposable
 	public void J40_ThePreviousTopIsFetchedAtStartAndAShareAboveTheCurrentTopPostsTheScore()
 	{
 		Result();
-		WaitHttp(() => SNSRankng.instance.RankingString == "300\r\n");
+		Assert.True(WaitHttp(() => SNSRankng.instance.RankingString == "300\r\n"));
 		Share("TwitterButton");
-		WaitHttp(() => ranking.Posts.Length == 1);
+		Assert.True(WaitHttp(() => ranking.Posts.Length == 1));
 		Assert.Equal("1330", ranking.Posts[0].score);
 		Assert.Equal(GameManager.instance.userID.ToString(), ranking.Posts[0].userID);
 		Assert.Equal("Android", ranking.Posts[0].platform);
 
 		Share("TwitterButton");
-		WaitHttp(() => SNSRankng.instance.RankingString == "1330\r\n");
-		StandIn.Frames(5);
-		Assert.Single(ranking.Posts);
+		Assert.True(WaitHttp(() => SNSRankng.instance.RankingString == "1330\r\n"));
+		Assert.False(WaitHttp(() => ranking.Posts.Length > 1, 40));
 		Assert.Empty(StandIn.errors);
 	}
 
@@ -502,11 +501,10 @@ public class RunTests : IDisposable
 	{
 		ranking.NowTop = 2000;
 		Result();
-		WaitHttp(() => SNSRankng.instance.RankingString == "300\r\n");
+		Assert.True(WaitHttp(() => SNSRankng.instance.RankingString == "300\r\n"));
 		Share("TwitterButton");
-		WaitHttp(() => SNSRankng.instance.RankingString == "2000\r\n");
-		for (int i = 0; i < 20; i++) WaitHttp(() => true);
-		Assert.Empty(ranking.Posts);
+		Assert.True(WaitHttp(() => SNSRankng.instance.RankingString == "2000\r\n"));
+		Assert.False(WaitHttp(() => ranking.Posts.Length > 0, 40));
 	}
 
 	[Fact]
