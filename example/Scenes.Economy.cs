@@ -60,12 +60,12 @@ public static partial class Scenes
 			GameObject item = Child(slot, "ItemImage");
 			item.AddComponent<Image>();
 			GameObject amount = Child(item, "Amount");
-			Add<PresentAmountRender>(amount, "NumImage", Child(amount, "Digits"), "numberSprite", Sprites("number", 11));
+			Add<PresentAmountRender>(amount, "NumImage", Child(amount, "Digits"), "numberSprite", Arts("number", 11));
 			Child(slot, "StampImage").AddComponent<Image>();
 		}
 		GameObject stampButton = StandIn.Prefab("StampButton");
 		AddTo<StampButton>(stampButton, "stampEffectObj", StandIn.Prefab("StampEffect", typeof(Stamp)));
-		Add<LoginStampChecker>(sheet, "SpriteGet", Sprites("present", 11), "StampButtonObj", stampButton, "textGet", Child(canvas, "GetText").AddComponent<Text>());
+		Add<LoginStampChecker>(sheet, "SpriteGet", Arts("present", 11), "StampButtonObj", stampButton, "textGet", Child(canvas, "GetText").AddComponent<Text>());
 		GameObject start = Child(canvas, "StartButton");
 		start.AddComponent<Button>().interactable = false;
 		Add<MoveSceneButton>(start, "moveSceenName", "Main", "fadeTime", 0.6f);
@@ -98,7 +98,7 @@ public static partial class Scenes
 			"parentObject", Child(canvas, "Panels"), "noticePanelParent", new GameObject("NoticePanelCanvas", typeof(Canvas)),
 			"leftTopButton", left, "rightTopButton", right, "leftTopButtonChangeSprite", new Sprite(),
 			"checkBuyDonyatsuPrefab", CheckBuyPanel(), "OneGetExplainPrefab", OneGetPanel(), "fishEmptyPanelPrefab", Panel("FishEmptyPanel"));
-		Add<MainModeChangeButton>(left, "kind", MainModeChangeButton.MAIN_BUTTON_KIND.LEFT_TOP, "buttonSprite", Sprites("mode", 4));
+		Add<MainModeChangeButton>(left, "kind", MainModeChangeButton.MAIN_BUTTON_KIND.LEFT_TOP, "buttonSprite", Arts("mode", 4));
 		Add<OpenPanelButton>(Child(canvas, "TradeButton"), "nextMakePanelPrefab", TradePanel(check, shop));
 		Add<OpenPanelButton>(Child(canvas, "ShopButton"), "nextMakePanelPrefab", shop);
 		GameObject heartTrade = Child(canvas, "HeartTradePanel");
@@ -119,15 +119,8 @@ public static partial class Scenes
 		GameObject panel = Panel("GetDailyBonusPanel");
 		AddTo<GetDailyBonusPanel>(panel, "iconImage", PrefabChild(panel, "Icon", typeof(Image)).GetComponent<Image>(),
 			"itemImage", PrefabChild(panel, "Item", typeof(Image)).GetComponent<Image>(), "itemCountText", PrefabChild(panel, "Count", typeof(Text)).GetComponent<Text>(),
-			"explainText", PrefabChild(panel, "Explain", typeof(Text)).GetComponent<Text>(), "iconSprite", Sprites("mission", 3), "itemSprite", Sprites("reward", 1));
+			"explainText", PrefabChild(panel, "Explain", typeof(Text)).GetComponent<Text>(), "iconSprite", Arts("mission", 3), "itemSprite", Arts("reward", 1));
 		return panel;
-	}
-
-	static Sprite[] Sprites(string name, int count)
-	{
-		Sprite[] sprites = new Sprite[count];
-		for (int i = 0; i < count; i++) sprites[i] = new Sprite { name = name + i };
-		return sprites;
 	}
 
 	/// <summary>A panel prefab: every panel the PanelManager stacks carries a MenuPanel.</summary>
@@ -203,7 +196,7 @@ public static partial class Scenes
 		GameObject box = Panel("PresentBoxPanel");
 		GameObject maker = PrefabChild(PrefabChild(PrefabChild(box, "ScrollView", typeof(RectMask2D)), "Content"), "PresentButtonMaker");
 		AddTo<PresentObjectMaker>(maker, "allGetButton", PrefabChild(box, "AllGetButton", typeof(Button), typeof(AllGetPresentButton)).GetComponent<Button>(),
-			"spritePresent", Sprites("present", 11), "baseObject", row);
+			"spritePresent", Arts("present", 11), "baseObject", row);
 		return box;
 	}
 }

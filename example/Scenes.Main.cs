@@ -60,7 +60,7 @@ public static partial class Scenes
 			"noticePanel", Panel("NoticePanel"), "FriendNekoObject", friend);
 		AddTo<MainMenuManager>(canvas, "getDailyBonusPanelPrefab", Panel("GetDailyBonusPanel"));
 		AddTo<BestScoreButton>(Opener(menu, "BestScoreButton", PlayDataPanel(), typeof(Animator)));
-		AddTo<PlaySoundButton>(Opener(menu, "SettingButton", EtcPanel()), "seKind", Enum.ToObject(typeof(PlaySoundButton).GetNestedType("SE_KIND", System.Reflection.BindingFlags.NonPublic), 0));
+		AddTo<PlaySoundButton>(Opener(menu, "SettingButton", EtcPanel()), "seKind", Enum<PlaySoundButton>("SE_KIND", "DECIDE"));
 		Add<MoveSceneButton>(UI<Button>(menu, "ToGallery").gameObject, "moveSceenName", "Gallery", "fadeTime", 0.3f);
 		Opener(menu, "NoticeButton", Panel("InfoPanel"));
 		Opener(menu, "TradeButton", Panel("TradePanel"));
