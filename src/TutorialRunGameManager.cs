@@ -312,12 +312,10 @@ public class TutorialRunGameManager : MonoBehaviour {
 	{
 		NowAllStageSectionRemove ();
 
-		// The cat is replaced rather than reset. Destroy is deferred, so the lookup below might
-		// still find the old cat in the same frame.
+		// The cat is replaced rather than reset. Destroy is deferred, so the new cat is taken from
+		// Instantiate, not looked up.
 		Destroy (neko.gameObject);
-		Instantiate (nekoObject,new Vector3( -1.0f,0.0f,0.0f),Quaternion.identity) ;
-
-		neko = FindObjectOfType<Neko>();
+		neko = Instantiate (nekoObject,new Vector3( -1.0f,0.0f,0.0f),Quaternion.identity).GetComponent<Neko>();
 
 		checkPointClierPoint = 0;
 

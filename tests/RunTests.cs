@@ -35,7 +35,7 @@ public class RunTests : IDisposable
 	}
 
 	/// <summary>The countdown's animation events, a frame apart.</summary>
-	static void CountDown()
+	internal static void CountDown()
 	{
 		Assert.True(StandIn.RunUntil(() => GameObject.Find("Count3") != null, 100));
 		StandIn.Frame();
@@ -59,13 +59,13 @@ public class RunTests : IDisposable
 		StandIn.Frame();
 	}
 
-	static void Contact(GameObject target, string message, Component other)
+	internal static void Contact(GameObject target, string message, Component other)
 	{
 		Scenes.Send(target, message, other.GetComponent<Collider2D>());
 	}
 
 	/// <summary>A section leaves the start trigger (the next one loads) and then the end trigger.</summary>
-	static StageSection PassSection(StageSection section)
+	internal static StageSection PassSection(StageSection section)
 	{
 		Contact(GameObject.Find("SectionStart"), "OnTriggerExit2D", section);
 		StandIn.Frames(2);
@@ -174,7 +174,7 @@ public class RunTests : IDisposable
 	}
 
 	/// <summary>The fish comes on screen and the cat touches it.</summary>
-	static void Catch(Transform fish, Neko cat)
+	internal static void Catch(Transform fish, Neko cat)
 	{
 		fish.SendMessage("OnBecameVisible", SendMessageOptions.RequireReceiver);
 		Contact(fish.gameObject, "OnTriggerEnter2D", cat);

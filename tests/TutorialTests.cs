@@ -1,6 +1,9 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using CheckPoint = TutorialCheckPoint.CHECK_POINT_STATE;
+using Object = UnityEngine.Object;
 
 public class TutorialTests
 {
@@ -28,5 +31,122 @@ public class TutorialTests
 		button.GetComponent<MoveSceneButton>().MoveScene();
 		Assert.Equal(GameManager.TUTORIAL_STATE.TUTORIAL_RUN_GAME, GameManager.instance.tutorialState);
 		Assert.True(StandIn.RunUntil(() => SceneManager.GetActiveScene().name == "TutorialRun"));
+	}
+
+	TutorialRunGameManager run;
+	StageSection section;
+
+	/// <summary>"TutorialRun" as the opening leaves it: after the title's download (music, effect) and the Init data, in TUTORIAL_RUN_GAME.</summary>
+	void StartTutorialRun()
+	{
+		Scenes.Launch(data);
+		Scenes.Title(Scenes.BundleServerUrl, "music", "effect");
+		Assert.True(StandIn.RunUntil(() => SoundChangeManager.Instance != null && AssetBundleManager.instance.IsDownloaded("effect")));
+		Scenes.InitData();
+		Scenes.TutorialScenes();
+		GameManager.instance.SetTutorialState(GameManager.TUTORIAL_STATE.TUTORIAL_RUN_GAME);
+		GameManager.instance.LoadScene("TutorialRun", 0.6f);
+		Assert.True(StandIn.RunUntil(() => TutorialRunGameManager.instance != null));
+		StandIn.Frame();
+		run = TutorialRunGameManager.instance;
+		section = GameObject.Find("StartSection").GetComponent<StageSection>();
+	}
+
+	/// <summary>The cat runs into a checkpoint of the sections on screen.</summary>
+	void Pass(CheckPoint state)
+	{
+		TutorialCheckPoint point = Object.FindObjectsOfType<TutorialCheckPoint>().First(p => p.state == state);
+		RunTests.Contact(point.gameObject, "OnTriggerEnter2D", run.neko);
+		StandIn.Frame();
+	}
+
+	/// <summary>The section under the cat passes; the factory brings the lesson's section.</summary>
+	void Next(int lesson)
+	{
+		section = RunTests.PassSection(section);
+		Assert.Equal(Scenes.TutorialSectionNames[lesson], section.name);
+	}
+
+	bool Shown(int text) { return run.tutorialText[text].activeSelf; }
+
+	/// <summary>An animation event of the black fade's clip.</summary>
+	static void Black(string message)
+	{
+		GameObject.Find("TutorialUI/Black").SendMessage(message, SendMessageOptions.RequireReceiver);
+		StandIn.Frame();
+	}
+
+	[Fact]
+	public void J35_TheLessonsClearOnTheirCheckpointsADeathRepeatsTheLessonAndTheLastClearLoadsTheNextSceneRecordingNothing()
+	{
+		StartTutorialRun();
+		RunTests.CountDown();
+		Assert.Equal(TutorialRunGameManager.STATE.PLAY, run.runState);
+		Assert.True(Shown(0));
+		Pass(CheckPoint.NO1_JUMP_TEXT_ACTIVE);
+		Assert.True(Shown(1));
+		Pass(CheckPoint.NO2_FISH_TUTORIAL_START);
+		Next(1);
+		Pass(CheckPoint.NO3_GET_FISH_TEXT);
+		Assert.True(Shown(2));
+		for (int i = 0; i < 3; i++) RunTests.Catch(section.transform.Find("FishGroup").GetChild(0), run.neko);
+		Assert.True(run.stamp.activeSelf);
+		Assert.Equal("3", run.getFishText.text);
+		StandIn.Frames(241);
+		Assert.False(run.stamp.activeSelf || Shown(2));
+		Assert.True(Shown(3));
+
+		Next(2);
+		Pass(CheckPoint.NO3_TEXT_CHANGE_OKE_POINT);
+		Assert.True(Shown(4) && !Shown(3));
+		Next(3);
+		Pass(CheckPoint.CLIER_ENEMY);
+		Assert.True(run.stamp.activeSelf);
+		Next(4);
+		Pass(CheckPoint.NO4_TEXT_CHANGE_KAWARABAN_POINT);
+		Assert.True(Shown(5) && !Shown(4));
+		Next(5);
+		Pass(CheckPoint.MAKE_KAWARABAN);
+		Assert.NotNull(GameObject.Find("CoutionEffect(Clone)"));
+		Assert.Null(Object.FindObjectOfType<Kawaraban>());
+		Assert.True(StandIn.RunUntil(() => Object.FindObjectOfType<Kawaraban>() != null, 60));
+		Pass(CheckPoint.CLIER_ENEMY);
+		Assert.True(run.stamp.activeSelf);
+		Next(6);
+		Pass(CheckPoint.NO5_TEXT_CHANGE_WATER_JUMP);
+		Next(7);
+		Pass(CheckPoint.NO6_START_WATER_JUMP);
+		Assert.True(Shown(7) && !Shown(6));
+
+		// the cat runs into the water: black, and the lesson again from a new section with a new cat
+		Neko drowned = run.neko;
+		section.transform.position = new Vector3(-5f, 0f, 0f);
+		StandIn.Frame();
+		Assert.Equal(TutorialRunGameManager.STATE.RESTART, run.runState);
+		Assert.Equal(0f, run.stageManager.nowSpeed);
+		Assert.Equal(RunGameCamera.CAMERA_STATE.CAMERA_RETURN, Camera.main.GetComponent<RunGameCamera>().state);
+		StandIn.Frames(30);
+		Black("MakeNowSection");
+		Black("EndBlackAnimation");
+		Black("NonActive");
+		Assert.Equal(TutorialRunGameManager.STATE.PLAY, run.runState);
+		Assert.True(drowned == null && run.neko.isAlive);
+		Assert.True(Shown(7));
+		section = GameObject.Find("Restart3(Clone)").GetComponent<StageSection>();
+		Next(7);
+		Pass(CheckPoint.WATER_CLIER);
+		Assert.True(run.stamp.activeSelf);
+		Next(8);
+		Pass(CheckPoint.NO7_TEXT_CHANGE_RUN_END);
+		Assert.True(Shown(8));
+		Assert.Equal(TutorialRunGameManager.STATE.CLEAR, run.runState);
+		Assert.True(StandIn.RunUntil(() => GameObject.Find("TutorialUI/ClearLogo").GetComponent<Animator>().GetBool("IsClear"), 130));
+		Assert.True(StandIn.RunUntil(() => SceneManager.GetActiveScene().name == "Main" && !FadeManager.instance.isFading));
+		Assert.Equal(GameManager.TUTORIAL_STATE.MAIN_PRESENT, GameManager.instance.tutorialState);
+		Assert.Null(ScoreManager.instance);
+		Assert.Equal(0, PlayerDataManager.Instance.hiScore);
+		Assert.Equal(0, PlayerDataManager.Instance.GetplayCount());
+		Assert.Equal(0, FishManager.Instance.fishCount);
+		Assert.Empty(StandIn.errors);
 	}
 }
