@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -148,5 +149,115 @@ public class TutorialTests
 		Assert.Equal(0, PlayerDataManager.Instance.GetplayCount());
 		Assert.Equal(0, FishManager.Instance.fishCount);
 		Assert.Empty(StandIn.errors);
+	}
+
+	/// <summary>The cat runs into the tub of the section under it, once the last hit's invincibility is over.</summary>
+	void HitTub()
+	{
+		Assert.True(StandIn.RunUntil(() => !run.neko.IsKawarabanHit, 200));
+		RunTests.Contact(section.transform.Find("Oke").gameObject, "OnTriggerEnter2D", run.neko);
+		StandIn.Frame();
+	}
+
+	[Fact]
+	public void TutorialRun_TheLastHeartLostAfterAClearedLessonFadesToBlackAndGoesOnToTheNextLesson()
+	{
+		StartTutorialRun();
+		RunTests.CountDown();
+		Pass(CheckPoint.NO2_FISH_TUTORIAL_START);
+		Next(1);
+		for (int i = 0; i < 3; i++) RunTests.Catch(section.transform.Find("FishGroup").GetChild(0), run.neko);
+		Next(2);
+		Pass(CheckPoint.NO3_TEXT_CHANGE_OKE_POINT);
+		Next(3);
+		HitTub();
+		Assert.Equal(2, Neko.life);
+		Assert.Null(section.transform.Find("Oke"));
+		Pass(CheckPoint.CLIER_ENEMY);
+		Next(4);
+		HitTub();
+		Pass(CheckPoint.NO4_TEXT_CHANGE_KAWARABAN_POINT);
+		Next(5);
+		Pass(CheckPoint.CLIER_ENEMY);
+		Assert.Equal(TutorialSectionFactory.TUTORIAL_SECTION_MODE.END_JUMP_KAWARABAN, run.tutorialSectionFactory.factoryState);
+		HitTub();
+		Assert.Equal(TutorialRunGameManager.STATE.RESTART, run.runState);
+
+		StandIn.Frames(30);
+		Black("MakeNowSection");
+		Black("EndBlackAnimation");
+		Assert.Equal(3, Neko.life);
+		Assert.True(Shown(7));
+		section = GameObject.Find("Restart3(Clone)").GetComponent<StageSection>();
+		Next(7);
+		Assert.Empty(StandIn.errors);
+	}
+
+	static bool Arrive(string scene)
+	{
+		return StandIn.RunUntil(() => SceneManager.GetActiveScene().name == scene && !FadeManager.instance.isFading);
+	}
+
+	static GameObject Notice() { return Object.FindObjectOfType<PanelManager>().nowOpenPanel; }
+
+	/// <summary>A main-scene button's TutorialButton, or the one on the notice on top.</summary>
+	static TutorialButton Button(string name = null)
+	{
+		return name == null ? Notice().GetComponentInChildren<TutorialButton>() : GameObject.Find("Canvas/" + name).GetComponent<TutorialButton>();
+	}
+
+	[Fact]
+	public void J36_TheMainScenesNoticesAndSkipsThenTheEndStocksThePresentSavesTheEndAndGoesToLoginBonus()
+	{
+		Scenes.Launch(data);
+		Object.Instantiate(Scenes.AudioManagerPrefab());
+		Object.Instantiate(Scenes.SoundChangeManagerPrefab());
+		Scenes.InitData();
+		Scenes.TutorialScenes();
+		GameManager.instance.SetTutorialState(GameManager.TUTORIAL_STATE.MAIN_PRESENT);
+		GameManager.instance.LoadScene("Main", 1f);
+		Assert.True(Arrive("Main"));
+		Assert.True(StandIn.RunUntil(() => Notice().name == "tutorialPresentPanel(Clone)", 60));
+		PresentData present = Assert.Single(PresentStock.instance.GetPresentList());
+		Assert.Equal(PresentData.CATEGORY.PRESENT_FISH, present.category);
+		Assert.Equal(DateTime.Today, present.presentDate);
+		Assert.False(PlayerPrefs.HasKey("hasPresentNum"));
+
+		Button("LeftTopButton").TutorialLeftTopButtonPush();
+		StandIn.Frame();
+		Assert.Equal("tutorialPanel7(Clone)", Notice().name);
+		Button().SetTutorialState();
+		Assert.Equal(GameManager.TUTORIAL_STATE.CAPSULE_TOY_START, GameManager.instance.tutorialState);
+		Button("RightBottomSmallButton").PushTutorialNagayaButton();
+		Assert.True(StandIn.RunUntil(() => Notice() != null && Notice().name == "tutorialPanel9(Clone)", 60));
+		Button().SetTutorialState();
+		Button().TutorialEquipmentButtonPush();
+		StandIn.Frame();
+		Assert.Equal("tutorialEquipmentPanel3(Clone)", Notice().name);
+		foreach (string next in new[] { "tutorialEquipmentPanel5(Clone)", "tutorialEquipmentPanel6_7(Clone)", null })
+		{
+			Assert.Equal(GameManager.TUTORIAL_STATE.EQUIPMENT, GameManager.instance.tutorialState);
+			Button("RightBottomBigButton").TutorialRightBottomButtonPush();
+			StandIn.Frame();
+			Assert.Equal(next, Notice() == null ? null : Notice().name);
+		}
+		Assert.Equal(GameManager.TUTORIAL_STATE.FREERUN_END, GameManager.instance.tutorialState);
+
+		// back from the first free run: the end notice, and its button ends the tutorial
+		GameManager.instance.LoadScene("Main", 0.3f);
+		Assert.True(Arrive("Main"));
+		Assert.Equal("tutorialEndPanel(Clone)", Notice().name);
+		Button().TutorialEndButton();
+		Assert.Equal(GameManager.TUTORIAL_STATE.TUTORIAL_END, GameManager.instance.tutorialState);
+		Assert.Equal("PRESENT_DONYATSU PRESENT_FISH", string.Join(" ", PresentStock.instance.GetPresentList().Select(p => p.category)));
+		Assert.Equal(1, SaveManager.Instance.GetInt(GameManager.TUTORIAL_KEY, 0));
+		Assert.True(Arrive("LoginBonus"));
+		Assert.Empty(StandIn.errors);
+
+		StandIn.Pause(true);
+		Application.Quit();
+		Scenes.Launch(data);
+		Assert.Equal(GameManager.TUTORIAL_STATE.TUTORIAL_END, GameManager.instance.tutorialState);
+		Assert.Equal(3, SaveManager.Instance.GetInt("hasPresentNum", 0));
 	}
 }
