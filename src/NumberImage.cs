@@ -18,15 +18,6 @@ public class NumberImage : MonoBehaviour {
 		// e.g. 305 with placeValue 10 gives 0.
 		int digit = (score / placeValue) % 10;
 
-		Image image = digitObject.GetComponent<Image>();
-		if (image != null) {
-			image.sprite = numberSprite[digit];
-			return;
-		}
-
-		SpriteRenderer spriteRenderer = digitObject.GetComponent<SpriteRenderer>();
-		if (spriteRenderer != null) {
-			spriteRenderer.sprite = numberSprite[digit];
-		}
+		digitObject.GetComponent<Image>().sprite = numberSprite[digit];
 	}
 }
