@@ -67,7 +67,7 @@ public class RunGameCamera : MonoBehaviour
 			_camera.orthographicSize = timeToMove.LarpValue(_camera.orthographicSize,2.5f,defaultCamerasize);
 			break;
 
-		// Nothing in this class sets RUN_GAME, so something else has to switch to it.
+		//プレイ開始でRunGameManagerが切り替える
 		case CAMERA_STATE.RUN_GAME:
 			RunCameraUpdate ();			
 			break;

@@ -72,7 +72,7 @@ public class RunGameManager : MonoBehaviour
 
 		neko = GameObject.Find(nekoObjectName).GetComponent<Neko>();
 		nekoEffect = FindObjectOfType<NekoEffect>();
-		scoreManager = FindObjectOfType<ScoreManager>();
+		scoreManager = ScoreManager.instance;
 		stageManager = FindObjectOfType<StageManager>();
 		kawarabanMaker = FindObjectOfType<KawarabanMaker>();
 		startCountController = FindObjectOfType<StartCountController>();
@@ -91,6 +91,7 @@ public class RunGameManager : MonoBehaviour
 	{
 		state = STATE.READY;
 		distance = 0;
+		stageManager.nowSpeed = 0;
 		kawarabanMaker.enabled = false;
 
 		neko.SetNekoParameter(EquipmentDataManager.Instance.GetNowEquipmentData());
@@ -128,6 +129,7 @@ public class RunGameManager : MonoBehaviour
 		state = STATE.PLAY;
 		stageManager.nowSpeed = stageManager.defaultSpeed;
 		kawarabanMaker.enabled = true;
+		FindObjectOfType<RunGameCamera>().state = RunGameCamera.CAMERA_STATE.RUN_GAME;
 		SoundChangeManager.Instance.ChangeBGM(SoundChangeManager.BGM_KIND.RUN_01, true);
 	}
 

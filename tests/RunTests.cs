@@ -83,6 +83,10 @@ public class RunTests : IDisposable
 		Assert.Equal(650f, run.neko.jumpVelocity);
 		Assert.False(run.kawarabanMaker.enabled);
 		Assert.Null(GameObject.Find("Count3"));
+		Transform start = GameObject.Find("StartSection").transform;
+		float x = start.position.x;
+		Assert.True(StandIn.RunUntil(() => GameObject.Find("Count3") != null, 100));
+		Assert.Equal(x, start.position.x);
 		CountDown();
 		Assert.Equal(RunGameManager.STATE.PLAY, run.state);
 		Assert.False(run.startCountController.IsCount());
@@ -383,7 +387,7 @@ public class RunTests : IDisposable
 	public void J32_TheNextRunStartsItsSectionsAndSpeedAfreshAndALowerScoreSetsNoNewRecord()
 	{
 		RunGameManager run = Play();
-		Catch(GameObject.Find("StartSection/FishGroup/Fish0").transform, run.neko);
+		for (int i = 0; i < 3; i++) Catch(GameObject.Find("StartSection/FishGroup").transform.GetChild(0), run.neko);
 		StageSection section = GameObject.Find("StartSection").GetComponent<StageSection>();
 		for (int i = 0; i < 4; i++) section = PassSection(section);
 		Die(run);
@@ -393,6 +397,7 @@ public class RunTests : IDisposable
 		StandIn.Frame();
 		run = RunGameManager.instance;
 		CountDown();
+		Catch(GameObject.Find("StartSection/FishGroup/Fish0").transform, run.neko);
 		Assert.Equal(0, run.stageManager.sectionEndNum);
 		Assert.Equal(0.5f, run.stageManager.nowSpeed);
 		section = GameObject.Find("StartSection").GetComponent<StageSection>();
@@ -402,26 +407,35 @@ public class RunTests : IDisposable
 		for (int i = 0; i < 2; i++) next = PassSection(next);
 		Assert.Equal(0.75f, run.stageManager.nowSpeed);
 
-		Die(run);
-		Assert.Equal(100, PlayerDataManager.Instance.hiScore);
+		ResultManager result = Die(run);
+		Assert.Equal(1330, PlayerDataManager.Instance.hiScore);
+		Assert.Equal(100, result.score);
+		Assert.Equal(4, FishManager.Instance.fishCount);
 		Assert.False(GameObject.Find("Canvas/NewRecord").activeSelf);
 		Assert.Equal(2, PlayerDataManager.Instance.GetUseCountNeko(NekoData.NekoId.ID_TAMANOJOU));
 		Assert.Empty(StandIn.errors);
 	}
 
 	[Fact]
-	public void J33_TheCameraZoomsBackAfterItsWaitAndTheBackgroundsLoop()
+	public void J33_TheCameraZoomsBackAfterItsWaitFollowsTheRunAndTheBackgroundsLoop()
 	{
-		RunGameManager run = Play();
+		RunGameManager run = StartRun();
 		Camera camera = Camera.main;
 		RunGameCamera follow = camera.GetComponent<RunGameCamera>();
 		Assert.Equal(RunGameCamera.CAMERA_STATE.ZOOM_NEKO, follow.state);
 		Assert.Equal(run.neko.transform.position.y + 1f, camera.transform.position.y);
-		Assert.True(StandIn.RunUntil(() => follow.state == RunGameCamera.CAMERA_STATE.CAMERA_RETURN, 120));
+		Assert.True(StandIn.RunUntil(() => follow.state == RunGameCamera.CAMERA_STATE.CAMERA_RETURN, 200));
 		StandIn.Frames(75);
 		Assert.InRange(camera.orthographicSize, 2.9f, 3.1f);
 		StandIn.Frames(80);
 		Assert.Equal(4f, camera.orthographicSize);
+		CountDown();
+		Assert.Equal(RunGameCamera.CAMERA_STATE.RUN_GAME, follow.state);
+		Assert.Equal(new Vector3(0f, 0f, -10f), camera.transform.position);
+		run.neko.transform.position = new Vector3(-3f, 4.5f, 0f);
+		StandIn.Frame();
+		Assert.Equal(new Vector3(0f, 1f, -10f), camera.transform.position);
+		Assert.Equal(4.5f, camera.orthographicSize);
 
 		Transform front = GameObject.Find("FrontCity").transform;
 		front.position = new Vector3(-19.98f, 0f, 0f);
@@ -456,7 +470,7 @@ public class RunTests : IDisposable
 	static void Share(string button)
 	{
 		GameObject.Find("Canvas/" + button).GetComponent<SNS>().Share();
-		StandIn.Frame();
+		StandIn.Frames(2);
 	}
 
 	[Fact]
@@ -465,6 +479,7 @@ public class RunTests : IDisposable
 		Result();
 		int hearts = StaminaManager.instance.staminaCount;
 		Share("TwitterButton");
+		Assert.True(GameObject.Find("Canvas/SnsBonus").activeSelf);
 		SocialConnector.Post post = Assert.Single(SocialConnector.posts);
 		Assert.Equal(SocialConnector.ServiceType.Twitter, post.service);
 		Assert.Contains("走ったねこ:tama、着ている服:tama000", post.text);

@@ -38,10 +38,11 @@ namespace UnityEngine
 
 		public static void Quit() { StandIn.Quit(); }
 
-		/// <summary>Writes a blank image under persistentDataPath.</summary>
+		/// <summary>Writes a blank image under persistentDataPath at the end of the frame, as Unity does.</summary>
 		public static void CaptureScreenshot(string filename)
 		{
-			File.WriteAllBytes(Path.Combine(persistentDataPath, filename), new byte[0]);
+			string path = Path.Combine(persistentDataPath, filename);
+			StandIn.endOfFrame.Add(() => File.WriteAllBytes(path, new byte[0]));
 		}
 	}
 
