@@ -16,6 +16,7 @@ public static partial class Scenes
 		new object[] { "heart", TradeData.RequireCategory.Require_Donyatsubou, 2, TradeData.ItemCategory.Item_Heart, 1 },
 		new object[] { "fish", TradeData.RequireCategory.Require_Donyatsubou, 10, TradeData.ItemCategory.Item_Fish, 500 },
 		new object[] { "donyatsu", TradeData.RequireCategory.Require_Fish, 300, TradeData.ItemCategory.Item_Donyatsubou, 1 },
+		new object[] { "miko", TradeData.RequireCategory.Require_Donyatsubou, 5, TradeData.ItemCategory.Item_Neko, 1 },
 	};
 
 	/// <summary>"Init"'s lasting economy objects; operatorPresents become the present table's entries.</summary>

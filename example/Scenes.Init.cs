@@ -85,6 +85,7 @@ public static partial class Scenes
 			StandIn.Set(pool[i], "_requireNormal", 100);
 			StandIn.Set(pool[i], "_requireDifficult", 1000);
 			StandIn.Set(pool[i], "_rewardNum", 50 * (i + 1));
+			pool[i].requireSprite = Arts("require" + i + "_", 3);
 		}
 		return pool;
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -31,8 +32,15 @@ public static partial class Scenes
 		};
 	}
 
+	/// <summary>The OnClick lists of the mode buttons, as the scene wires them.</summary>
+	static readonly Dictionary<Button, Action> OnClick = new Dictionary<Button, Action>();
+
+	/// <summary>A press of a button: its OnClick list runs, as the EventSystem would run it.</summary>
+	public static void Click(Button button) { OnClick[button](); }
+
 	public static MainSceneManager Main()
 	{
+		OnClick.Clear();
 		new GameObject("EventSystem", typeof(EventSystem));
 		new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
 		GameObject ads = new GameObject("AdfurikunManager");
@@ -58,7 +66,13 @@ public static partial class Scenes
 		AddTo<MainMenu>(canvas, "checkQuit", Panel("CheckQuit", typeof(CheckQuit)), "twitterURL", "https://twitter.example/tamarun",
 			"CheckActivePanelList", new GameObject[0], "RankingTopScore", Number(Child(menu, "RankingTop")), "ActionButton", movie,
 			"noticePanel", Panel("NoticePanel"), "FriendNekoObject", friend);
-		AddTo<MainMenuManager>(canvas, "getDailyBonusPanelPrefab", Panel("GetDailyBonusPanel"));
+		AddTo<MainMenuManager>(canvas, "getDailyBonusPanelPrefab", DailyBonusPanel());
+		GameObject mission = Child(menu, "DailyMission");
+		GameObject icon = Child(mission, "Mission");
+		Image clear = UI<Image>(mission, "AllClear");
+		clear.gameObject.SetActive(false);
+		AddTo<DailyMissionImage>(mission, "iconImage", UI<Image>(icon, "Icon"), "requireImage", UI<Image>(icon, "Require"), "allClaerImage", clear,
+			"gaugeImage", UI<Image>(icon, "Gauge"), "progressText", UI<Text>(mission, "Progress"), "iconSprite", Arts("mission", 3), "missionAllClearSprite", Art("AllClear"));
 		AddTo<BestScoreButton>(Opener(menu, "BestScoreButton", PlayDataPanel(), typeof(Animator)));
 		AddTo<PlaySoundButton>(Opener(menu, "SettingButton", EtcPanel()), "seKind", Enum<PlaySoundButton>("SE_KIND", "DECIDE"));
 		Add<MoveSceneButton>(UI<Button>(menu, "ToGallery").gameObject, "moveSceenName", "Gallery", "fadeTime", 0.3f);
@@ -95,7 +109,7 @@ public static partial class Scenes
 
 		GameObject leftTop = ModeButton(canvas, "LeftTopButton", MainModeChangeButton.MAIN_BUTTON_KIND.LEFT_TOP);
 		GameObject big = ModeButton(canvas, "RightBottomBigButton", MainModeChangeButton.MAIN_BUTTON_KIND.RIGHT_BOTTOM_BIG);
-		big.AddComponent<MainButton>();
+		OnClick[leftTop.GetComponent<Button>()] += big.AddComponent<MainButton>().BackItem;
 		AddTo<ChangeButton>(big, "buttonType", ChangeButton.ChangeType.TYPE_CHANGE_EQUIP, "enabled", false);
 		Child(big, "GohukuCheckIcon").SetActive(false);
 		GameObject small = ModeButton(canvas, "RightBottomSmallButton", MainModeChangeButton.MAIN_BUTTON_KIND.RIGHT_BOTTOM_SMALL);
@@ -199,12 +213,13 @@ public static partial class Scenes
 		return screen;
 	}
 
+	/// <summary>A mode button; its OnClick runs MainModeChangeButton.PushButton (the left-top one, the set-up screen's back, also MainButton.BackItem).</summary>
 	static GameObject ModeButton(GameObject canvas, string name, MainModeChangeButton.MAIN_BUTTON_KIND kind)
 	{
-		GameObject button = UI<Button>(canvas, name).gameObject;
-		button.AddComponent<Image>();
-		AddTo<MainModeChangeButton>(button, "kind", kind, "buttonSprite", Arts(name, 4));
-		return button;
+		Button button = UI<Button>(canvas, name);
+		button.gameObject.AddComponent<Image>();
+		OnClick[button] = AddTo<MainModeChangeButton>(button.gameObject, "kind", kind, "buttonSprite", Arts(name, 4)).PushButton;
+		return button.gameObject;
 	}
 
 	/// <summary>A button whose OnClick names OpenPanelButton.CallMakePanel (or CallMakeTradePanel, CallMakeNoticePanel).</summary>

@@ -156,7 +156,7 @@ public class EtcPanel : MonoBehaviour
 		Debug.Log ("キャッシュを消去しました");
 
 		//ゲームを再起動
-		GameManager.instance.LoadScene ("Coution", 0.6f);
+		GameManager.instance.LoadScene ("Caution", 0.6f);
 	}
 
 	/// <summary>

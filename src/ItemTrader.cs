@@ -93,13 +93,22 @@ public class ItemTrader : MonoBehaviour {
                 StaminaManager.instance.AddStamina(send_data.giveItemNum);
                 break;
 
-            // Item and Neko trades only log; they give nothing and still charge the cost below.
+            // Item trades only log; they give nothing and still charge the cost below.
             case TradeData.ItemCategory.Item_Item:
                 Debug.Log("アイテム増加");
                 break;
 
+            //itemNameの猫を解放する
             case TradeData.ItemCategory.Item_Neko:
                 Debug.Log("ネコ解放");
+                for (NekoData.NekoId id = 0; id < NekoData.NekoId.ID_MAX; id++)
+                {
+                    if (NekoDataManager.Instance.GetNekoData(id).Name == send_data.itemName)
+                    {
+                        SaveManager.Instance.SetInt("Neko" + "[" + (int)id + "]", 1);
+                    }
+                }
+                NekoDataManager.Instance.UpdateNekoData();
                 break;
 
             case TradeData.ItemCategory.Item_Donyatsubou:

@@ -58,6 +58,8 @@ public class MoveSceneButton : MonoBehaviour
 			//メインメニューに遷移する際にログイン日時を更新する
 			if (moveSceenName == "Main")
 			{
+				//まだ出していない今日のお知らせはメインで出す
+				bool isNoticeLeft = PlayerDataManager.Instance.isTodayLoginFirst;
 				//ログイン日時を更新する
 				PlayerDataManager.Instance.UpdateloginDate();
 				//ログインボーナスパネルを出すかどうか
@@ -69,6 +71,7 @@ public class MoveSceneButton : MonoBehaviour
 				else
 				{
 					//ログインボーナスをスルーしながらメインパネルに戻る
+					PlayerDataManager.Instance.isTodayLoginFirst = isNoticeLeft;
 					GameManager.instance.LoadScene("Main", 0.6f);
 				}
 			}

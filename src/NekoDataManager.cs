@@ -51,7 +51,8 @@ public class NekoDataManager : MonoBehaviour
                 // For example ID_LU_AND_CY gives the key "Neko[2]".
                 var key = "Neko" + "[" + (int)data.Id + "]";
 
-                if (SaveManager.Instance.GetInt(key) == 0)
+                //最初のネコははじめから使える
+                if (SaveManager.Instance.GetInt(key, data.Id == NekoData.NekoId.ID_TAMANOJOU ? 1 : 0) == 0)
                 {
                     data.CanUse = false;
                 }
@@ -91,7 +92,7 @@ public class NekoDataManager : MonoBehaviour
         {
             var key = "Neko" + "[" + (int)item.Value.Id + "]";
 
-            if (SaveManager.Instance.GetInt(key) == 0)
+            if (SaveManager.Instance.GetInt(key, item.Key == NekoData.NekoId.ID_TAMANOJOU ? 1 : 0) == 0)
             {
                 item.Value.CanUse = false;
             }

@@ -13,22 +13,27 @@ public class MainTests
 	readonly string data = Host.NewDataPath();
 
 	/// <summary>
-	/// A launch after the tutorial with saved data, the audio prefabs the title brings, then "Init"
-	/// sets the data up and goes on to the scene it picks.
+	/// A launch after the tutorial, the audio prefabs the title brings, then "Init" sets the data up
+	/// and goes on to the day's login bonus; for "Main", with saved data, a later launch that day.
 	/// </summary>
 	MainSceneManager StartMain(Action saved = null, string first = "Main")
 	{
 		Scenes.Launch(data);
 		SaveManager.Instance.SetInt(GameManager.TUTORIAL_KEY, 1);
-		PlayerPrefs.SetString("LOGINDAY", DateTime.Today.ToString());
-		if (saved != null) saved();
 		PlayerPrefs.Save();
-		Scenes.Launch(data);
-		Object.Instantiate(Scenes.AudioManagerPrefab());
-		Object.Instantiate(Scenes.SoundChangeManagerPrefab());
-		Scenes.BuildMainScenesOnLoad();
-		Scenes.Init();
-		Assert.True(Arrive(first));
+		foreach (string scene in first == "Main" ? new[] { "LoginBonus", "Main" } : new[] { first })
+		{
+			if (scene == "Main" && saved != null) saved();
+			PlayerPrefs.Save();
+			Scenes.Launch(data);
+			Object.Instantiate(Scenes.AudioManagerPrefab());
+			Object.Instantiate(Scenes.SoundChangeManagerPrefab());
+			Scenes.BuildMainScenesOnLoad();
+			SceneManager.sceneLoaded += (loaded, mode) => { if (loaded.name == "LoginBonus") Scenes.LoginBonus(); };
+			Scenes.Init();
+			Scenes.InitEconomy();
+			Assert.True(Arrive(scene));
+		}
 		return Object.FindObjectOfType<MainSceneManager>();
 	}
 
@@ -41,10 +46,10 @@ public class MainTests
 
 	static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
 
-	/// <summary>A MainModeChangeButton is pressed; the slide clips run to their end.</summary>
+	/// <summary>A mode button is pressed; the slide clips run to their end.</summary>
 	static void Press(string button)
 	{
-		Get<MainModeChangeButton>(button).PushButton();
+		Scenes.Click(Get<Button>(button));
 		Scenes.SlidesEnd();
 	}
 
@@ -133,7 +138,10 @@ public class MainTests
 	[Fact]
 	public void J18_AChosenCatIsSavedAndItsSpritesAndProfileFollow()
 	{
-		MainSceneManager main = StartMain(() => { SaveManager.Instance.SetInt("Neko[0]", 1); SaveManager.Instance.SetInt("Neko[1]", 1); });
+		MainSceneManager main = StartMain();
+		PurchasableCurrencyManager.instance.AddCurrency(5);
+		ItemTrader.Instance.TradeItem("miko");
+		Assert.Equal(0, PurchasableCurrencyManager.instance.currencyCount);
 		Press("RightBottomSmallButton");
 		Assert.Equal("NekoChoice0", Cat<Image>(NekoData.NekoId.ID_TAMANOJOU).sprite.name);
 		Assert.False(Cat<Button>(NekoData.NekoId.ID_LU_AND_CY).interactable);
@@ -165,7 +173,7 @@ public class MainTests
 	[Fact]
 	public void J19_AnOwnedOutfitShowsItsDetailAndIsSavedForTheCat()
 	{
-		MainSceneManager main = StartMain(() => SaveManager.Instance.SetInt("Neko[0]", 1));
+		MainSceneManager main = StartMain();
 		FishRate();
 		Press("RightBottomSmallButton");
 		Cat<NekoButton>(NekoData.NekoId.ID_TAMANOJOU).PushButton();
@@ -200,6 +208,13 @@ public class MainTests
 		return Object.FindObjectsOfType<ItemButton>().First(b => b.kind == kind);
 	}
 
+	/// <summary>An item button is pressed; a frame passes before the next press.</summary>
+	static void Push(ItemData.ITEM_KIND kind)
+	{
+		Item(kind).PushButton();
+		StandIn.Frame();
+	}
+
 	static AudioSource Sound(string name)
 	{
 		return AudioManager.instance.GetComponentsInChildren<AudioSource>().First(s => s.name == name);
@@ -208,26 +223,35 @@ public class MainTests
 	[Fact]
 	public void J20_AnItemUsesTheStockFirstElseItsPriceInFishAndTooFewFishOpensAPanel()
 	{
-		StartMain(() => { SaveManager.Instance.SetInt(FishManager.FISH_KEY, 250); SaveManager.Instance.SetInt("Item:item0", 1); });
+		StartMain(() => { FishManager.Instance.AddFish(250); ItemDataManager.Instance.AddItemData(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER, 1, true); });
 		Press("RightBottomBigButton");
 		Assert.Equal(new[] { "1", "200", "300", "400", "500", "600", "700" }, Find("ItemTexts").GetComponentsInChildren<Text>().Select(t => t.text));
 		RunReadyManager ready = RunReadyManager.Instance;
-		Item(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER).PushButton();
+		Push(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER);
 		Assert.Equal(0, ItemDataManager.Instance.GetItemData(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER).Count);
 		Assert.Equal(0, ready.totalItemPrice);
-		Item(ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP).PushButton();
+		Push(ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP);
 		Assert.Equal(200, ready.totalItemPrice);
-		Item(ItemData.ITEM_KIND.ITEM_GLIDE_ACTION_ON).PushButton();
+		Push(ItemData.ITEM_KIND.ITEM_GLIDE_ACTION_ON);
 		Assert.Equal(200, ready.totalItemPrice);
 		Assert.Equal("FishEmptyPanel(Clone)", Object.FindObjectOfType<PanelManager>().nowOpenPanel.name);
 		Assert.Equal(new[] { true, true, false }, ready.isUse.Take(3));
 		Assert.Equal(2, Sound("01_decide_1").oneShots.Count);
 
-		Item(ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP).PushButton();
+		Push(ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP);
 		Assert.Equal(0, ready.totalItemPrice);
 		Assert.False(ready.GetItemUse((int)ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP));
 		Assert.Single(Sound("03_cancel").oneShots);
 		Assert.Equal(250, FishManager.Instance.fishCount);
+
+		Object.FindObjectOfType<PanelManager>().destroyPanel();
+		StandIn.Frame();
+		Push(ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP);
+		Press("LeftTopButton");
+		Press("RightBottomBigButton");
+		Assert.Equal(new[] { "1", "200" }, Find("ItemTexts").GetComponentsInChildren<Text>().Take(2).Select(t => t.text));
+		Assert.Equal(0, ready.totalItemPrice);
+		Assert.Equal(new[] { false, false }, Object.FindObjectsOfType<ItemButton>().OrderBy(b => b.kind).Take(2).Select(b => b.IsUse));
 		Assert.Empty(StandIn.errors);
 	}
 
@@ -381,17 +405,19 @@ public class MainTests
 	[Fact]
 	public void J25_TheDaysFirstMenuShowsTheNoticeAFriendCatTheMissionBonusAndTheMoviesLeftOnce()
 	{
-		StartMain(() => PlayerPrefs.SetString("LOGINDAY", DateTime.Today.AddDays(-1).ToString()), "LoginBonus");
-		// the login bonus draws today's missions, a run's result clears the first; then the menu
-		new GameObject("EventSystem", typeof(EventSystem));
-		DailyMissionManager.instance.InitDailyMission();
+		StartMain(null, "LoginBonus");
+		// the login bonus draws today's missions, a run's result clears the first; then its start button to the menu
 		DailyMissionManager.instance.ReflectPlayResult(10, 10, 10);
-		GameManager.instance.LoadScene("Main", 0.6f);
+		Button start = Get<Button>("StartButton");
+		Assert.True(StandIn.RunUntil(() => start.interactable));
+		start.GetComponent<MoveSceneButton>().MoveScene();
 		Assert.True(Arrive("Main"));
 		GameObject top = Object.FindObjectOfType<PanelManager>().nowOpenPanel;
 		Assert.Equal(new[] { "GetDailyBonusPanel(Clone)", "NoticePanel(Clone)" }, new[] { top.name, top.GetComponent<MenuPanel>().prev.name });
 		Assert.False(PlayerDataManager.Instance.isTodayLoginFirst);
 		Assert.False(DailyMissionManager.instance.isClearNow[0]);
+		Assert.Single(PresentStock.instance.GetPresentList(), p => p.reason == PresentData.REASON.REASON_DAILY_BONUS);
+		Assert.StartsWith("0／100", Get<Text>("Progress").text);
 		Assert.NotNull(Find("FriendNeko"));
 		Assert.Contains(Get<Image>("NekoImage").sprite.name, new[] { "mikoProfile", "lucyProfile", "toraProfile", "monaProfile" });
 		Assert.Equal("1500", Shown("RankingTop"));
@@ -429,7 +455,7 @@ public class MainTests
 		Assert.Equal("ON", PlayerPrefs.GetString("AudioControlFlag", ""));
 
 		etc.ClearCache();
-		Assert.True(Arrive("Coution"));
+		Assert.True(Arrive("Caution"));
 		Assert.Empty(StandIn.errors);
 	}
 
@@ -444,7 +470,7 @@ public class MainTests
 		Assert.Equal(3, AdvertisementMovieManager.instance.countPlayMovie);
 		Assert.Equal(3, SaveManager.Instance.GetInt("CountPlayMovie", 0));
 		Assert.Equal(3, PresentStock.instance.GetPresentList().Count(p => p.category == PresentData.CATEGORY.PRESENT_DONYATSU && p.presentNum == 1));
-		Assert.Equal(3, SaveManager.Instance.GetInt("hasPresentNum", 0));
+		Assert.Equal(4, SaveManager.Instance.GetInt("hasPresentNum", 0));
 		Assert.Equal(3, Object.FindObjectsOfType<MenuPanel>().Count(p => p.name == "GetDonyatsuPanel(Clone)"));
 		Assert.False(AdvertisementMovieManager.instance.OKToPlayMovie());
 		Assert.Empty(StandIn.errors);
