@@ -289,7 +289,7 @@ public class AssetBundleManager : MonoBehaviour {
 	public void UnloadAllAssetBundle()
 	{
 		List<string> assetBundle = new List<string> ();
-		foreach (var entry in dependencies) {
+		foreach (var entry in downloadedAssetBundleDic) {
 			assetBundle.Add (entry.Key);
 		}
 		foreach (var entry in assetBundle) {

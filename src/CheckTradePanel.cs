@@ -6,9 +6,8 @@ public class CheckTradePanel : MonoBehaviour {
     TradeItemPanel tradePanel;
     // Use this for initialization
     void Start () {
-        // Takes the first TradeItemPanel in the scene, so more than one open would make the target
-        // ambiguous.
-        tradePanel = GameObject.FindObjectOfType<TradeItemPanel>();
+        // Takes the trade panel that opened this one, the panel under it in the stack.
+        tradePanel = GetComponent<MenuPanel>().prev.GetComponent<TradeItemPanel>();
 	}
 	
     public void ExecuteTrade()

@@ -334,8 +334,9 @@ public class TutorialRunGameManager : MonoBehaviour {
 			break;
 		case TutorialSectionFactory.TUTORIAL_SECTION_MODE.END_JUMP_OKE_TUTORIAL:
 			tutorialSectionFactory.factoryState = TutorialSectionFactory.TUTORIAL_SECTION_MODE.JUMP_KAWARABAN_TUTORIAL;
-
-		
+			TutorialTextSetActive (tutorialText [4], false);
+			TutorialTextSetActive (stamp.gameObject, false);
+			TutorialTextSetActive (tutorialText [5], true);
 			break;
 		case TutorialSectionFactory.TUTORIAL_SECTION_MODE.JUMP_KAWARABAN_TUTORIAL:
 			tutorialSectionFactory.factoryState = TutorialSectionFactory.TUTORIAL_SECTION_MODE.JUMP_KAWARABAN_TUTORIAL;

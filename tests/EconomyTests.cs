@@ -186,11 +186,9 @@ public class EconomyTests
 		heart.CheckDonyatubouTrade();
 		Assert.True(heart.purchasePanel.activeSelf);
 		trades.CheckDonyatsuTrade("heart");
-		Assert.Equal("BuyCurrencyPanel(Clone)", Panels.nowOpenPanel.name);
-		Close();
-		Close();
-
-		BuyCurrencyPanel shop = Open("ShopButton", b => b.CallMakeNoticePanel()).GetComponent<BuyCurrencyPanel>();
+		BuyCurrencyPanel shop = Panels.nowOpenPanel.GetComponent<BuyCurrencyPanel>();
+		Assert.Equal("BuyCurrencyPanel(Clone)", shop.name);
+		StandIn.Frame();
 		Assert.True(shop.transform.Find("FishTrade/Button").GetComponent<Button>().interactable);
 		shop.CheckFishTrade("donyatsu");
 		Assert.Equal("× 300", Panels.nowOpenPanel.transform.Find("RequireCount").GetComponent<Text>().text);
@@ -199,6 +197,7 @@ public class EconomyTests
 		Close();
 		Assert.Equal(1, donyatsu.currencyCount);
 		Assert.Equal(499, FishManager.Instance.fishCount);
+		Assert.Equal(1, StaminaManager.instance.staminaCount);
 		FishManager.Instance.AddFish(-300);
 		shop.CheckFishTrade("donyatsu");
 		Assert.Equal("FishEmptyPanel(Clone)", Panels.nowOpenPanel.name);

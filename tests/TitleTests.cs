@@ -136,6 +136,7 @@ public class TitleTests
 		Assert.True(music.unloaded);
 		Assert.False(AssetBundleManager.instance.IsDownloaded("music"));
 		Assert.False(AssetBundleManager.instance.IsDownloaded("sound"));
+		Assert.False(AssetBundleManager.instance.IsDownloaded("effect"));
 		Assert.True(StandIn.RunUntil(() => SceneManager.GetActiveScene().name == "Caution"));
 	}
 

@@ -103,9 +103,15 @@ public class TutorialTests
 		Next(3);
 		Pass(CheckPoint.CLIER_ENEMY);
 		Assert.True(run.stamp.activeSelf);
-		Next(4);
-		Pass(CheckPoint.NO4_TEXT_CHANGE_KAWARABAN_POINT);
-		Assert.True(Shown(5) && !Shown(4));
+
+		// the cat is carried off the screen right after the tub lesson: black, then the kawaraban lesson with its text
+		run.neko.transform.position = new Vector3(-8f, 0f, 0f);
+		StandIn.Frames(31);
+		Black("MakeNowSection");
+		Black("EndBlackAnimation");
+		Black("NonActive");
+		Assert.True(Shown(5) && !Shown(4) && !run.stamp.activeSelf);
+		section = GameObject.Find("Restart3(Clone)").GetComponent<StageSection>();
 		Next(5);
 		Pass(CheckPoint.MAKE_KAWARABAN);
 		Assert.NotNull(GameObject.Find("CoutionEffect(Clone)"));
@@ -177,6 +183,7 @@ public class TutorialTests
 		Next(4);
 		HitTub();
 		Pass(CheckPoint.NO4_TEXT_CHANGE_KAWARABAN_POINT);
+		Assert.True(Shown(5) && !Shown(4));
 		Next(5);
 		Pass(CheckPoint.CLIER_ENEMY);
 		Assert.Equal(TutorialSectionFactory.TUTORIAL_SECTION_MODE.END_JUMP_KAWARABAN, run.tutorialSectionFactory.factoryState);
