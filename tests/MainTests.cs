@@ -20,7 +20,6 @@ public class MainTests
 	{
 		Scenes.Launch(data);
 		SaveManager.Instance.SetInt(GameManager.TUTORIAL_KEY, 1);
-		PlayerPrefs.Save();
 		foreach (string scene in first == "Main" ? new[] { "LoginBonus", "Main" } : new[] { first })
 		{
 			if (scene == "Main" && saved != null) saved();
