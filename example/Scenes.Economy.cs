@@ -91,9 +91,7 @@ public static partial class Scenes
 		left.AddComponent<Image>();
 		GameObject right = Child(canvas, "RightTopButton");
 		right.AddComponent<Button>();
-		GameObject check = Panel("CheckTradePanel", typeof(CheckTradePanel));
-		PrefabChild(check, "GiveCount", typeof(Text));
-		PrefabChild(check, "RequireCount", typeof(Text));
+		GameObject check = CheckTrade();
 		GameObject shop = Shop(check);
 		PanelManager panels = Add<PanelManager>(new GameObject("PanelManager"), "state", PanelManager.SCENE_STATE.MAIN,
 			"parentObject", Child(canvas, "Panels"), "noticePanelParent", new GameObject("NoticePanelCanvas", typeof(Canvas)),
@@ -153,12 +151,21 @@ public static partial class Scenes
 		return shop;
 	}
 
+	/// <summary>The trade confirmation: the count given, then the cost.</summary>
+	static GameObject CheckTrade()
+	{
+		GameObject check = Panel("CheckTradePanel", typeof(CheckTradePanel));
+		PrefabChild(check, "GiveCount", typeof(Text));
+		PrefabChild(check, "RequireCount", typeof(Text));
+		return check;
+	}
+
 	/// <summary>The donyatsu trade list: a row per trade with its given and required counts.</summary>
 	static GameObject TradePanel(GameObject check, GameObject shop)
 	{
 		GameObject panel = Panel("TradePanel");
 		GameObject content = PrefabChild(PrefabChild(panel, "ScrollView", typeof(RectMask2D)), "Content");
-		string[] names = { "heart", "fish" };
+		string[] names = { "heart", "fish", "miko" };
 		foreach (string name in names)
 		{
 			GameObject texts = PrefabChild(PrefabChild(content, name), "Text");

@@ -77,7 +77,8 @@ public static partial class Scenes
 		AddTo<PlaySoundButton>(Opener(menu, "SettingButton", EtcPanel()), "seKind", Enum<PlaySoundButton>("SE_KIND", "DECIDE"));
 		Add<MoveSceneButton>(UI<Button>(menu, "ToGallery").gameObject, "moveSceenName", "Gallery", "fadeTime", 0.3f);
 		Opener(menu, "NoticeButton", Panel("InfoPanel"));
-		Opener(menu, "TradeButton", Panel("TradePanel"));
+		GameObject check = CheckTrade();
+		Opener(menu, "TradeButton", TradePanel(check, Shop(check)));
 
 		GameObject setUp = ScreenUI(canvas, "SetUpUI");
 		GameObject itemPanel = ScreenUI(canvas, "SetUpItemPanel");

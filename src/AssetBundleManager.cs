@@ -288,13 +288,12 @@ public class AssetBundleManager : MonoBehaviour {
 	/// </summary>
 	public void UnloadAllAssetBundle()
 	{
-		List<string> assetBundle = new List<string> ();
 		foreach (var entry in downloadedAssetBundleDic) {
-			assetBundle.Add (entry.Key);
+			Debug.Log (entry.Key + "をアンロードします");
+			entry.Value.assetBundle.Unload (false);
 		}
-		foreach (var entry in assetBundle) {
-			UnloadAssetBundleAndDependence (entry);
-		}
+		downloadedAssetBundleDic.Clear ();
+		dependencies.Clear ();
 	}
 
 	/// <summary>

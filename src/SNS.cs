@@ -91,7 +91,7 @@ public class SNS : MonoBehaviour
         NekoData NekoDat = NekoDataManager.Instance.GetNekoData(neko);
         EquipmentData EquipDat = EquipmentDataManager.Instance.GetNowEquipmentData();
 
-        text += "お出かけ結果!\r\n";
+        text = "お出かけ結果!\r\n";
         text = text + "走ったねこ:" + NekoDat.Name + "、着ている服:"
             + EquipDat.EquipName + "。\r\n#" + "たまかけ";
 

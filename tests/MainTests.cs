@@ -139,8 +139,15 @@ public class MainTests
 	{
 		MainSceneManager main = StartMain();
 		PurchasableCurrencyManager.instance.AddCurrency(5);
-		ItemTrader.Instance.TradeItem("miko");
+		PanelManager panels = Object.FindObjectOfType<PanelManager>();
+		Get<OpenPanelButton>("TradeButton").CallMakeTradePanel();
+		StandIn.Frame();
+		panels.nowOpenPanel.GetComponent<TradeItemPanel>().CheckDonyatsuTrade("miko");
+		StandIn.Frame();
+		panels.nowOpenPanel.GetComponent<CheckTradePanel>().ExecuteTrade();
 		Assert.Equal(0, PurchasableCurrencyManager.instance.currencyCount);
+		Press("LeftTopButton");
+		Press("LeftTopButton");
 		Press("RightBottomSmallButton");
 		Assert.Equal("NekoChoice0", Cat<Image>(NekoData.NekoId.ID_TAMANOJOU).sprite.name);
 		Assert.False(Cat<Button>(NekoData.NekoId.ID_LU_AND_CY).interactable);

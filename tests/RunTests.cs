@@ -482,7 +482,7 @@ public class RunTests : IDisposable
 		Assert.True(GameObject.Find("Canvas/SnsBonus").activeSelf);
 		SocialConnector.Post post = Assert.Single(SocialConnector.posts);
 		Assert.Equal(SocialConnector.ServiceType.Twitter, post.service);
-		Assert.Contains("走ったねこ:tama、着ている服:tama000", post.text);
+		Assert.Equal("お出かけ結果!\r\n走ったねこ:tama、着ている服:tama000。\r\n#たまかけ", post.text);
 		Assert.Equal("https://play.example/tamarun", post.url);
 		Assert.True(File.Exists(post.imagePath));
 		Assert.Equal(hearts + 5, StaminaManager.instance.staminaCount);

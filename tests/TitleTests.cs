@@ -141,6 +141,24 @@ public class TitleTests
 	}
 
 	[Fact]
+	public void J06_CacheClearUnloadsBundlesWhoseDependencyLandedFirstOrIsShared()
+	{
+		string server = Path.Combine(data, "server");
+		Directory.CreateDirectory(Path.Combine(server, "Android"));
+		File.WriteAllText(Path.Combine(server, "Android", "Android"), "music 1 bgmpack\nvoice 2 bgmpack\nchara 3 stage\nstage 4\nbgmpack 5\n");
+		string[] names = { "stage", "chara", "music", "voice", "bgmpack" };
+		foreach (string name in names) File.WriteAllText(Path.Combine(server, "Android", name), name);
+		Scenes.Launch(data);
+		StartScene title = Scenes.Title(new System.Uri(server).AbsoluteUri, names.Take(4).ToArray());
+		StandIn.Frame();
+		Assert.True(StandIn.RunUntil(() => GameObject.Find("StartButton").GetComponent<Button>().interactable));
+		string error;
+		List<AssetBundle> bundles = names.Select(n => AssetBundleManager.instance.GetDownloadedAssetBundle(n, out error).assetBundle).ToList();
+		title.PushCacheClearButton();
+		Assert.All(bundles, b => Assert.True(b.unloaded));
+	}
+
+	[Fact]
 	public void J07_PauseOrQuitWipesSavedDataOnlyUntilTheTutorialEnds()
 	{
 		Scenes.Launch(data);
