@@ -29,6 +29,7 @@ public class ActiveButton : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		cachiAnimator = GetComponent<Animator> ();
 	}
 
 	/// <summary>

@@ -172,7 +172,6 @@ public class EquipmentManager : MonoBehaviour {
         Transform childTransform = obj.transform.FindChild("Main");
         Transform childSub = obj.transform.FindChild("Sub");
         if(childSub == null) {
-            pos = new Vector3(0, 0, 0);
             GameObject subObj = (GameObject)Instantiate(childTransform.gameObject, pos, Quaternion.identity);
             subObj.name = "Sub";
             // The clone is created unparented, so the parent's world scale is copied before

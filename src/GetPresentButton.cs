@@ -3,11 +3,12 @@ using UnityEngine;
 public class GetPresentButton : MonoBehaviour {
 
     private OneGetExplainPanel onegetExplain;
+    private GameObject NoticecanvasObj;
 
 	// Use this for initialization
 	void Awake () {
-        // The value found is not kept.
-        GameObject NoticecanvasObj = GameObject.Find("NoticePanelCanvas");
+        // 説明パネルはこのキャンバスの下に作られる
+        NoticecanvasObj = GameObject.Find("NoticePanelCanvas");
 	}
 
     public void PushButton()
@@ -21,6 +22,7 @@ public class GetPresentButton : MonoBehaviour {
     public void SetPresentObject()
     {
         PresentObject obj = GetComponentInParent<PresentObject>();
+        onegetExplain = NoticecanvasObj.GetComponentInChildren<OneGetExplainPanel>();
         onegetExplain.presentObject = obj;
     }
 

@@ -20,6 +20,7 @@ public class IDFactory {
 
 		// 生成したプロバイダーに乱数を出してもらう
 		gererator.GetNonZeroBytes(data);
+		gererator.Dispose();
 
 		// 数値にして返す
 		var number = BitConverter.ToUInt32(data, 0);

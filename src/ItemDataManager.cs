@@ -78,7 +78,7 @@ public class ItemDataManager : MonoBehaviour {
 	public void UpdateItemData(){
 
 		foreach (KeyValuePair<ItemData.ITEM_KIND, ItemData> itemDat in dat) {
-			itemDat.Value.Count = SaveManager.Instance.GetInt ("Item:" + itemDat.Key.ToString(), 0);
+			itemDat.Value.Count = SaveManager.Instance.GetInt ("Item:" + itemDat.Value.Key.ToString(), 0);
 		}
 	}
 
@@ -111,8 +111,8 @@ public class ItemDataManager : MonoBehaviour {
 			for (int i = 0; i < ItemDataObj.Length; i++) {
 				ItemData item = ItemDataObj [i].GetComponent<ItemData> ();
 				
-				item.BackItem();
-				SaveManager.Instance.SetInt("Item:" + item.Key.ToString(), item.Count);
+				// 使用中の在庫は戻した数で保存する（ランや準備中の使用状態はそのまま）
+				SaveManager.Instance.SetInt("Item:" + item.Key.ToString(), item.IsUse && item.isConsume ? item.Count + 1 : item.Count);
 			}
 			
 			SaveManager.Instance.Save ();

@@ -39,11 +39,14 @@ public class ItemPresenter : MonoBehaviour {
             if (presentDataTable == null)
             {
                 Debug.Log("プレゼントはありません");
+                // Destroy は フレームの終わりなので、このフレームの Update も止める
+                enabled = false;
                 Destroy(gameObject);
             }
         }
         else
         {
+            enabled = false;
             Destroy(gameObject);
         }
     }

@@ -114,7 +114,7 @@ public class NekoData : MonoBehaviour
     }
     public string AnimationAssetBundleName
     {
-        get { return assetBundleName; }
+        get { return animationAssetBundleName; }
     }
 
     public Sprite NekoGalleryProfileSprite

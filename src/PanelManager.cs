@@ -288,6 +288,7 @@ public class PanelManager : MonoBehaviour {
 
         PanelDateSet(tempPanel);
         ButtonUpdateToOpen();
+        BannarUpdate();
 
         OneGetExplainPanel panel = tempPanel.GetComponent<OneGetExplainPanel>();
         panel.SetPresentData(parent);

@@ -149,7 +149,7 @@ public class PlayerDataManager : MonoBehaviour {
 
 		for (int i = 0; i < 5; i++) {
 			_useCountNeko [i] = SaveManager.Instance.GetInt ("NekoUseCount[" + i + "]");
-			Debug.Log ("SelectUsecount[" + i + "]:" + _useCountNeko [(int)nekoId]);
+			Debug.Log ("SelectUsecount[" + i + "]:" + _useCountNeko [i]);
 		}
 	}
 

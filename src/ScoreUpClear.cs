@@ -32,8 +32,9 @@ public class ScoreUpClear : MonoBehaviour, InterfaceParameter {
         GrowParamater(key);
 
         string retString = GetParamName() + "  " + nowBonus.ToString() + " ％";
-        // The max suffix is added in every scene, not only in Gallery.
-        retString = EquipmentDataManager.Instance.AddMaxParamString(retString, scoreUpDefaultClear, scoreUpClear);
+        if(SceneManager.GetActiveScene().name == "Gallery") {
+            retString = EquipmentDataManager.Instance.AddMaxParamString(retString, scoreUpDefaultClear, scoreUpClear);
+        }
 
         return retString;
     }//GetParamString

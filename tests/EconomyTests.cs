@@ -245,8 +245,11 @@ public class EconomyTests
 		Assert.Equal("おさかな×13", rows.GetChild(98).Find("Main").GetComponent<Text>().text);
 		Assert.True(GameObject.Find("PresentButton").GetComponent<Animator>().GetBool("IsStock"));
 
-		rows.GetChild(0).Find("GetButton").GetComponent<GetPresentButton>().PushButton();
+		GetPresentButton get = rows.GetChild(0).Find("GetButton").GetComponent<GetPresentButton>();
+		get.PushButton();
+		get.SetPresentObject();
 		Assert.Equal("x 2", Panels.nowOpenPanel.transform.Find("Amount").GetComponent<Text>().text);
+		Assert.Same(rows.GetChild(0).GetComponent<PresentObject>(), Panels.nowOpenPanel.GetComponent<OneGetExplainPanel>().presentObject);
 		Panels.nowOpenPanel.GetComponent<OneGetExplainPanel>().GivePresent();
 		Assert.Equal(2, EquipmentDataManager.Instance.GetEquipmentData("tama001").Count);
 		Assert.Equal(98, rows.childCount);

@@ -129,6 +129,19 @@ public class MainTests
 		Assert.Empty(StandIn.errors);
 	}
 
+	[Fact]
+	public void AnActiveButtonSwitchesTheAnimationFlagsOfItsAnimator()
+	{
+		Scenes.Launch(data);
+		ActiveButton button = new GameObject("ActiveButton", typeof(Animator)).AddComponent<ActiveButton>();
+		button.OnAnimetionFlag = button.OffAnimetionFlag = "IsOpen";
+		StandIn.Frame();
+		button.AnimationOn();
+		Assert.True(button.GetComponent<Animator>().GetBool("IsOpen"));
+		button.AnimationOff();
+		Assert.False(button.GetComponent<Animator>().GetBool("IsOpen"));
+	}
+
 	static T Cat<T>(NekoData.NekoId id) where T : Component
 	{
 		return Object.FindObjectsOfType<NekoButton>().First(b => b.nekoId == id).GetComponent<T>();
@@ -238,6 +251,11 @@ public class MainTests
 		Assert.Equal(0, ready.totalItemPrice);
 		Push(ItemData.ITEM_KIND.ITEM_MAX_JUMP_NUM_UP);
 		Assert.Equal(200, ready.totalItemPrice);
+		StandIn.Pause(true);
+		StandIn.Pause(false);
+		Assert.Equal(200, ready.totalItemPrice);
+		Assert.True(ItemDataManager.Instance.GetItemData(ItemData.ITEM_KIND.ITEM_EXTEND_JUMP_POWER).IsUse);
+		Assert.Equal(1, SaveManager.Instance.GetInt("Item:item0", 0));
 		Push(ItemData.ITEM_KIND.ITEM_GLIDE_ACTION_ON);
 		Assert.Equal(200, ready.totalItemPrice);
 		Assert.Equal("FishEmptyPanel(Clone)", Object.FindObjectOfType<PanelManager>().nowOpenPanel.name);
