@@ -25,6 +25,7 @@ public class LoopScroll : MonoBehaviour
     int conectionChangeSectionNum;
 
 	int baseSectionNum;
+	StageManager.STAGE baseStage;
 	[SerializeField]
 	Vector3 nextInstancePosition;
 
@@ -78,6 +79,7 @@ public class LoopScroll : MonoBehaviour
         if ((kind != KIND.MAIN_CLOUD) &&
             (kind != KIND.NONE)) {
             baseSectionNum = stageManager.sectionEndNum;
+            baseStage = stageManager.stage;
         }
         
 	}
@@ -131,9 +133,10 @@ public class LoopScroll : MonoBehaviour
 		case KIND.NEAR_CITY_HOUSE_2:
 		case KIND.FAR_CITY_HOUSE_1:
 		case KIND.FAR_CITY_HOUSE_2: 
-			// City strips become swappable in any stage except STANDBY. Grass strips become
-			// swappable in any stage except GRASS_FIELD.
-			if (stageManager.stage != StageManager.STAGE.STANDBY) {
+			// City strips become swappable in any stage except CITY. Grass strips become
+			// swappable in any stage except GRASS_FIELD. The air strip, made for either, becomes
+			// swappable once the stage differs from the one it started in.
+			if (stageManager.stage != StageManager.STAGE.CITY) {
 				canChangeObject = true;
 			}
 			break;
@@ -144,6 +147,12 @@ public class LoopScroll : MonoBehaviour
 		case KIND.FAR_GRASS_FIELD_1:
 		case KIND.FAR_GRASS_FIELD_2:
 			if (stageManager.stage != StageManager.STAGE.GRASS_FIELD) {
+				canChangeObject = true;
+			}
+			break;
+
+		case KIND.BACKGROUND_AIR:
+			if (stageManager.stage != baseStage) {
 				canChangeObject = true;
 			}
 			break;

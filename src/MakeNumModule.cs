@@ -74,12 +74,12 @@ public abstract class MakeNumModule : MonoBehaviour{
 
 	protected virtual IEnumerator FadeInSprite()
 	{
-		for(float fadeCount = 0; fadeCount <= 1; fadeCount += 0.1f)
+		for(int fadeCount = 0; fadeCount <= 10; fadeCount++)
 		{
 			foreach(var renderer in renderers)
 			{
 				var color = renderer.material.color;
-				color.a = fadeCount;
+				color.a = fadeCount / 10f;
 				renderer.material.color = color;
 			}
 			yield return null;

@@ -41,6 +41,7 @@ public class StageManager : MonoBehaviour {
 
     [SerializeField]
     private GameObject speedUpEffect;
+    [SerializeField]
     private Vector3 speedUpEffectPosition;
 
     private SectionFactory sectionFactory;

@@ -205,7 +205,10 @@ public class RunTests : IDisposable
 
 		Touch(TouchPhase.Began);
 		Assert.Equal(1380, score.score);
-		Assert.Equal(3, GameObject.Find("JumpScoreEffect(Clone)").transform.childCount);
+		Transform jumpScore = GameObject.Find("JumpScoreEffect(Clone)").transform;
+		Assert.Equal(3, jumpScore.childCount);
+		StandIn.Frames(11);
+		Assert.All(jumpScore.Cast<Transform>(), d => Assert.Equal(1f, d.GetComponent<SpriteRenderer>().material.color.a));
 
 		StageSection section = GameObject.Find("StartSection").GetComponent<StageSection>();
 		for (int i = 0; i < 3; i++) section = PassSection(section);
@@ -441,6 +444,7 @@ public class RunTests : IDisposable
 		front.position = new Vector3(-19.98f, 0f, 0f);
 		StandIn.Frame();
 		Assert.Equal(19.97f, front.position.x, 3);
+		Assert.Null(GameObject.Find("FrontGrass(Clone)"));
 		Transform cloud = GameObject.Find("MainCloud").transform;
 		cloud.position = new Vector3(-19.99f, 0f, 0f);
 		StandIn.Frame();
@@ -448,6 +452,18 @@ public class RunTests : IDisposable
 		GameObject sky = GameObject.Find("SkyA");
 		sky.SendMessage("OnBecameInvisible", SendMessageOptions.RequireReceiver);
 		Assert.Equal(GameObject.Find("SkyB").transform.position.x + 10.24f, sky.transform.position.x, 3);
+
+		// after ten sections the stage turns to grass field: the front and the air swap at their next loop end
+		StageSection section = GameObject.Find("StartSection").GetComponent<StageSection>();
+		for (int i = 0; i < 10; i++) section = PassSection(section);
+		Assert.Equal(StageManager.STAGE.GRASS_FIELD, run.stageManager.stage);
+		front.position = new Vector3(-19.98f, 0f, 0f);
+		GameObject.Find("BackgroundAir").transform.position = new Vector3(-19.99f, 0f, 0f);
+		StandIn.Frame();
+		Assert.Null(GameObject.Find("FrontCity"));
+		Assert.Null(GameObject.Find("BackgroundAir"));
+		Assert.Equal(new Vector3(20f, 0f, 0f), GameObject.Find("BackgroundAirGrass(Clone)").transform.position);
+		Assert.NotNull(GameObject.Find("FrontGrass(Clone)"));
 		Assert.Empty(StandIn.errors);
 	}
 
