@@ -454,7 +454,7 @@ public class Neko : MonoBehaviour
                 break;
             case TutorialRunGameManager.STATE.PLAY:
             case TutorialRunGameManager.STATE.INPUT_WAIT:
-                UpdateGameStatePlay();
+                UpdateTutorialGameStatePlay();
                 break;
             case TutorialRunGameManager.STATE.CLEAR:
                 transform.Translate(10f * Time.deltaTime, 0f, 0f);
@@ -520,13 +520,14 @@ public class Neko : MonoBehaviour
             jumpVelocity += ItemJumpVelocityPlus;
         }
 
-        // The sub cat is found by its object name and gets the main cat's jump velocity, after any
-        // bonus, so both cats jump to the same height.
+        // The sub cat is found by its object name and gets the main cat's jump velocity and jump
+        // limit, after any bonus, so both cats jump as high and as many times.
         GameObject subNeko = GameObject.Find("TamanojouVer4Sub");
         if (subNeko != null)
         {
             sub = subNeko.GetComponent<Neko>();
             sub.jumpVelocity = jumpVelocity;
+            sub.jumpCountMax = jumpCountMax;
         }
     }
     /// <summary>
@@ -629,7 +630,7 @@ public class Neko : MonoBehaviour
         {
             Debug.Log("ジャンプします");
             NekoParameter equipmentParam = EquipmentManager.instance.NekoParam;
-            if (equipmentParam.IsValidSkill(NSkillAndParameter.SKILL_LIST.SKILL_SCORE_UP_BY_JUMP))
+            if (_category == CATEGORY.MAIN && equipmentParam.IsValidSkill(NSkillAndParameter.SKILL_LIST.SKILL_SCORE_UP_BY_JUMP))
             {
                 ScoreManager.instance.AddJumpBonus(transform.position);
             }
@@ -674,7 +675,7 @@ public class Neko : MonoBehaviour
             Debug.Log("空中ジャンプします");
 
             NekoParameter equipmentParam = EquipmentManager.instance.NekoParam;
-            if (equipmentParam.IsValidSkill(NSkillAndParameter.SKILL_LIST.SKILL_SCORE_UP_BY_JUMP))
+            if (_category == CATEGORY.MAIN && equipmentParam.IsValidSkill(NSkillAndParameter.SKILL_LIST.SKILL_SCORE_UP_BY_JUMP))
             {
                 ScoreManager.instance.AddJumpBonus(transform.position);
             }
@@ -810,7 +811,7 @@ public class Neko : MonoBehaviour
         // Its own OnGlide applies the same checks.
         if (sub != null && sub.state != NEKO_STATE.STATE_WATER)
         {
-            sub.StartCoroutine(sub.DelayGlide());
+            sub.StartCoroutine("DelayGlide");
         }
     }
 
@@ -847,6 +848,7 @@ public class Neko : MonoBehaviour
         }
         if (sub != null && sub.state != NEKO_STATE.STATE_WATER)
         {
+            sub.StopCoroutine("DelayGlide");
             sub.EndGlideInit();
         }
     }
@@ -1270,8 +1272,8 @@ public class Neko : MonoBehaviour
 
     private void RecavaryNeko()
     {
-        // A cat below y = -5 is landed and moved to x = -10. The main cat then fails the over-run
-        // check at x < -7 and dies.
+        // A cat below y = -5 is landed and moved to x = -10. In the free run the main cat then
+        // fails the over-run check at x < -7 and dies.
         if (transform.position.y < -5f)
         {
             Land();

@@ -16,8 +16,8 @@ public class TutorialRunGameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Set in Awake by the first instance only; later duplicates are destroyed and never become the
-	/// instance.
+	/// Set in Awake by the scene's instance; the manager goes with its scene, so a reloaded tutorial
+	/// scene's manager becomes the instance.
 	/// </summary>
 	public static TutorialRunGameManager instance {
 		get {
@@ -73,10 +73,6 @@ public class TutorialRunGameManager : MonoBehaviour {
 	private void Awake () {
 		if (_instance == null) {
 			_instance = this;
-
-			// The manager survives scene loads, so a second copy in a reloaded tutorial scene hits
-			// the else branch and is destroyed.
-			DontDestroyOnLoad(gameObject);
 		} else {
 			
 			// Destroy is deferred to the end of the frame, so the lookups below still run on the

@@ -14,6 +14,8 @@ public class RunTests : IDisposable
 
 	public void Dispose() { ranking.Dispose(); }
 
+	bool subCat;
+
 	/// <summary>
 	/// From the title's download (music, effect) and the Init data to "FreeRun", as the main menu's
 	/// start button goes there: the outfit's parameters and the items' skills on NekoParam.
@@ -25,7 +27,7 @@ public class RunTests : IDisposable
 		Assert.True(StandIn.RunUntil(() => SoundChangeManager.Instance != null && AssetBundleManager.instance.IsDownloaded("effect")));
 		Scenes.InitData();
 		GameManager.instance.SetTutorialState(GameManager.TUTORIAL_STATE.TUTORIAL_END);
-		Scenes.RunScenes(ranking);
+		Scenes.RunScenes(ranking, subCat);
 		EquipmentManager.instance.ConvertNekoParamEquipment(EquipmentDataManager.Instance.GetNowEquipmentData().gameObject);
 		foreach (SKILL_LIST skill in skills) EquipmentManager.instance.NekoParam.SetValidStateSkill(skill, true);
 		GameManager.instance.LoadScene("FreeRun", 0.3f);
@@ -175,6 +177,27 @@ public class RunTests : IDisposable
 		Flick(-200f);
 		Assert.Equal(Neko.NEKO_STATE.STATE_AIR_JAMP, cat.state);
 		Assert.Equal(2f, cat.transform.position.y);
+	}
+
+	[Fact]
+	public void J28_AGlideEndedBeforeTheSubCatsDelayLeavesTheSubCatNotGliding()
+	{
+		subCat = true;
+		Neko cat = Play(SKILL_LIST.SKILL_GLIDE).neko;
+		Neko sub = GameObject.Find("TamanojouVer4Sub").GetComponent<Neko>();
+		Touch(TouchPhase.Began);
+		Lift(cat);
+		Lift(sub);
+		StandIn.Frames(20);
+		Assert.Equal(Neko.NEKO_STATE.STATE_JAMP_UP, sub.state);
+		Flick(200f);
+		Assert.True(cat.IsGlide);
+		Touch(TouchPhase.Began);
+		Assert.False(cat.IsGlide);
+		StandIn.Frames(60);
+		Assert.False(sub.IsGlide);
+		Assert.Equal(Neko.NEKO_STATE.STATE_RUN, sub.state);
+		Assert.Empty(StandIn.errors);
 	}
 
 	/// <summary>The fish comes on screen and the cat touches it.</summary>

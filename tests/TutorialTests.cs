@@ -100,13 +100,23 @@ public class TutorialTests
 		Next(2);
 		Pass(CheckPoint.NO3_TEXT_CHANGE_OKE_POINT);
 		Assert.True(Shown(4) && !Shown(3));
+
+		// the cat carried off the left of the screen runs back: the tutorial's cat has no over-run death
+		run.neko.transform.position = new Vector3(-8f, 0f, 0f);
+		StandIn.Frames(31);
+		Assert.True(run.neko.isAlive && run.neko.transform.position.x > -8f);
+		Assert.Equal(TutorialRunGameManager.STATE.PLAY, run.runState);
+
+		HitTub();
 		Next(3);
 		Pass(CheckPoint.CLIER_ENEMY);
 		Assert.True(run.stamp.activeSelf);
 
-		// the cat is carried off the screen right after the tub lesson: black, then the kawaraban lesson with its text
-		run.neko.transform.position = new Vector3(-8f, 0f, 0f);
-		StandIn.Frames(31);
+		// the last heart lost right after the tub lesson: black, then the kawaraban lesson with its text
+		HitTub();
+		Next(4);
+		HitTub();
+		StandIn.Frames(30);
 		Black("MakeNowSection");
 		Black("EndBlackAnimation");
 		Black("NonActive");
@@ -150,6 +160,7 @@ public class TutorialTests
 		Assert.True(StandIn.RunUntil(() => GameObject.Find("TutorialUI/ClearLogo").GetComponent<Animator>().GetBool("IsClear"), 130));
 		Assert.True(StandIn.RunUntil(() => SceneManager.GetActiveScene().name == "Main" && !FadeManager.instance.isFading));
 		Assert.Equal(GameManager.TUTORIAL_STATE.MAIN_PRESENT, GameManager.instance.tutorialState);
+		Assert.Null(Object.FindObjectOfType<TutorialRunGameManager>());
 		Assert.Null(ScoreManager.instance);
 		Assert.Equal(0, PlayerDataManager.Instance.hiScore);
 		Assert.Equal(0, PlayerDataManager.Instance.GetplayCount());
