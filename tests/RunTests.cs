@@ -14,6 +14,8 @@ public class RunTests : IDisposable
 
 	public void Dispose() { ranking.Dispose(); }
 
+	bool subCat;
+
 	/// <summary>
 	/// From the title's download (music, effect) and the Init data to "FreeRun", as the main menu's
 	/// start button goes there: the outfit's parameters and the items' skills on NekoParam.
@@ -25,7 +27,7 @@ public class RunTests : IDisposable
 		Assert.True(StandIn.RunUntil(() => SoundChangeManager.Instance != null && AssetBundleManager.instance.IsDownloaded("effect")));
 		Scenes.InitData();
 		GameManager.instance.SetTutorialState(GameManager.TUTORIAL_STATE.TUTORIAL_END);
-		Scenes.RunScenes(ranking);
+		Scenes.RunScenes(ranking, subCat);
 		EquipmentManager.instance.ConvertNekoParamEquipment(EquipmentDataManager.Instance.GetNowEquipmentData().gameObject);
 		foreach (SKILL_LIST skill in skills) EquipmentManager.instance.NekoParam.SetValidStateSkill(skill, true);
 		GameManager.instance.LoadScene("FreeRun", 0.3f);
@@ -177,6 +179,27 @@ public class RunTests : IDisposable
 		Assert.Equal(2f, cat.transform.position.y);
 	}
 
+	[Fact]
+	public void J28_AGlideEndedBeforeTheSubCatsDelayLeavesTheSubCatNotGliding()
+	{
+		subCat = true;
+		Neko cat = Play(SKILL_LIST.SKILL_GLIDE).neko;
+		Neko sub = GameObject.Find("TamanojouVer4Sub").GetComponent<Neko>();
+		Touch(TouchPhase.Began);
+		Lift(cat);
+		Lift(sub);
+		StandIn.Frames(20);
+		Assert.Equal(Neko.NEKO_STATE.STATE_JAMP_UP, sub.state);
+		Flick(200f);
+		Assert.True(cat.IsGlide);
+		Touch(TouchPhase.Began);
+		Assert.False(cat.IsGlide);
+		StandIn.Frames(60);
+		Assert.False(sub.IsGlide);
+		Assert.Equal(Neko.NEKO_STATE.STATE_RUN, sub.state);
+		Assert.Empty(StandIn.errors);
+	}
+
 	/// <summary>The fish comes on screen and the cat touches it.</summary>
 	internal static void Catch(Transform fish, Neko cat)
 	{
@@ -205,7 +228,10 @@ public class RunTests : IDisposable
 
 		Touch(TouchPhase.Began);
 		Assert.Equal(1380, score.score);
-		Assert.Equal(3, GameObject.Find("JumpScoreEffect(Clone)").transform.childCount);
+		Transform jumpScore = GameObject.Find("JumpScoreEffect(Clone)").transform;
+		Assert.Equal(3, jumpScore.childCount);
+		StandIn.Frames(11);
+		Assert.All(jumpScore.Cast<Transform>(), d => Assert.Equal(1f, d.GetComponent<SpriteRenderer>().material.color.a));
 
 		StageSection section = GameObject.Find("StartSection").GetComponent<StageSection>();
 		for (int i = 0; i < 3; i++) section = PassSection(section);
@@ -441,6 +467,7 @@ public class RunTests : IDisposable
 		front.position = new Vector3(-19.98f, 0f, 0f);
 		StandIn.Frame();
 		Assert.Equal(19.97f, front.position.x, 3);
+		Assert.Null(GameObject.Find("FrontGrass(Clone)"));
 		Transform cloud = GameObject.Find("MainCloud").transform;
 		cloud.position = new Vector3(-19.99f, 0f, 0f);
 		StandIn.Frame();
@@ -448,6 +475,18 @@ public class RunTests : IDisposable
 		GameObject sky = GameObject.Find("SkyA");
 		sky.SendMessage("OnBecameInvisible", SendMessageOptions.RequireReceiver);
 		Assert.Equal(GameObject.Find("SkyB").transform.position.x + 10.24f, sky.transform.position.x, 3);
+
+		// after ten sections the stage turns to grass field: the front and the air swap at their next loop end
+		StageSection section = GameObject.Find("StartSection").GetComponent<StageSection>();
+		for (int i = 0; i < 10; i++) section = PassSection(section);
+		Assert.Equal(StageManager.STAGE.GRASS_FIELD, run.stageManager.stage);
+		front.position = new Vector3(-19.98f, 0f, 0f);
+		GameObject.Find("BackgroundAir").transform.position = new Vector3(-19.99f, 0f, 0f);
+		StandIn.Frame();
+		Assert.Null(GameObject.Find("FrontCity"));
+		Assert.Null(GameObject.Find("BackgroundAir"));
+		Assert.Equal(new Vector3(20f, 0f, 0f), GameObject.Find("BackgroundAirGrass(Clone)").transform.position);
+		Assert.NotNull(GameObject.Find("FrontGrass(Clone)"));
 		Assert.Empty(StandIn.errors);
 	}
 
