@@ -21,8 +21,7 @@ public class StageManager : MonoBehaviour {
     public enum STAGE
     {
         CITY,
-        GRASS_FIELD,
-        STANDBY
+        GRASS_FIELD
     };
 
     public bool nearChageComplete;
