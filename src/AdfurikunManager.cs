@@ -99,8 +99,8 @@ public class AdfurikunManager : MonoBehaviour {
 	void Start(){
 		// ユーティリティスクリプトが格納されているGameObjectを探す
 		GameObject ins = GameObject.Find( "AdfurikunUtility" );
-		// Without this object, adfurikun stays null, and Update and the banner show and hide calls
-		// do nothing.
+		// Without this object, adfurikun stays null, and Update, the banner show and hide calls and
+		// the interstitial and wall ad calls do nothing.
 		if( ins == null ){
 			return;
 		}
@@ -186,17 +186,23 @@ public class AdfurikunManager : MonoBehaviour {
 	/// </summary>
 	/// <param name="index">Index.</param>
 	public void ShowIntersAd( int index ){
-		// Input stays off until AdfurikunIntersAdClose or AdfurikunIntersAdCustomClose turns the
-		// EventSystem back on.
+		if (adfurikun == null) {
+			return;
+		}
+		// Input stays off until AdfurikunIntersAdClose, AdfurikunIntersAdCustomClose or
+		// AdfurikunIntersAdNotDisplayed turns the EventSystem back on.
 		system = FindObjectOfType<EventSystem>();
 		system.enabled = false;
-		adfurikun.showIntersAd( this.gameObject, 0 );
+		adfurikun.showIntersAd( this.gameObject, index );
 	}
 
 	/// <summary>
 	/// ウォール広告を表示する
 	/// </summary>
 	public void ShowWallAd(){
+		if (adfurikun == null) {
+			return;
+		}
 		system = FindObjectOfType<EventSystem>();
 		system.enabled = false;
 		Debug.Log ("ウォール広告を開きました");
@@ -279,6 +285,8 @@ public class AdfurikunManager : MonoBehaviour {
 	public void AdfurikunIntersAdNotDisplayed(int index) {
 		Debug.Log ("インタースティシャル広告が表示できませんでした");
 		Debug.Log ("（最大表示回数オーバー・表示頻度等）");
+		system.enabled = true;
+		isShowInters = false;
 	}
 
 	/// <summary>

@@ -109,7 +109,7 @@ public class AssetBundleDownloader : MonoBehaviour {
 				if (!isDownLoadedAssetBundle [i]) {
 					string error = string.Empty;
 					DownloadedAssetBundle asset = AssetBundleManager.instance.GetDownloadedAssetBundle (downloadAssetBundleList [i], out error);
-					if (asset != null) {
+					if (asset != null || !string.IsNullOrEmpty (error)) {
 						isDownLoadedAssetBundle [i] = true;
 						progressAseetBundleCount++;
 					}

@@ -20,7 +20,7 @@ public class AssetBundleLoadAssetRequest : AssetBundleLoadRequestBase {
 	/// <summary>
 	/// AssetBundleがダウンロード済みであればアセットの読み込みを開始する
 	/// </summary>
-	/// <returns><c>true</c> まだ待機が必要な場合</returns>
+	/// <returns><c>true</c> まだ待機が必要な場合（ダウンロードでエラーが出ていたら<c>false</c>）</returns>
 	public override bool LoadRequest(){
 		// False means stop polling. AssetBundleManager.CheckLoading drops a request once this
 		// returns false, so false is returned as soon as the async load has begun.
@@ -35,7 +35,7 @@ public class AssetBundleLoadAssetRequest : AssetBundleLoadRequestBase {
 			return false;
 		}
 
-		return true;
+		return string.IsNullOrEmpty (downloadError);
 	}
 
 	/// <summary>

@@ -9,7 +9,8 @@ public class AssetBundleLoadManifestRequest : AssetBundleLoadAssetRequest
 
     /// <summary>
     /// Returns true while loading should continue. Once done, it stores the manifest on
-    /// AssetBundleManager and returns false, even when the manifest is null.
+    /// AssetBundleManager and returns false, even when the manifest is null. It also returns false
+    /// once the download has failed.
     /// </summary>
     public override bool LoadRequest()
     {
@@ -25,6 +26,6 @@ public class AssetBundleLoadManifestRequest : AssetBundleLoadAssetRequest
             return false;    //もうローディングしない
         }
 
-        return true;
+        return string.IsNullOrEmpty(this.downloadError);
     }
 }

@@ -164,7 +164,7 @@ public class AssetBundleManager : MonoBehaviour {
 			// 依存ファイル中にエラーがないかを調べる
 			if (downloadingErrorDic.TryGetValue (dependency, out error)) {
 				Debug.LogError ("依存ファイルのダウンロードに失敗しています");
-				return bundle;
+				return null;
 			}
 			// ダウンロードされているかを調べる
 			DownloadedAssetBundle dependentBundle = null;
@@ -219,6 +219,8 @@ public class AssetBundleManager : MonoBehaviour {
 			download = WWW.LoadFromCacheOrDownload (url + assetBundleName, assetBundleManifest.GetAssetBundleHash (assetBundleName));
 		}
 
+		// 前回のエラーを消してからダウンロードし直す
+		downloadingErrorDic.Remove (assetBundleName);
 		downloadingWWWDic.Add (assetBundleName, download);
 
 		return false;

@@ -118,7 +118,12 @@ public class AudioManager : MonoBehaviour
 			return;
 		}
 		source.loop = isLoop;
-		// PlayOneShot lets overlapping plays of the same clip stack, scaled by the source volume.
+		// PlayOneShot lets overlapping plays of the same clip stack, scaled by the source volume,
+		// but ignores loop, so a looping SE plays on the source itself.
+		if (isLoop) {
+			source.Play ();
+			return;
+		}
 		source.PlayOneShot (source.clip, 1.0f);
 	}
 
@@ -156,15 +161,17 @@ public class AudioManager : MonoBehaviour
 	private IEnumerator FadeOutSound(AudioSource source,float fadeTime)
 	{
 		var time = 0.0f;
+		var startVolume = source.volume;
 		while (time <= fadeTime) {
-			// Example: with fadeTime 2, volume is 0.75 after 0.5 s. The fade starts at 1 whatever
-			// the current volume was, and the faded volume remains after Stop.
-			var volume = Mathf.Lerp (1.0f, 0f, time / fadeTime);
+			// Example: with fadeTime 2 and volume 1, volume is 0.75 after 0.5 s. The fade starts at
+			// the current volume, and the saved volume is set back after Stop for the next play.
+			var volume = Mathf.Lerp (startVolume, 0f, time / fadeTime);
 			source.volume = volume;
 			time += Time.deltaTime;
 			yield return null;
 		}
 		source.Stop ();
+		source.volume = audioDicSE.ContainsValue (source) ? allSEVolume : allBGMVolume;
 	}
 
 	public void SetAllSEVolume(float volume)

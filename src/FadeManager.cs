@@ -147,8 +147,8 @@ public class FadeManager : MonoBehaviour {
 		yield return fade;
 
         // This is the EventSystem found before the callback; if the callback replaced the scene,
-        // it is that old reference.
-        ev.enabled = true;
+        // it was destroyed with it, and the new scene's EventSystem was never disabled.
+        if (ev != null) ev.enabled = true;
         fade = null;	   
 	}
 	

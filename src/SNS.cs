@@ -61,6 +61,8 @@ public class SNS : MonoBehaviour
 
         //画像の撮影
         Debug.Log("スクリーンショットを撮影します");
+        //前回の画像が残っていると撮影前に投稿してしまうため消しておく
+        File.Delete(imagePath);
         Application.CaptureScreenshot(SCREEN_SHOT_NAME);
 
         float time = 0f;

@@ -92,7 +92,7 @@ public class StartScene : MonoBehaviour
 	{
 		string downloadError = string.Empty;
 		DownloadedAssetBundle downloadedAssetBundle = AssetBundleManager.instance.GetDownloadedAssetBundle (this.strMusicAssetBundleName, out downloadError);
-		if (downloadedAssetBundle != null) {
+		if (downloadedAssetBundle != null && AudioManager.instance == null) {
 			Instantiate (AudioManagerPrefab);
 			Instantiate (SoundChangeManagerPrefab);
 
