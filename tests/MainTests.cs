@@ -513,6 +513,31 @@ public class MainTests
 	}
 
 	[Fact]
+	public void J38_AnInterstitialThatCannotBeShownGivesInputBackAndCanBeAskedForAgain()
+	{
+		StartMain();
+		AdfurikunUtility ads = Object.FindObjectOfType<AdfurikunUtility>();
+		EventSystem input = Object.FindObjectOfType<EventSystem>();
+		AdfurikunManager.instance.canShowInters = true;
+		AdfurikunManager.instance.CheckOpenInters();
+		AdfurikunManager.instance.AdfurikunIntersAdNotDisplayed(0);
+		Assert.True(input.enabled);
+		AdfurikunManager.instance.CheckOpenInters();
+		Assert.Equal(2, ads.log.Count(l => l == "showInters 0"));
+	}
+
+	[Fact]
+	public void J38_WithoutTheAdUtilityWallAndInterstitialAdsLeaveInputOn()
+	{
+		Scenes.Launch(data);
+		Scenes.Menu();
+		StandIn.Frame();
+		AdfurikunManager.instance.ShowWallAd();
+		AdfurikunManager.instance.ShowIntersAd(0);
+		Assert.True(Object.FindObjectOfType<EventSystem>().enabled);
+	}
+
+	[Fact]
 	public void AWallAdAfterMainLoadsAgainHoldsTheNewScenesInput()
 	{
 		StartMain();
@@ -554,6 +579,19 @@ public class MainTests
 		Object.Instantiate(Scenes.AudioManagerPrefab());
 		Assert.Equal(new[] { 0f, 0f }, new[] { Sound("bgm_main").volume, Sound("05_jump").volume });
 		Assert.Empty(StandIn.errors);
+	}
+
+	[Fact]
+	public void J41_MusicFadedOutPlaysAgainAtTheSavedVolumeAndALoopingEffectLoops()
+	{
+		StartMain();
+		AudioManager.instance.Stop("bgm_main", 0.5f);
+		Assert.True(StandIn.RunUntil(() => !Sound("bgm_main").isPlaying));
+		AudioManager.instance.PlayBGM("bgm_main", true);
+		Assert.Equal(1f, Sound("bgm_main").volume);
+
+		AudioManager.instance.PlaySE("05_jump", true);
+		Assert.True(Sound("05_jump").isPlaying && Sound("05_jump").loop);
 	}
 
 	[Fact]

@@ -495,6 +495,17 @@ public class RunTests : IDisposable
 	}
 
 	[Fact]
+	public void J39_ASecondShareWaitsForItsOwnScreenshot()
+	{
+		Result();
+		Share("TwitterButton");
+		GameObject.Find("Canvas/FacebookButton").GetComponent<SNS>().Share();
+		Assert.Single(SocialConnector.posts);
+		StandIn.Frames(2);
+		Assert.Equal(2, SocialConnector.posts.Count);
+	}
+
+	[Fact]
 	public void J40_ThePreviousTopIsFetchedAtStartAndAShareAboveTheCurrentTopPostsTheScore()
 	{
 		Result();

@@ -19,6 +19,16 @@ public class TitleTests
 		return title;
 	}
 
+	/// <summary>A bundle server of the test's own: its manifest's lines and the bundle files it holds.</summary>
+	string Server(string manifest, params string[] bundles)
+	{
+		string folder = Path.Combine(data, "server", "Android");
+		Directory.CreateDirectory(folder);
+		File.WriteAllText(Path.Combine(folder, "Android"), manifest);
+		foreach (string name in bundles) File.WriteAllText(Path.Combine(folder, name), name);
+		return new System.Uri(Path.Combine(data, "server")).AbsoluteUri;
+	}
+
 	[Fact]
 	public void J01_StartUpCreatesTheLastingManagersAndReadsTheTutorialState()
 	{
@@ -109,6 +119,36 @@ public class TitleTests
 	}
 
 	[Fact]
+	public void J04_ABundleWhoseDependencyFailedIsNotReadyAndBringsNoAudio()
+	{
+		Scenes.Launch(data);
+		StandIn.Resource("ErrorCanvas", StandIn.Prefab("ErrorCanvas"));
+		Scenes.Title(Server("music 1 sound\nsound 2\n", "music"), "music");
+		Assert.True(StandIn.RunUntil(() => GameObject.Find("StartButton").GetComponent<Button>().interactable));
+		Assert.False(AssetBundleManager.instance.IsDownloaded("music"));
+		Assert.Null(Object.FindObjectOfType<AudioManager>());
+	}
+
+	[Fact]
+	public void J04_AFailedBundleEndsItsAssetLoadAndCanBeDownloadedAgain()
+	{
+		Scenes.Launch(data);
+		StandIn.Resource("ErrorCanvas", StandIn.Prefab("ErrorCanvas"));
+		Scenes.Title(Server("late 1\n"), "late");
+		Assert.True(StandIn.RunUntil(() => GameObject.Find("StartButton").GetComponent<Button>().interactable));
+		string url = Object.FindObjectOfType<AssetBundleDownloader>().urlToServer;
+		AssetBundleLoadRequestBase request = AssetBundleManager.instance.LoadAssetFromAssetBundleAsync(url, "late", "late", typeof(GameObject));
+		Assert.True(StandIn.RunUntil(() => AssetBundleManager.instance.isCompletedLoadAsset, 10));
+		Assert.True(request.IsDone());
+		Assert.Empty(StandIn.errors);
+
+		Server("late 1\n", "late");
+		AssetBundleManager.instance.DownloadAssetBundle(url, "late");
+		StandIn.Frame();
+		Assert.True(AssetBundleManager.instance.IsDownloaded("late"));
+	}
+
+	[Fact]
 	public void J05_StartLoadsInitAfterTheFadeAndDropsASecondRequest()
 	{
 		Scenes.Launch(data);
@@ -143,13 +183,10 @@ public class TitleTests
 	[Fact]
 	public void J06_CacheClearUnloadsBundlesWhoseDependencyLandedFirstOrIsShared()
 	{
-		string server = Path.Combine(data, "server");
-		Directory.CreateDirectory(Path.Combine(server, "Android"));
-		File.WriteAllText(Path.Combine(server, "Android", "Android"), "music 1 bgmpack\nvoice 2 bgmpack\nchara 3 stage\nstage 4\nbgmpack 5\n");
 		string[] names = { "stage", "chara", "music", "voice", "bgmpack" };
-		foreach (string name in names) File.WriteAllText(Path.Combine(server, "Android", name), name);
+		string server = Server("music 1 bgmpack\nvoice 2 bgmpack\nchara 3 stage\nstage 4\nbgmpack 5\n", names);
 		Scenes.Launch(data);
-		StartScene title = Scenes.Title(new System.Uri(server).AbsoluteUri, names.Take(4).ToArray());
+		StartScene title = Scenes.Title(server, names.Take(4).ToArray());
 		StandIn.Frame();
 		Assert.True(StandIn.RunUntil(() => GameObject.Find("StartButton").GetComponent<Button>().interactable));
 		string error;
