@@ -124,6 +124,7 @@ public class TitleTests
 		Scenes.Launch(data);
 		StandIn.Resource("ErrorCanvas", StandIn.Prefab("ErrorCanvas"));
 		Scenes.Title(Server("music 1 sound\nsound 2\n", "music"), "music");
+		StandIn.Frame();
 		Assert.True(StandIn.RunUntil(() => GameObject.Find("StartButton").GetComponent<Button>().interactable));
 		Assert.False(AssetBundleManager.instance.IsDownloaded("music"));
 		Assert.Null(Object.FindObjectOfType<AudioManager>());
@@ -135,6 +136,7 @@ public class TitleTests
 		Scenes.Launch(data);
 		StandIn.Resource("ErrorCanvas", StandIn.Prefab("ErrorCanvas"));
 		Scenes.Title(Server("late 1\n"), "late");
+		StandIn.Frame();
 		Assert.True(StandIn.RunUntil(() => GameObject.Find("StartButton").GetComponent<Button>().interactable));
 		string url = Object.FindObjectOfType<AssetBundleDownloader>().urlToServer;
 		AssetBundleLoadRequestBase request = AssetBundleManager.instance.LoadAssetFromAssetBundleAsync(url, "late", "late", typeof(GameObject));
