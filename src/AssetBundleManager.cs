@@ -257,7 +257,7 @@ public class AssetBundleManager : MonoBehaviour {
 			return;
 		}
 		// 依存ファイル記録用の配列に代入
-		this.dependencies.Add (assetBundleName, dependencies);
+		this.dependencies [assetBundleName] = dependencies;
 		// 依存ファイルをダウンロード
 		foreach (var dependency in dependencies) {
 			DownloadAssetBundleOrManifest( url, dependency, false );

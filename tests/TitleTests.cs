@@ -135,7 +135,7 @@ public class TitleTests
 	{
 		Scenes.Launch(data);
 		StandIn.Resource("ErrorCanvas", StandIn.Prefab("ErrorCanvas"));
-		Scenes.Title(Server("late 1\n"), "late");
+		Scenes.Title(Server("late 1 dep\ndep 2\n", "dep"), "late");
 		StandIn.Frame();
 		Assert.True(StandIn.RunUntil(() => GameObject.Find("StartButton").GetComponent<Button>().interactable));
 		string url = Object.FindObjectOfType<AssetBundleDownloader>().urlToServer;
@@ -144,7 +144,7 @@ public class TitleTests
 		Assert.True(request.IsDone());
 		Assert.Empty(StandIn.errors);
 
-		Server("late 1\n", "late");
+		Server("late 1 dep\ndep 2\n", "dep", "late");
 		AssetBundleManager.instance.DownloadAssetBundle(url, "late");
 		StandIn.Frame();
 		Assert.True(AssetBundleManager.instance.IsDownloaded("late"));
