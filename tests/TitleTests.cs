@@ -29,6 +29,16 @@ public class TitleTests
 		return new System.Uri(Path.Combine(data, "server")).AbsoluteUri;
 	}
 
+	/// <summary>A launch and the title on a server that lacks some bundles, once its buttons unlock.</summary>
+	void FailingTitle(string server, string bundle)
+	{
+		Scenes.Launch(data);
+		StandIn.Resource("ErrorCanvas", StandIn.Prefab("ErrorCanvas"));
+		Scenes.Title(server, bundle);
+		StandIn.Frame();
+		Assert.True(StandIn.RunUntil(() => GameObject.Find("StartButton").GetComponent<Button>().interactable));
+	}
+
 	[Fact]
 	public void J01_StartUpCreatesTheLastingManagersAndReadsTheTutorialState()
 	{
@@ -121,11 +131,7 @@ public class TitleTests
 	[Fact]
 	public void J04_ABundleWhoseDependencyFailedIsNotReadyAndBringsNoAudio()
 	{
-		Scenes.Launch(data);
-		StandIn.Resource("ErrorCanvas", StandIn.Prefab("ErrorCanvas"));
-		Scenes.Title(Server("music 1 sound\nsound 2\n", "music"), "music");
-		StandIn.Frame();
-		Assert.True(StandIn.RunUntil(() => GameObject.Find("StartButton").GetComponent<Button>().interactable));
+		FailingTitle(Server("music 1 sound\nsound 2\n", "music"), "music");
 		Assert.False(AssetBundleManager.instance.IsDownloaded("music"));
 		Assert.Null(Object.FindObjectOfType<AudioManager>());
 	}
@@ -133,11 +139,7 @@ public class TitleTests
 	[Fact]
 	public void J04_AFailedBundleEndsItsAssetLoadAndCanBeDownloadedAgain()
 	{
-		Scenes.Launch(data);
-		StandIn.Resource("ErrorCanvas", StandIn.Prefab("ErrorCanvas"));
-		Scenes.Title(Server("late 1 dep\ndep 2\n", "dep"), "late");
-		StandIn.Frame();
-		Assert.True(StandIn.RunUntil(() => GameObject.Find("StartButton").GetComponent<Button>().interactable));
+		FailingTitle(Server("late 1 dep\ndep 2\n", "dep"), "late");
 		string url = Object.FindObjectOfType<AssetBundleDownloader>().urlToServer;
 		AssetBundleLoadRequestBase request = AssetBundleManager.instance.LoadAssetFromAssetBundleAsync(url, "late", "late", typeof(GameObject));
 		Assert.True(StandIn.RunUntil(() => AssetBundleManager.instance.isCompletedLoadAsset, 10));
