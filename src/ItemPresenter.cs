@@ -39,7 +39,7 @@ public class ItemPresenter : MonoBehaviour {
             if (presentDataTable == null)
             {
                 Debug.Log("プレゼントはありません");
-                // Destroy は フレームの終わりなので、このフレームの Update も止める
+                // Destroy はフレームの終わりなので、このフレームの Update も止める
                 enabled = false;
                 Destroy(gameObject);
             }
