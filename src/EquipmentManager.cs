@@ -172,7 +172,7 @@ public class EquipmentManager : MonoBehaviour {
         Transform childTransform = obj.transform.FindChild("Main");
         Transform childSub = obj.transform.FindChild("Sub");
         if(childSub == null) {
-            GameObject subObj = (GameObject)Instantiate(childTransform.gameObject, pos, Quaternion.identity);
+            GameObject subObj = Instantiate(childTransform.gameObject, pos, Quaternion.identity);
             subObj.name = "Sub";
             // The clone is created unparented, so the parent's world scale is copied before
             // reparenting. This makes the clone match Main's size.
@@ -181,11 +181,11 @@ public class EquipmentManager : MonoBehaviour {
             subObj.GetComponent<SpriteRenderer>().sortingOrder = 0;
             subObj.transform.parent = obj.transform;
             Animator anime = subObj.GetComponent<Animator>();
-            anime.runtimeAnimatorController = (RuntimeAnimatorController)src.AnimatorSub;
+            anime.runtimeAnimatorController = src.AnimatorSub;
             subObj.SetActive(true);
         } else {
             Animator anime = childSub.GetComponent<Animator>();
-            anime.runtimeAnimatorController = (RuntimeAnimatorController)src.AnimatorSub;
+            anime.runtimeAnimatorController = src.AnimatorSub;
             childSub.gameObject.SetActive(true);
         }
 
@@ -230,9 +230,9 @@ public class EquipmentManager : MonoBehaviour {
         }
 
         //childCountを使って子要素の数を取得し、オン・オフする
-        for(int childCount = 0; childCount < useObj.transform.childCount; childCount++) {
-            Transform transform = useObj.transform.GetChild( childCount );
-            transform.gameObject.SetActive(active);
+        for(int childIndex = 0; childIndex < useObj.transform.childCount; childIndex++) {
+            Transform child = useObj.transform.GetChild( childIndex );
+            child.gameObject.SetActive(active);
         }
     }//SetActiveAnimator
 
