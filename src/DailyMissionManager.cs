@@ -70,7 +70,6 @@ public class DailyMissionManager : MonoBehaviour {
 		_getScore = long.Parse(valueStr);
 
 		isClearNow = new bool[missionCount];
-		todayMissionData = new List<DailyMissionData> ();
 		todayMissionData = factory.LoadDailyMission (missionCount);
 
 		_nowMissionNum = save.GetInt ("NowMission", 0, false);
@@ -93,7 +92,6 @@ public class DailyMissionManager : MonoBehaviour {
 		InitNowMissionNum ();
 
 		isClearNow = new bool[missionCount];
-		todayMissionData = new List<DailyMissionData> ();
 		todayMissionData = factory.CreateDailyMission (missionCount);
 
 		isReady = true;
@@ -195,7 +193,7 @@ public class DailyMissionManager : MonoBehaviour {
 			return;
 		}
 
-		int category = (int)(todayMissionData[nowMissionNum].requireCategory);
+		DailyMission.REQUIRE_CATEGORY category = todayMissionData[nowMissionNum].requireCategory;
 		int requireNum = 0;
 
 		bool isClear = false;
@@ -215,25 +213,25 @@ public class DailyMissionManager : MonoBehaviour {
 		}
 
 		switch (category) {
-		case (int)DailyMission.REQUIRE_CATEGORY.MISSION_RUN_DISTANCE:
+		case DailyMission.REQUIRE_CATEGORY.MISSION_RUN_DISTANCE:
 			Debug.Log ("要求距離:" + requireNum + "m");
 			Debug.Log ("累計距離:" + runDistance + "m");
 
 			isClear = (requireNum <= runDistance);
 			break;
-		case (int)DailyMission.REQUIRE_CATEGORY.MISSION_GET_FISH:
+		case DailyMission.REQUIRE_CATEGORY.MISSION_GET_FISH:
 			Debug.Log ("要求おさかな:" + requireNum + "個");
 			Debug.Log ("累計おさかな:" + getFish + "個");
 
 			isClear = (requireNum <= getFish);
 			break;
-		case (int)DailyMission.REQUIRE_CATEGORY.MISSION_GET_SCORE:
+		case DailyMission.REQUIRE_CATEGORY.MISSION_GET_SCORE:
 			Debug.Log ("要求スコア:" + requireNum + "点");
 			Debug.Log ("累計スコア:" + getScore + "点");
 
 			isClear = (requireNum <= getScore);
 			break;
-		case (int)DailyMission.REQUIRE_CATEGORY.MISSION_CATEGORY_NONE:
+		case DailyMission.REQUIRE_CATEGORY.MISSION_CATEGORY_NONE:
 			Debug.LogError ("ミッション情報が保存されていません");
 			break;
 		}
