@@ -41,7 +41,7 @@ public class EquipmentDataManager : MonoBehaviour {
                 dat.Add(EquipDataObj[i].name, data);
             }
             // 猫ごとの装備リストを作成する
-            for (int j = 0; j < 5; j++) {
+            for (int j = 0; j < (int)NekoData.NekoId.ID_MAX; j++) {
                 List<EquipmentData> dataList = CreateEquipmentDataAsNekoKindList((NekoData.NekoId)j);
                 equipDataAsNekoKind.Add((NekoData.NekoId)j, dataList);
             }
@@ -52,8 +52,7 @@ public class EquipmentDataManager : MonoBehaviour {
     public List<EquipmentData> GetEquipmentDataList(NekoData.NekoId nekoId) {
         // Returns a copy so callers can change the list without altering the cached one; the items
         // themselves are shared.
-        List<EquipmentData> dataList = new List<EquipmentData>(equipDataAsNekoKind[nekoId]);
-        return dataList;
+        return new List<EquipmentData>(equipDataAsNekoKind[nekoId]);
     }
     // --- 猫ごとの装備データリストの作成 ---
     List<EquipmentData> CreateEquipmentDataAsNekoKindList(NekoData.NekoId nekoId) {
@@ -109,8 +108,7 @@ public class EquipmentDataManager : MonoBehaviour {
             EquipmentData data = EquipDataObj[i].GetComponent<EquipmentData>();
             // 指定のObjと名前が一致していれば
             if (data.name == key) {
-                Component[] parms = data.GetComponents(typeof(InterfaceParameter)); // paramのコンポーネントを取得
-                return parms;
+                return data.GetComponents(typeof(InterfaceParameter)); // paramのコンポーネントを取得
             }
         }
         return null;
@@ -120,8 +118,7 @@ public class EquipmentDataManager : MonoBehaviour {
             EquipmentData data = EquipDataObj[i].GetComponent<EquipmentData>();
             // 指定のObjと名前が一致していれば
             if (data.name == key) {
-                Component[] skills = data.GetComponents(typeof(InterfaceSkill)); // Skillのコンポーネントを取得
-                return skills;
+                return data.GetComponents(typeof(InterfaceSkill)); // Skillのコンポーネントを取得
             }
         }
         return null;
@@ -137,16 +134,13 @@ public class EquipmentDataManager : MonoBehaviour {
     }
     // --- 参照元 GALLERY ---
     public float GetMaxGrowParam(float defaultParam,float upRate) {
-        float maxGrowParam = 0;
         string equipKey = PlayerDataManager.Instance.equipKey;
         EquipmentData equipData = GetEquipmentData(equipKey);
 
         // Maximum reached when the count sits at the rarity cap; the first copy gives
         // defaultParam. Example: default 10, upRate 2, cap 5 → 10 + 4 × 2 = 18. The current
         // equipKey must name a loaded item.
-        maxGrowParam = defaultParam + (Instance.maxPossessionNum[(int)equipData.rarity] - 1) * upRate;
-
-        return maxGrowParam;
+        return defaultParam + (Instance.maxPossessionNum[(int)equipData.rarity] - 1) * upRate;
     }
     public string AddMaxParamString(string paramStr,float defaultParam,float upRate) {
         string copyStr = paramStr;
@@ -220,9 +214,7 @@ public class EquipmentDataManager : MonoBehaviour {
         }
     }
     public int GetEquipmentMaxLevel(EquipmentData dat) {
-        int maxLevel = 0;
-        maxLevel = maxPossessionNum[(int)dat.rarity];
-        return maxLevel;
+        return maxPossessionNum[(int)dat.rarity];
     }
 
     // --- 全ての装備の強化が完了しているか ---
