@@ -60,9 +60,8 @@ public class ChangeButton : MonoBehaviour {
   {
     //切り替え処理をする
     PlayerDataManager.Instance.SetSelectEquipKey(changeEquipKey);
-    var equipKey = changeEquipKey;
 
-    EquipmentData data = EquipmentDataManager.Instance.GetEquipmentData(equipKey);
+    EquipmentData data = EquipmentDataManager.Instance.GetEquipmentData(changeEquipKey);
 
     // Equipped items are handed back when the outfit changes.
     ItemDataManager.Instance.BackItems();

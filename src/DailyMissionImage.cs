@@ -59,8 +59,7 @@ public class DailyMissionImage : MonoBehaviour {
 		iconImage.sprite = iconSprite [dailyMissionManager.nowMissionNum];
 		requireImage.sprite = dat.GetRequireSprite ();
 
-		float progress = GetProgressMission (dat);
-		gaugeImage.fillAmount = progress;
+		gaugeImage.fillAmount = GetProgressMission (dat);
 	}
 
 	void SetUpText(DailyMissionData dat){
@@ -85,8 +84,6 @@ public class DailyMissionImage : MonoBehaviour {
 	/// Image.fillAmount caps that at 1. A target of 0 gives infinity or NaN.
 	/// </summary>
 	float GetProgressMission(DailyMissionData dat){
-		float progress = 0;
-
 		switch (dat.requireCategory) {
 		case DailyMission.REQUIRE_CATEGORY.MISSION_RUN_DISTANCE:
 			nowValue = dailyMissionManager.runDistance;
@@ -116,7 +113,6 @@ public class DailyMissionImage : MonoBehaviour {
 			break;
 		}
 
-		progress = nowValue / (float)requireNum;
-		return progress;
+		return nowValue / (float)requireNum;
 	}
 }

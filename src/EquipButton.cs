@@ -33,11 +33,9 @@ public class EquipButton : MonoBehaviour {
     SetButtonTransform();
 
     //ボタンに設定された装着中の装備情報を取得する
-    var equipKey = this.equipKey;
+    EquipmentData data = EquipmentDataManager.Instance.GetEquipmentData(this.equipKey);
 
-    EquipmentData data = EquipmentDataManager.Instance.GetEquipmentData(equipKey);
-
-    GameObject.FindObjectOfType<DetailPanel>().DetailUpdate(data, equipKey);
+    GameObject.FindObjectOfType<DetailPanel>().DetailUpdate(data, this.equipKey);
 
     //このボタンは押したので選択状態/また押される可能性が出てきたので情報選ぶ必要ある
     //このスクリプトのあるボタンは必ず意向規定画像じゃないから

@@ -29,13 +29,11 @@ public class GalleryNekoData : MonoBehaviour {
     //選択した猫のプロフィール情報
     public string GetNekoProfile(NekoData.NekoId id ) {
         // Profile arrays are indexed by the NekoId value, so their order must match the enum.
-        string text =  nekoProfile[ (int)id ];
-        return text;
+        return nekoProfile[ (int)id ];
     }
 
     public string GetNekoSourceProfile( NekoData.NekoId id ) {
-        string text = nekoSourceProfile[(int)id];
-        return text;
+        return nekoSourceProfile[(int)id];
 
     }//GetNekoSourceProfile
 

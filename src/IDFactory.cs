@@ -16,17 +16,15 @@ public class IDFactory {
 		var data = new byte[4];
 
 		// 乱数を用いた暗号化プロバイダーを作る処理
-		var gererator = new RNGCryptoServiceProvider();
+		var generator = new RNGCryptoServiceProvider();
 
 		// 生成したプロバイダーに乱数を出してもらう
-		gererator.GetNonZeroBytes(data);
-		gererator.Dispose();
+		generator.GetNonZeroBytes(data);
+		generator.Dispose();
 
 		// 数値にして返す
-		var number = BitConverter.ToUInt32(data, 0);
-
 		// Every byte is nonzero, so the result is never 0 (at least 16843009). UserIDManager
 		// treats 0 as "no ID yet".
-		return number;
+		return BitConverter.ToUInt32(data, 0);
 	}
 }
