@@ -26,8 +26,8 @@ public class AllGetPresentButton : MonoBehaviour {
         for (int i = 0; i < trans.childCount; i++)
         {
             // プレゼントの取得処理
-            PresentObject po = trans.GetChild(i).GetComponent<PresentObject>();
-            po.ReflectPresent();
+            PresentObject present = trans.GetChild(i).GetComponent<PresentObject>();
+            present.ReflectPresent();
         }
 
         // プレゼントをストックから消去

@@ -20,15 +20,15 @@ public class DailyMissionFactory : MonoBehaviour {
 	public List<DailyMissionData> CreateDailyMission(int count){
 		missionCount = count;
 
-		List<DailyMissionData> missionDate = new List<DailyMissionData>();
+		List<DailyMissionData> missionList = new List<DailyMissionData>();
 		// 前の日（ロードした分も含む）の難易度タグを外してから抽選する
 		foreach (DailyMissionData dat in missionData) dat.difficulty = DailyMission.DIFFICULTY.DIFFICLUTY_NONE;
-		SetDificultMission (missionDate, DailyMission.DIFFICULTY.DIFFICULTY_EASY);
-		SetDificultMission (missionDate, DailyMission.DIFFICULTY.DIFFICULTY_NORMAL);
-		SetDificultMission (missionDate, DailyMission.DIFFICULTY.DIFFICULTY_DIFFICULT);
+		SetDificultMission (missionList, DailyMission.DIFFICULTY.DIFFICULTY_EASY);
+		SetDificultMission (missionList, DailyMission.DIFFICULTY.DIFFICULTY_NORMAL);
+		SetDificultMission (missionList, DailyMission.DIFFICULTY.DIFFICULTY_DIFFICULT);
 
-		SaveMissionData (missionDate);
-		return missionDate;
+		SaveMissionData (missionList);
+		return missionList;
 	}
 
 	/// <summary>
@@ -40,7 +40,7 @@ public class DailyMissionFactory : MonoBehaviour {
 
 		SaveManager save = SaveManager.Instance;
 
-		List<DailyMissionData> missionDate = new List<DailyMissionData>();
+		List<DailyMissionData> missionList = new List<DailyMissionData>();
 
 		for (int i = 0; i < missionCount; ++i) {
 			int index = save.GetInt ("Mission:[" + i + "]" + "MissonID", 0, false);
@@ -48,10 +48,10 @@ public class DailyMissionFactory : MonoBehaviour {
 
 			DailyMissionData dat = missionData [index];
 			dat.difficulty = (DailyMission.DIFFICULTY)difficulty;
-			missionDate.Add (dat);
+			missionList.Add (dat);
 		}
 
-		return missionDate;
+		return missionList;
 	}
 
 	/// <summary>
@@ -60,14 +60,14 @@ public class DailyMissionFactory : MonoBehaviour {
 	/// needs at least as many entries as the draws of one day.
 	/// </summary>
 	void SetDificultMission(List<DailyMissionData> dat, DailyMission.DIFFICULTY dif){
-		int num = 0;
+		int index = 0;
 		do{
-			num = UnityEngine.Random.Range(0, missionData.Length);
-		}while(missionData[num].difficulty != DailyMission.DIFFICULTY.DIFFICLUTY_NONE);
+			index = UnityEngine.Random.Range(0, missionData.Length);
+		}while(missionData[index].difficulty != DailyMission.DIFFICULTY.DIFFICLUTY_NONE);
 
-		missionData[num].difficulty = dif;
-		missionData[num].missionID = num;
-		dat.Add (missionData[num]);
+		missionData[index].difficulty = dif;
+		missionData[index].missionID = index;
+		dat.Add (missionData[index]);
 	}
 
 	/// <summary>

@@ -31,20 +31,20 @@ public class ExtendGetArea : MonoBehaviour, InterfaceParameter {
         //更新
         GrowParamater(key);
         float nowRatio;
-        float defaut, max;
+        float defaultParam, upRate;
 
         // Shows the axis whose per-level step is larger; on a tie the width is shown.
         if(extendWidth < extendHeight) {
 
             nowRatio = extendNowHeight;
-            defaut = extendDefaultHeight;
-            max = extendHeight;
+            defaultParam = extendDefaultHeight;
+            upRate = extendHeight;
 
         } else {
 
             nowRatio = extendNowWidth;
-            defaut = extendDefaultWidth;
-            max = extendWidth;
+            defaultParam = extendDefaultWidth;
+            upRate = extendWidth;
 
         }
 
@@ -52,7 +52,7 @@ public class ExtendGetArea : MonoBehaviour, InterfaceParameter {
         string retString = GetParamName() + "  " + nowRatio + " ％";
         // The max-value suffix is added only in the Gallery scene.
         if(SceneManager.GetActiveScene().name == "Gallery") {
-            retString = EquipmentDataManager.Instance.AddMaxParamString(retString, defaut, max);
+            retString = EquipmentDataManager.Instance.AddMaxParamString(retString, defaultParam, upRate);
         }
 
         return retString;

@@ -42,10 +42,10 @@ public class GalleryButton : MonoBehaviour {
         // state.
         animator.SetBool("IsGlide", false);
         animator.SetBool("IsAirJamp", false);
-        Transform transform = GameObject.Find("AnimGallery").GetComponentInChildren<Transform>();
+        Transform animGalleryTransform = GameObject.Find("AnimGallery").GetComponentInChildren<Transform>();
         // The rotation reset is applied to whatever GetComponentInChildren<Transform> returns on
         // "AnimGallery", which can be that object's own Transform.
-        transform.rotation = Quaternion.identity;
+        animGalleryTransform.rotation = Quaternion.identity;
 
         switch(selectNum) {
             case 0:

@@ -25,18 +25,18 @@ public class GetDailyBonusPanel : MonoBehaviour {
 
 		// ProceedNextMission has already advanced the index, so the cleared mission is the one
 		// before it.
-		int num = mission.nowMissionNum - 1;
+		int clearedMissionNum = mission.nowMissionNum - 1;
 
-		if (num < 0) {
+		if (clearedMissionNum < 0) {
 			return;
 		}
 
 		// isClearNow is reset on load, so the reward is granted only for clears made in this
 		// session.
-		if (mission.isClearNow [num]) {
-			DailyMissionData dat = mission.GetTodayMission (num);
+		if (mission.isClearNow [clearedMissionNum]) {
+			DailyMissionData dat = mission.GetTodayMission (clearedMissionNum);
 
-			SetUpImage (num, dat);
+			SetUpImage (clearedMissionNum, dat);
 			SetUpText (dat);
 
 			PresentData presentDat = dat.ConvertPresentData ();
@@ -52,8 +52,8 @@ public class GetDailyBonusPanel : MonoBehaviour {
 		Destroy (gameObject);
 	}
 
-	void SetUpImage(int num, DailyMissionData dat){
-		iconImage.sprite = iconSprite [num];
+	void SetUpImage(int missionNum, DailyMissionData dat){
+		iconImage.sprite = iconSprite [missionNum];
 		itemImage.sprite = itemSprite [(int)dat.rewardCategory];
 	}
 
