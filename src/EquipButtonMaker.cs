@@ -78,7 +78,7 @@ public class EquipButtonMaker : ButtonMaker
 
       //装備の解除状況から小画像を張り替える
       if (i == 0) { ProcessEquip(obj, i); }
-      else if (i == verticalNum) { PrcessComingSoon(obj); }
+      else if (i == verticalNum) { ProcessComingSoon(obj); }
       else if (list[i].Count == 0) { ProcessLock(obj, i); }
       else{ ProcessEquip(obj, i); }
 
@@ -117,7 +117,7 @@ public class EquipButtonMaker : ButtonMaker
   }
 
   //装備なしの小画像をセットする
-  private void ProcessNeked(GameObject obj)
+  private void ProcessNaked(GameObject obj)
   {
     obj.GetComponent<Image>().sprite = nakedSprite;
     obj.GetComponent<EquipButton>().nekoId = PlayerDataManager.Instance.nekoId;
@@ -137,7 +137,7 @@ public class EquipButtonMaker : ButtonMaker
   }
 
   //今後実装予定の小画像をセットする
-  private void PrcessComingSoon(GameObject obj)
+  private void ProcessComingSoon(GameObject obj)
   {
     obj.GetComponent<Button>().interactable = false;
     obj.GetComponent<Image>().sprite = comingSoonSprite;
