@@ -9,7 +9,7 @@ public class ActiveButton : MonoBehaviour {
 	public GameObject menuObject;
 	public GameObject closeObject;
 
-	private Animator cachiAnimator;
+	private Animator cachedAnimator;
 
 	public string OnAnimetionFlag;
 	public string OffAnimetionFlag;
@@ -29,7 +29,7 @@ public class ActiveButton : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		cachiAnimator = GetComponent<Animator> ();
+		cachedAnimator = GetComponent<Animator> ();
 	}
 
 	/// <summary>
@@ -95,7 +95,7 @@ public class ActiveButton : MonoBehaviour {
 	/// </summary>
 	public void AnimationOn(){
 		Debug.Log (OnAnimetionFlag + "をオンします");
-		cachiAnimator.SetBool( OnAnimetionFlag, true );
+		cachedAnimator.SetBool( OnAnimetionFlag, true );
 	}
 
 
@@ -106,7 +106,7 @@ public class ActiveButton : MonoBehaviour {
 		Debug.Log (OffAnimetionFlag + "をオフします");
 		// This clears OffAnimetionFlag, which may be a different Animator parameter from
 		// OnAnimetionFlag.
-		cachiAnimator.SetBool( OffAnimetionFlag, false );
+		cachedAnimator.SetBool( OffAnimetionFlag, false );
 	}
 
 	private void PlayButtonSe(){
