@@ -62,11 +62,11 @@ public class ArrowButton : MonoBehaviour {
         return;
       }
 
-      Vector2 newPos2 = new Vector2();
+      Vector2 wholeGroupPos = new Vector2();
       // Other rows move a whole group; DrawNumGroup 4 and betweenX 100 give -400. The negative
       // sign moves content left to show later icons.
-      newPos2.x = -iconMaker.DrawNumGroup * scrollPos.x;
-      buttonScroll.SetUpScrollPos(newPos2);
+      wholeGroupPos.x = -iconMaker.DrawNumGroup * scrollPos.x;
+      buttonScroll.SetUpScrollPos(wholeGroupPos);
     }
   }
 
@@ -98,9 +98,9 @@ public class ArrowButton : MonoBehaviour {
         buttonScroll.SetUpScrollPos(newPos);
         return;
       }
-      Vector2 newPos2 = new Vector2();
-      newPos2.x = iconMaker.DrawNumGroup * scrollPos.x;
-      buttonScroll.SetUpScrollPos(newPos2);
+      Vector2 wholeGroupPos = new Vector2();
+      wholeGroupPos.x = iconMaker.DrawNumGroup * scrollPos.x;
+      buttonScroll.SetUpScrollPos(wholeGroupPos);
     }
   }
 
