@@ -94,7 +94,7 @@ public class LoginStampChecker : MonoBehaviour
         SetItemImage(Stamp, false);
 
         //スタンプエフェクトを生成する！
-        GameObject StampObj = (GameObject)Instantiate(StampButtonObj, obj.transform.position, Quaternion.identity);//最初に持たせるなど先に仕込んだ方がいいかも
+        GameObject StampObj = Instantiate(StampButtonObj, obj.transform.position, Quaternion.identity);//最初に持たせるなど先に仕込んだ方がいいかも
         // Parenting to the slot's parent keeps the effect from being hidden under the slot's
         // children.
         StampObj.transform.parent = obj.transform.parent;

@@ -51,7 +51,7 @@ public class NekoButtonMaker : ButtonMaker
     }
 
     // The content is sized for all cats plus two spare spacings so the end stays reachable.
-    float width = (float)(betweenX * (nekoList.Count + 2) - 0.25f);
+    float width = betweenX * (nekoList.Count + 2) - 0.25f;
     float height = 100.0f;
     this.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(width, height);
   }
