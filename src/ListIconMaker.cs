@@ -85,7 +85,7 @@ public class ListIconMaker : MonoBehaviour {
         if (type == TYPE.TYPE_NEKO)
         {
             // Fixed at five cats: with 6 per page this gives 0 + 1 = 1 page.
-            imageNum = (5 / _drawNumGroup) + 1;
+            imageNum = ((int)NekoData.NekoId.ID_MAX / _drawNumGroup) + 1;
         }
 
         if(type == TYPE.TYPE_GALLERY_EQUIP)

@@ -51,8 +51,8 @@ public class MainButton : MonoBehaviour
 			}
 		}
 
-		// Item 6 grants no skill. It adds one to the perfect guard parameter instead.
-		if (runReadyManager.isUse [6]) 
+		// ITEM_GUTS_ONE (item 6) grants no skill. It adds one to the perfect guard parameter instead.
+		if (runReadyManager.isUse [(int)ItemData.ITEM_KIND.ITEM_GUTS_ONE]) 
 		{
 			int defenceVlaue = (int)param.GetParamValue (NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD);
 			param.SetParamValue (
