@@ -16,7 +16,7 @@ public class MainButton : MonoBehaviour
 	/// <summary>
 	/// Returns whether the item with this index is set in runReadyManager.isUse.
 	/// </summary>
-	private bool SetFlag(int ItemID)
+	private bool IsItemUse(int ItemID)
 	{
 		bool flag = false;
 		if(runReadyManager.isUse[ItemID])
@@ -47,17 +47,17 @@ public class MainButton : MonoBehaviour
 		{
 			if (!param.IsValidSkill ((NSkillAndParameter.SKILL_LIST)skill)) 
 			{
-				param.SetValidStateSkill ((NSkillAndParameter.SKILL_LIST)skill, SetFlag (skill));
+				param.SetValidStateSkill ((NSkillAndParameter.SKILL_LIST)skill, IsItemUse (skill));
 			}
 		}
 
 		// ITEM_GUTS_ONE (item 6) grants no skill. It adds one to the perfect guard parameter instead.
 		if (runReadyManager.isUse [(int)ItemData.ITEM_KIND.ITEM_GUTS_ONE]) 
 		{
-			int defenceVlaue = (int)param.GetParamValue (NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD);
+			int defenceValue = (int)param.GetParamValue (NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD);
 			param.SetParamValue (
 				NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD,
-				defenceVlaue + 1);
+				defenceValue + 1);
 		}
 	}
 
