@@ -231,20 +231,20 @@ public class ItemPresenter : MonoBehaviour {
     /// <returns>期限内ならtrue</returns>
     private bool IsInTimeForPresent(PresentData presentData)
     {
-        System.DateTime data;
-        data = new System.DateTime();
+        System.DateTime date;
+        date = new System.DateTime();
 
         // The chosen start-up date is compared with the deadline; NO_LIMIT skips the date check
         // altogether.
         switch (presentData.condition)
         {
             case PresentData.PRESENTCONDITION.FIRST_APPLICATION_START_UP_TIME:
-                    data = GameManager.instance.firstStartUpDate;
-                    Debug.Log("初回起動日は" + data.Year + "年" + data.Month + "月" + data.Day + "日です");
+                    date = GameManager.instance.firstStartUpDate;
+                    Debug.Log("初回起動日は" + date.Year + "年" + date.Month + "月" + date.Day + "日です");
                 break;
             case PresentData.PRESENTCONDITION.LATEST_APPLICATION_START_UP_TIME:
-                    data = GameManager.instance.latestStartUpDate;
-                    Debug.Log("今回の起動日は" + data.Year + "年" + data.Month + "月" + data.Day + "日です");
+                    date = GameManager.instance.latestStartUpDate;
+                    Debug.Log("今回の起動日は" + date.Year + "年" + date.Month + "月" + date.Day + "日です");
                 break;
 
             // 制限なしならOKを返す
@@ -268,19 +268,19 @@ public class ItemPresenter : MonoBehaviour {
         string resultString = "期限が過ぎています";
         // Year, then month, then day; the deadline day itself still counts. Example: limit
         // 2015/8/31, date 8/31 passes, 9/1 fails.
-        if (data.Year > presentData.limitYear)
+        if (date.Year > presentData.limitYear)
         {
             Debug.Log(resultString);
             return false;
         }
         // 月が過ぎていたら
-        if (data.Year == presentData.limitYear && data.Month > presentData.limitMonth)
+        if (date.Year == presentData.limitYear && date.Month > presentData.limitMonth)
         {
             Debug.Log(resultString);
             return false;
         }
         // 日が過ぎていたら
-        if (data.Year == presentData.limitYear && data.Month == presentData.limitMonth && data.Day > presentData.limitDay)
+        if (date.Year == presentData.limitYear && date.Month == presentData.limitMonth && date.Day > presentData.limitDay)
         {
             Debug.Log(resultString);
             return false;
