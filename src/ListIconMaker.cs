@@ -115,12 +115,12 @@ public class ListIconMaker : MonoBehaviour {
 
         for (int i = 0; i < imageNum; i++)
         {
-            GameObject iconPrefab = new GameObject("ListIcon(" + i + ")");
-            Image image = iconPrefab.AddComponent<Image>();
+            GameObject iconObject = new GameObject("ListIcon(" + i + ")");
+            Image image = iconObject.AddComponent<Image>();
 
-            iconPrefab.transform.SetParent(this.transform);
+            iconObject.transform.SetParent(this.transform);
 
-            RectTransform rt = iconPrefab.GetComponent<RectTransform>();
+            RectTransform rt = iconObject.GetComponent<RectTransform>();
             // i is always less than imageNum, so i % imageNum is just i.
             rt.localPosition = new Vector2(betweenX * (i % imageNum - offsetX), 0);
 
