@@ -70,14 +70,14 @@ public class MainSceneManager : MonoBehaviour
     {
         mainMenuUI.SetActive(false);
         equipmentUI.SetActive(true);
-        Animator equipUiCompo = equipmentUI.GetComponent<Animator>();
-        equipUiCompo.Play("EquipmentScroll@InEnd");
-        equipUiCompo.SetBool("isIn", true);
+        Animator equipmentUIAnimator = equipmentUI.GetComponent<Animator>();
+        equipmentUIAnimator.Play("EquipmentScroll@InEnd");
+        equipmentUIAnimator.SetBool("isIn", true);
 
         equipmentNekoPanel.SetActive(true);
-        Animator equipPnlCompo = equipmentNekoPanel.GetComponent<Animator>();
-        equipPnlCompo.Play("SetUpItemPanel@InEnd");
-        equipPnlCompo.SetBool("isIn", true);
+        Animator equipmentNekoPanelAnimator = equipmentNekoPanel.GetComponent<Animator>();
+        equipmentNekoPanelAnimator.Play("SetUpItemPanel@InEnd");
+        equipmentNekoPanelAnimator.SetBool("isIn", true);
 
         SwitchButtonActive();
 
@@ -222,10 +222,10 @@ public class MainSceneManager : MonoBehaviour
             if (beforeMode == MAIN_SCENE_MODE.MAIN_MENU)
             {
                 //プレゼント以外は非アクティブ
-                var main = rightBottomSmallButton.GetComponent<MainModeChangeButton>();
+                var smallButton = rightBottomSmallButton.GetComponent<MainModeChangeButton>();
                 // Set after ButtonActiveFlagInit cleared it, so this small button stays hidden
                 // when SwitchButtonActive runs.
-                main.isNonActive = true;
+                smallButton.isNonActive = true;
 
                 PlayOutAnimation(mainMenuUI, "isOut");
                 PlayOutAnimation(equipmentUI, "isIn");
@@ -235,8 +235,8 @@ public class MainSceneManager : MonoBehaviour
             if (beforeMode == MAIN_SCENE_MODE.SET_UP)
             {
                 //プレゼント以外は非アクティブ
-                var main = rightBottomSmallButton.GetComponent<MainModeChangeButton>();
-                main.isNonActive = true;
+                var smallButton = rightBottomSmallButton.GetComponent<MainModeChangeButton>();
+                smallButton.isNonActive = true;
 
                 PlayOutAnimation(setUpUI, "isOut");
                 PlayOutAnimation(setUpItemPanel, "isOut");
@@ -249,8 +249,8 @@ public class MainSceneManager : MonoBehaviour
             if (beforeMode == MAIN_SCENE_MODE.EQUIPMENT_2)
             {
                 //プレゼント以外は非アクティブ
-                var main = rightBottomSmallButton.GetComponent<MainModeChangeButton>();
-                main.isNonActive = true;
+                var smallButton = rightBottomSmallButton.GetComponent<MainModeChangeButton>();
+                smallButton.isNonActive = true;
 
                 PlayOutAnimation(equipmentAddPanel, "isOut");
             }
@@ -341,8 +341,8 @@ public class MainSceneManager : MonoBehaviour
 
     public void ChangeButtonActive(GameObject obj)
     {
-        MainModeChangeButton main = obj.GetComponent<MainModeChangeButton>();
-        if (main.isNonActive == false)
+        MainModeChangeButton modeChangeButton = obj.GetComponent<MainModeChangeButton>();
+        if (modeChangeButton.isNonActive == false)
         {
             obj.SetActive(true);
         }
@@ -372,12 +372,12 @@ public class MainSceneManager : MonoBehaviour
         anim.SetBool(flagName, true);
     }
 
-    public void AnimationFlagOn(GameObject obj, string str)
+    public void AnimationFlagOn(GameObject obj, string flagName)
     {
         obj.SetActive(true);
         Animator anim = obj.GetComponent<Animator>();
         AnimationFlagInit(anim);
-        anim.SetBool(str, true);
+        anim.SetBool(flagName, true);
     }
 
 
