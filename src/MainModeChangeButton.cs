@@ -66,18 +66,18 @@ public class MainModeChangeButton : MonoBehaviour
         {
             case MAIN_BUTTON_KIND.LEFT_TOP:
 				// When a panel is open the left-top button closes it instead of going back.
-				bool isButtonCanPush = panelManager.PanelOpenCheck();
+				bool isClosingPanel = panelManager.PanelOpenCheck();
 				// During the equipment tutorial it never closes the panel and always acts as back.
 				if (GameManager.instance.tutorialState == GameManager.TUTORIAL_STATE.EQUIPMENT)
 				{
-					isButtonCanPush = false;
+					isClosingPanel = false;
 				}
-                if (isButtonCanPush)
+                if (isClosingPanel)
                 {
                     panelManager.destroyPanel();
                 }
 
-                if (!isButtonCanPush)
+                if (!isClosingPanel)
                 {
                     leftTopButtonPush();
                 }
