@@ -73,7 +73,7 @@ public class LoginStampChecker : MonoBehaviour
         Transform Stamp = obj.transform.FindChild("StampImage");
 
         SetItemImage(Item, dat);
-        SetItemImage(Stamp, true);
+        SetStampActive(Stamp, true);
     }
 
     void ProcessStampNow(GameObject obj, PresentData dat)
@@ -91,7 +91,7 @@ public class LoginStampChecker : MonoBehaviour
 
         SetItemImage(Item, dat);
         // Today's stamp stays hidden here; it appears through the StampButton effect.
-        SetItemImage(Stamp, false);
+        SetStampActive(Stamp, false);
 
         //スタンプエフェクトを生成する！
         GameObject StampObj = Instantiate(StampButtonObj, obj.transform.position, Quaternion.identity);//最初に持たせるなど先に仕込んだ方がいいかも
@@ -108,7 +108,7 @@ public class LoginStampChecker : MonoBehaviour
         Transform Stamp = obj.transform.FindChild("StampImage");
 
         SetItemImage(Item, dat);
-        SetItemImage(Stamp, false);
+        SetStampActive(Stamp, false);
     }
 
     void SetItemImage(Transform item, PresentData dat)
@@ -132,7 +132,7 @@ public class LoginStampChecker : MonoBehaviour
 
     }
 
-    void SetItemImage(Transform Stamp, bool isActive)
+    void SetStampActive(Transform Stamp, bool isActive)
     {
         Stamp.gameObject.SetActive(isActive);
     }
