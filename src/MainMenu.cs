@@ -74,8 +74,8 @@ public class MainMenu : MonoBehaviour {
 
     public void SetFriendNekoSprite()
     {
-        Sprite temp = FriendNekoManager.instance.GetFriendNeko();
-        FriendNekoObject.transform.FindChild("NekoImage").GetComponentInChildren<Image>().sprite = temp;
+        Sprite friendNekoSprite = FriendNekoManager.instance.GetFriendNeko();
+        FriendNekoObject.transform.FindChild("NekoImage").GetComponentInChildren<Image>().sprite = friendNekoSprite;
     }
     
     void OnDisable()
