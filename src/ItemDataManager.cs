@@ -8,7 +8,7 @@ public class ItemDataManager : MonoBehaviour {
 	private GameObject[] ItemDataObj;
 
 	//itemDataを持っているオブジェクト
-	Dictionary<ItemData.ITEM_KIND, ItemData> dat;
+	Dictionary<ItemData.ITEM_KIND, ItemData> itemDataDictionary;
 	
 	private static ItemDataManager instance = null;
 	public static ItemDataManager Instance {
@@ -28,7 +28,7 @@ public class ItemDataManager : MonoBehaviour {
 		}
 		instance = this;
 
-		dat = new Dictionary<ItemData.ITEM_KIND, ItemData> ();
+		itemDataDictionary = new Dictionary<ItemData.ITEM_KIND, ItemData> ();
 
 		DontDestroyOnLoad (this.gameObject);
 	}
@@ -39,14 +39,14 @@ public class ItemDataManager : MonoBehaviour {
 		if (!isSetUp) {
 			//ディクショナリにItemDataを代入
 			for (int i = 0; i < ItemDataObj.Length; i++) {
-				// Each ItemDataObj needs an ItemData; a repeated Kind makes dat.Add throw, and the
+				// Each ItemDataObj needs an ItemData; a repeated Kind makes itemDataDictionary.Add throw, and the
 				// isSetUp flag keeps a second call from adding the items again.
 				ItemData item = ItemDataObj [i].GetComponent<ItemData> ();
 				int itemCount = SaveManager.Instance.GetInt ("Item:" + item.Key.ToString(), 0);
 				item.Count = itemCount;
 				Debug.Log (item.Key.ToString () + item.Count.ToString ());
 				
-				dat.Add (item.Kind, item);
+				itemDataDictionary.Add (item.Kind, item);
 			}
 
 			isSetUp = true;
@@ -55,14 +55,14 @@ public class ItemDataManager : MonoBehaviour {
 
 	public ItemData GetItemData(ItemData.ITEM_KIND kind){
 		// Throws KeyNotFoundException before SetUp or for a kind that was never registered.
-		return dat [kind];
+		return itemDataDictionary [kind];
 	}
 
 	//ディクショナリから、アイテムデータを取り出し、(引数)分、加算
 	public void AddItemData(ItemData.ITEM_KIND kind, int num ,bool isSave = false){
 
 		//アイテムデータ取得
-		ItemData itemdata = dat [kind].GetComponent<ItemData> ();
+		ItemData itemdata = itemDataDictionary [kind].GetComponent<ItemData> ();
 		// Without isSave the new count stays in memory until the pause or quit save.
 		itemdata.Count += num;
 
@@ -77,7 +77,7 @@ public class ItemDataManager : MonoBehaviour {
 	//ゲームランで使用したチケットの枚数を減算
 	public void UpdateItemData(){
 
-		foreach (KeyValuePair<ItemData.ITEM_KIND, ItemData> itemDat in dat) {
+		foreach (KeyValuePair<ItemData.ITEM_KIND, ItemData> itemDat in itemDataDictionary) {
 			itemDat.Value.Count = SaveManager.Instance.GetInt ("Item:" + itemDat.Value.Key.ToString(), 0);
 		}
 	}
