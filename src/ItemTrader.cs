@@ -68,9 +68,7 @@ public class ItemTrader : MonoBehaviour {
 			return null;
 		}
 
-		TradeData equal_data = tradeDataList [itemName];
-
-		return equal_data;	
+		return tradeDataList [itemName];	
 	}
 
     /// <summary>
