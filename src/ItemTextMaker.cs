@@ -100,7 +100,7 @@ public class ItemTextMaker : ButtonMaker
     trans.localScale = new Vector3(1, 1, 1);
 
     Text text = needFish.GetComponentInChildren<Text>();
-    text.text = itemList[itemNo].Price.ToString(); ;
+    text.text = itemList[itemNo].Price.ToString();
   }
 
   //アイテムを持っている場合の表示？
@@ -113,6 +113,6 @@ public class ItemTextMaker : ButtonMaker
     trans.localScale = new Vector3(1, 1, 1);
 
     Text text = hasItem.GetComponentInChildren<Text>();
-    text.text = itemList[itemNo].Count.ToString(); ;
+    text.text = itemList[itemNo].Count.ToString();
   }
 }
