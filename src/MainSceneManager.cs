@@ -156,8 +156,8 @@ public class MainSceneManager : MonoBehaviour
         ChangeAndSaveMode(nextMode);
         if (nextMode == MAIN_SCENE_MODE.MAIN_MENU)
         {
-            var manager = GameObject.FindObjectOfType<MainMenu>();
-            manager.UpdateRankingTop();
+            var mainMenu = GameObject.FindObjectOfType<MainMenu>();
+            mainMenu.UpdateRankingTop();
         }
 
         //描画処理を行う
@@ -282,14 +282,14 @@ public class MainSceneManager : MonoBehaviour
 
         if (nowMode == MAIN_SCENE_MODE.EQUIPMENT_2)
         {
-            var cb = rightBottomGoButton.GetComponent<ChangeButton>();
-            cb.enabled = true;
+            var changeButton = rightBottomGoButton.GetComponent<ChangeButton>();
+            changeButton.enabled = true;
         }
         else
         {
             // The go button's ChangeButton is only live on EQUIPMENT_2.
-            var cb = rightBottomGoButton.GetComponent<ChangeButton>();
-            cb.enabled = false;
+            var changeButton = rightBottomGoButton.GetComponent<ChangeButton>();
+            changeButton.enabled = false;
             ChangeButtonActive(rightBottomGoButton);
         }
 
