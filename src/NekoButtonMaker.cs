@@ -92,13 +92,13 @@ public class NekoButtonMaker : ButtonMaker
     float w;
     float h = 0.0f;
     bool isShiftRow = false;
-    int now = 0;
+    int column = 0;
     // One slot past the cat list is the coming-soon button, and the method returns after it.
     for (int i = 0; i < verticalNum + 1; i++)
     {
       GameObject obj = (GameObject)ButtonMake(baseObject, this.transform.position);
       obj.transform.SetParent(this.transform);                         //ボタンを作成した親を選択した位置にする
-      w = now * betweenX;
+      w = column * betweenX;
       // Every other row of three is moved down by betweenY, and h resets to 0 after each button.
       if (isShiftRow) h -= betweenY;
       RectTransform trans = obj.GetComponent<RectTransform>();         //RectTranceformを取得する
@@ -120,12 +120,12 @@ public class NekoButtonMaker : ButtonMaker
       //選択されているボタン调整
       obj.GetComponent<NekoButton>().CheckSelectNeko();
 
-      now++;
+      column++;
       h = 0;
       // After three buttons the column resets and the vertical shift turns on or off.
-      if (now % 3 == 0)
+      if (column % 3 == 0)
       {
-        now = 0;
+        column = 0;
 
         if (!isShiftRow) isShiftRow = true;
         else isShiftRow = false;
