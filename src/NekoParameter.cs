@@ -5,11 +5,11 @@ using UnityEngine;
 /// </summary>
 public class NekoParameter : MonoBehaviour {
     /// <summary>
-    /// Sized 9 and 7, so any PARAMETER_LIST or SKILL_LIST value beyond those sizes throws
+    /// Sized by PARAM_ALL and SKILL_ALL, so PARAM_ALL or SKILL_ALL as an index throws
     /// IndexOutOfRangeException.
     /// </summary>
-    private float[] paramValue = new float[9];
-    private bool[] UseSkill = new bool[7];
+    private float[] paramValue = new float[(int)NSkillAndParameter.PARAMETER_LIST.PARAM_ALL];
+    private bool[] UseSkill = new bool[(int)NSkillAndParameter.SKILL_LIST.SKILL_ALL];
     private AnimatorOverrideController rideAnim;
 
     private AnimatorOverrideController rideAnimSub;
