@@ -47,16 +47,16 @@ public class PlayDataPanel : MonoBehaviour {
 
         // The loop below always reads five cats, so fewer than five text slots would throw; this
         // only logs.
-        if (5 > nekoPlayCount.Length)
+        if ((int)NekoData.NekoId.ID_MAX > nekoPlayCount.Length)
             Debug.Log("ネコの最大種類がネコの使用回数の枠より大きいです!!");
         
 
         // ネコの使用回数表示の更新
-        for (int Num = 0; Num < 5; Num++)
+        for (int nekoIndex = 0; nekoIndex < (int)NekoData.NekoId.ID_MAX; nekoIndex++)
         {
             // Slot index is cast directly to the cat id, so slot order must follow the enum order.
-            int count = PlayerDataManager.Instance.GetUseCountNeko((NekoData.NekoId)Num);
-            nekoPlayCount[Num].text = count.ToString();
+            int count = PlayerDataManager.Instance.GetUseCountNeko((NekoData.NekoId)nekoIndex);
+            nekoPlayCount[nekoIndex].text = count.ToString();
         }
 
 

@@ -88,11 +88,11 @@ public class PlayerDataManager : MonoBehaviour {
 	/// Total runs over all five nekos.
 	/// </summary>
 	public int GetplayCount(){
-		int num = 0;
-		foreach (int cnt in _useCountNeko) {
-			num += cnt;
+		int playCount = 0;
+		foreach (int useCount in _useCountNeko) {
+			playCount += useCount;
 		}
-		return num;
+		return playCount;
 	}
 
 	void Awake(){
@@ -145,9 +145,9 @@ public class PlayerDataManager : MonoBehaviour {
 	private void SetUpUseCountNeko(){
 		// There is one slot per neko id, 0 to 4; an id outside that range throws in
 		// GetUseCountNeko and AddUseCountNeko.
-		_useCountNeko = new int[5];
+		_useCountNeko = new int[(int)NekoData.NekoId.ID_MAX];
 
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < (int)NekoData.NekoId.ID_MAX; i++) {
 			_useCountNeko [i] = SaveManager.Instance.GetInt ("NekoUseCount[" + i + "]");
 			Debug.Log ("SelectUsecount[" + i + "]:" + _useCountNeko [i]);
 		}
@@ -158,7 +158,7 @@ public class PlayerDataManager : MonoBehaviour {
 
 		// Ids 0 to 4 must match the cases in CreateDefaultKey; an unmatched id gets an empty
 		// default key.
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < (int)NekoData.NekoId.ID_MAX; i++) {
 			//初期キーの生成
 			string defaultKey = CreateDefaultKey((NekoData.NekoId)i);
 
@@ -199,20 +199,20 @@ public class PlayerDataManager : MonoBehaviour {
 		
 		//最終ログイン日を取得
 		string loginDay = PlayerPrefs.GetString ("LOGINDAY", "1/1/2015 00:00:00 AM");
-		DateTime dt;
-		// If the stored date fails to parse, dt stays DateTime.MinValue, so the streak resets and
+		DateTime lastLoginDay;
+		// If the stored date fails to parse, lastLoginDay stays DateTime.MinValue, so the streak resets and
 		// the day counts as a new login.
-		DateTime.TryParse (loginDay, out dt);
+		DateTime.TryParse (loginDay, out lastLoginDay);
 	
 		DateTime today = DateTime.Today;
 
-		// today is midnight, so a login earlier today leaves today > dt false. If the last login
+		// today is midnight, so a login earlier today leaves today > lastLoginDay false. If the last login
 		// was on the 3rd and today is the 4th, the gap is 1 day and the streak is kept; on the 5th
 		// the gap is 2 and the streak resets to 0.
-		if (today > dt) {
+		if (today > lastLoginDay) {
 
 			//リセット
-			if((today - dt.Date).Days >= 2){
+			if((today - lastLoginDay.Date).Days >= 2){
 				SetCountContinueLogin(0);
 			}
 			return true;
@@ -340,11 +340,11 @@ public class PlayerDataManager : MonoBehaviour {
 		_isScoreUpdate = isUpdate;
 
 		// Stored as 1 or 0; SetUp reads any nonzero value as true.
-		int tmp = 0;
+		int storedValue = 0;
 		if (isUpdate)
-			tmp = 1;
+			storedValue = 1;
 
-		SaveManager.Instance.SetInt(SCORE_UPDATE_KEY,tmp);
+		SaveManager.Instance.SetInt(SCORE_UPDATE_KEY,storedValue);
 		SaveManager.Instance.Save ();
 	}
 
@@ -369,11 +369,11 @@ public class PlayerDataManager : MonoBehaviour {
 
 
 
-				for (int i = 0; i < 5; i++) {
+				for (int i = 0; i < (int)NekoData.NekoId.ID_MAX; i++) {
 					PlayerPrefs.SetString ("Equip" + i, _equipKey [(NekoData.NekoId)i]);
 				}
 
-				for (int i = 0; i < 5; i++) {
+				for (int i = 0; i < (int)NekoData.NekoId.ID_MAX; i++) {
 
 					Debug.Log ("SelectUseCount[" + i + "]:" + _useCountNeko [i]);
 					SaveManager.Instance.SetInt ("NekoUseCount[" + i + "]" , _useCountNeko[i]);
