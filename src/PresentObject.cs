@@ -21,7 +21,7 @@ public class PresentObject : MonoBehaviour
     /// Row position in PresentStock's list; DestroyPresent removes the stock entry at this index,
     /// so it must match the list order used when the row was built.
     /// </summary>
-    int presentNum;
+    int presentIndex;
 
     /// <summary>
     /// 枠全体の画像
@@ -49,13 +49,13 @@ public class PresentObject : MonoBehaviour
     [SerializeField] Text textDate;
 
     /// <summary>
-    /// num must be the index of srcDat in PresentStock's list at the time the rows are built,
+    /// index must be the index of srcDat in PresentStock's list at the time the rows are built,
     /// because claiming removes by index rather than by data.
     /// </summary>
-    public void SetPresentData(PresentData srcDat,int num)
+    public void SetPresentData(PresentData srcDat,int index)
     {
         _dat = srcDat;
-        presentNum = num;
+        presentIndex = index;
 
         textMain.text = dat.GetPresentCategoryText();
         textExplain.text = dat.GetPresentReasonText();
@@ -195,7 +195,7 @@ public class PresentObject : MonoBehaviour
     /// </summary>
     public void DestroyPresent()
     {
-        PresentStock.instance.DestroyPresent(presentNum);
+        PresentStock.instance.DestroyPresent(presentIndex);
         PresentObjectMaker presentMaker = FindObjectOfType<PresentObjectMaker>();
         presentMaker.ListUpdate();
 

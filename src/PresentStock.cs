@@ -69,22 +69,22 @@ public class PresentStock : MonoBehaviour
             // left out of the list.
             for (int i = 0; i < _hasPresentNum; i++)
             {
-                // The default 11 is one past the highest category value and marks a missing entry.
-                int category = SaveManager.Instance.GetInt("Present[" + i + "]:category",11,false);
-                int reason = SaveManager.Instance.GetInt("Present[" + i + "]:reason",5,false);
+                // The default PRESENT_NO_CATEGORY, one past the highest category, marks a missing entry.
+                int category = SaveManager.Instance.GetInt("Present[" + i + "]:category",(int)PresentData.CATEGORY.PRESENT_NO_CATEGORY,false);
+                int reason = SaveManager.Instance.GetInt("Present[" + i + "]:reason",(int)PresentData.REASON.REASON_ELSE,false);
                 int amount = SaveManager.Instance.GetInt("Present[" + i + "]:presentNum",0,false);
                 string time = PlayerPrefs.GetString("Present[" + i + "]:presentDate",string.Empty);
-                string reason_else = string.Empty;
+                string elseReasonText = string.Empty;
                 string equipmentID = string.Empty;
 
                 //今現在存在するプレゼントの最大+1値
-                if (category == 11)
+                if (category == (int)PresentData.CATEGORY.PRESENT_NO_CATEGORY)
                 {
                     return;
                 }
 
                 //服のIDがセットされていなかった場合
-                if (category == 10)
+                if (category == (int)PresentData.CATEGORY.PRESENT_EQUIPMENT)
                 {
                     equipmentID = PlayerPrefs.GetString("Present[" + i + "]:equipmentID", string.Empty);
                     if (equipmentID == string.Empty)
@@ -95,9 +95,9 @@ public class PresentStock : MonoBehaviour
                 }
                 
                 //その他理由がセットされていなかった場合
-                if (reason == 5)
+                if (reason == (int)PresentData.REASON.REASON_ELSE)
                 {
-                    reason_else = PlayerPrefs.GetString("Present[" + i + "]:reasonElse", string.Empty);
+                    elseReasonText = PlayerPrefs.GetString("Present[" + i + "]:reasonElse", string.Empty);
                     if (!PlayerPrefs.HasKey("Present[" + i + "]:reasonElse"))
                     {
                         Debug.LogError("理由が保存されていません");
@@ -121,14 +121,14 @@ public class PresentStock : MonoBehaviour
 
                 pdata.category = (PresentData.CATEGORY)category;
                 pdata.reason = (PresentData.REASON)reason;
-                pdata.elseReasonText = reason_else;
+                pdata.elseReasonText = elseReasonText;
                 pdata.equipDictionaryKey = equipmentID;
                 pdata.presentNum = amount;
-                DateTime testTime;
+                DateTime presentDate;
                 // If parsing fails, the date becomes DateTime.MinValue rather than rejecting the
                 // entry.
-                DateTime.TryParse(time, out testTime);
-                pdata.presentDate = testTime;
+                DateTime.TryParse(time, out presentDate);
+                pdata.presentDate = presentDate;
                 present.Add(pdata);
             }
 
@@ -144,10 +144,10 @@ public class PresentStock : MonoBehaviour
     /// <summary>
     /// 指定の場所にあるプレゼントを消す
     /// </summary>
-    /// <param name="num"></param>
-    public void DestroyPresent(int num)
+    /// <param name="index"></param>
+    public void DestroyPresent(int index)
     {
-        present.RemoveAt(num);
+        present.RemoveAt(index);
 
         //要素が0になったら、hasPresentをfalseにする
         if(present.Count == 0)
