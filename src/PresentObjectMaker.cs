@@ -11,7 +11,7 @@ public class PresentObjectMaker : MonoBehaviour
     /// Number of rows to build, taken from the stock list count in SetUp; Create relies on it being
     /// current.
     /// </summary>
-    int _presenObjNum;
+    int _presentObjNum;
 
     /// <summary>
     /// [一括で受け取る]ボタン
@@ -80,9 +80,9 @@ public class PresentObjectMaker : MonoBehaviour
     public void SetUp()
     {
         list = PresentStock.instance.GetPresentList();
-        _presenObjNum = list.Count;
+        _presentObjNum = list.Count;
 
-        if (_presenObjNum != 0)
+        if (_presentObjNum != 0)
         {
             allGetButton.interactable = true;
         }
@@ -95,7 +95,7 @@ public class PresentObjectMaker : MonoBehaviour
         RectTransform parentRect = transform.parent.GetComponent<RectTransform>();
 
         //プレゼント通知欄の大きさ×プレゼント数にリストのサイズを変更する。
-        parentRect.sizeDelta = new Vector2(ObjectSize.x, ObjectSize.y * _presenObjNum);
+        parentRect.sizeDelta = new Vector2(ObjectSize.x, ObjectSize.y * _presentObjNum);
         Transform rectBack = GetComponentInParent<RectMask2D>().transform;
         
         //RectMaskの当たり判定が衝突していても、あまったところに●☓▲□ボタンを押すことができてしまう。
@@ -125,9 +125,9 @@ public class PresentObjectMaker : MonoBehaviour
     void Create()
     {
         //プレゼントの数だけ生成を繰り返す
-        for (int i = 0; i < _presenObjNum; i++)
+        for (int i = 0; i < _presentObjNum; i++)
         {
-            GameObject obj = Instantiate(baseObject, transform.position, Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(baseObject, transform.position, Quaternion.identity);
 
             obj.transform.SetParent(transform);
 
@@ -137,14 +137,14 @@ public class PresentObjectMaker : MonoBehaviour
             rect.localScale = new Vector3(1, 1, 1);
 
             //プレゼント通知管理クラスを取得して、プレゼントデータを入れる
-            PresentObject dat = obj.GetComponent<PresentObject>();
-            PresentData presentdat = list[i];
+            PresentObject presentObject = obj.GetComponent<PresentObject>();
+            PresentData presentData = list[i];
 
             obj.name = "button" + i;
 
             //プレゼント通知欄を生成順に埋めていく
-            dat.SetPresentData(presentdat,i);
-            SetObjectImage(dat, presentdat);
+            presentObject.SetPresentData(presentData,i);
+            SetObjectImage(presentObject, presentData);
         }
 
     }
@@ -172,7 +172,7 @@ public class PresentObjectMaker : MonoBehaviour
     }
 
     /// <summary>
-    /// ｲゞ一覧からの受け取りなどで更新する
+    /// プレゼント一覧からの受け取りなどで更新する
     /// </summary>
     public void ListUpdate()
     {
