@@ -62,7 +62,7 @@ public class PanelManager : MonoBehaviour {
     {
         // Instantiate with worldPositionStays false so the panel keeps its prefab layout under the
         // UI parent.
-        GameObject tempPanel = (GameObject)Instantiate(prefab);
+        GameObject tempPanel = Instantiate(prefab);
         tempPanel.transform.SetParent(parentObject.transform, false);
 
         //最初のパネルの場合はmostDeepPanelを切り替える
@@ -71,14 +71,14 @@ public class PanelManager : MonoBehaviour {
             _mostDeepPanel = tempPanel;
         }
 
-        PanelDateSet(tempPanel);
+        PanelDataSet(tempPanel);
         ButtonUpdateToOpen();
         BannarUpdate();
     }
 
     public void MakeNoticePanel(GameObject prefab)
     {
-        GameObject tempPanel = (GameObject)Instantiate(prefab);
+        GameObject tempPanel = Instantiate(prefab);
         tempPanel.transform.SetParent(noticePanelParent.transform, false);
 
         //最初のパネルの場合はmostDeepPanelを切り替える
@@ -87,7 +87,7 @@ public class PanelManager : MonoBehaviour {
             _mostDeepPanel = tempPanel;
         }
 
-        PanelDateSet(tempPanel);
+        PanelDataSet(tempPanel);
         ButtonUpdateToOpen();
         BannarUpdate();
     }
@@ -105,7 +105,7 @@ public class PanelManager : MonoBehaviour {
         {
             destroyTradePanel();
         }
-        GameObject tempPanel = (GameObject)Instantiate(prefab);
+        GameObject tempPanel = Instantiate(prefab);
         tempPanel.transform.SetParent(parentObject.transform, false);
 
         //最初のパネルの場合はmostDeepPanelを切り替える
@@ -116,7 +116,7 @@ public class PanelManager : MonoBehaviour {
 
         tradePanel = tempPanel;
 
-        PanelDateSet(tempPanel);
+        PanelDataSet(tempPanel);
         ButtonUpdateToOpen();
         BannarUpdate();
     }
@@ -125,7 +125,7 @@ public class PanelManager : MonoBehaviour {
     /// Links the new panel above the current top. The prefab must carry a MenuPanel: a null menu
     /// throws at the prev/next assignment before the log below runs.
     /// </summary>
-    void PanelDateSet (GameObject obj)
+    void PanelDataSet (GameObject obj)
     {
         MenuPanel menu = obj.GetComponent<MenuPanel>();
 
@@ -220,12 +220,12 @@ public class PanelManager : MonoBehaviour {
     }
      public bool PanelOpenCheck()
     {
-        bool flag = false;
+        bool isOpen = false;
         if(_nowOpenPanel != null)
         {
-            flag = true;
+            isOpen = true;
         }
-        return flag;
+        return isOpen;
     }
 
     public void ButtonUpdateToOpen()
@@ -247,8 +247,8 @@ public class PanelManager : MonoBehaviour {
             if (GameManager.instance.tutorialState != GameManager.TUTORIAL_STATE.CAPSULE_TOY_START && GameManager.instance.tutorialState != GameManager.TUTORIAL_STATE.EQUIPMENT && state != SCENE_STATE.RESULT)
             {
                 Debug.Log("メニューボタンInteractable[ON]");
-                Button chachButton = rightTopButton.GetComponent<Button>();
-                chachButton.interactable = true;
+                Button menuButton = rightTopButton.GetComponent<Button>();
+                menuButton.interactable = true;
             }
             if (state == SCENE_STATE.MAIN)
                 leftTopButton.GetComponent<MainModeChangeButton>().SpriteUpdate();
@@ -259,8 +259,8 @@ public class PanelManager : MonoBehaviour {
     {
         yield return new WaitForSeconds(0.1f);
         Debug.Log("メニューボタンInteractable[ON]");
-        Button chachButton = rightTopButton.GetComponent<Button>();
-        chachButton.interactable = true;
+        Button menuButton = rightTopButton.GetComponent<Button>();
+        menuButton.interactable = true;
     }
 
     /// <summary>
@@ -277,7 +277,7 @@ public class PanelManager : MonoBehaviour {
     /// <param name="parent"></param>
     public void MakeOneGetExplainPanel(PresentObject parent)
     {
-        GameObject tempPanel = (GameObject)Instantiate(OneGetExplainPrefab);
+        GameObject tempPanel = Instantiate(OneGetExplainPrefab);
         tempPanel.transform.SetParent(noticePanelParent.transform, false);
 
         //最初のパネルの場合はmostDeepPanelを切り替える
@@ -286,7 +286,7 @@ public class PanelManager : MonoBehaviour {
             _mostDeepPanel = tempPanel;
         }
 
-        PanelDateSet(tempPanel);
+        PanelDataSet(tempPanel);
         ButtonUpdateToOpen();
         BannarUpdate();
 
