@@ -11,8 +11,8 @@ public class StampButton : MonoBehaviour
 	public void PushStamp() {
 		// The effect is parented to the button and scaled to 1 so it stays the same size under the
 		// canvas.
-		GameObject StampObj = (GameObject)Instantiate(stampEffectObj, transform.position, Quaternion.identity);//最初に持たせるなど先に仕込んだ方がいいかも
-		StampObj.transform.parent = transform;
-		StampObj.transform.localScale = new Vector3(1, 1, 1);
+		GameObject stampObj = Instantiate(stampEffectObj, transform.position, Quaternion.identity);//最初に持たせるなど先に仕込んだ方がいいかも
+		stampObj.transform.parent = transform;
+		stampObj.transform.localScale = new Vector3(1, 1, 1);
 	}
 }

@@ -41,27 +41,27 @@ public class TradeItemPanel : MonoBehaviour
         data = new TradeData[content.childCount];
 
         // productName needs at least as many entries as content has children.
-        for (int Num = 0; Num < content.childCount; Num++)
+        for (int i = 0; i < content.childCount; i++)
         {
-            data[Num] = ItemTrader.Instance.SearchTradeItem(productName[Num]);
+            data[i] = ItemTrader.Instance.SearchTradeItem(productName[i]);
 
-            children[Num] = content.GetChild(Num);
+            children[i] = content.GetChild(i);
 
-            Text DonyaCount = children[Num].FindChild("Text/TradeCountText").GetComponent<Text>();
-            Text RequireDonya = children[Num].FindChild("Text/RequireDonyaText").GetComponent<Text>();
+            Text tradeCountText = children[i].FindChild("Text/TradeCountText").GetComponent<Text>();
+            Text requireDonyaText = children[i].FindChild("Text/RequireDonyaText").GetComponent<Text>();
 
-            DonyaCount.text = "× " + data[Num].giveItemNum;
-            RequireDonya.text = "× " + data[Num].requireNum;
+            tradeCountText.text = "× " + data[i].giveItemNum;
+            requireDonyaText.text = "× " + data[i].requireNum;
         }
     }
 
     void OnEnable()
     {
         RectMask2D scrollView = GetComponentInChildren<RectMask2D>();
-        Transform ContentTransform = scrollView.transform;
+        Transform scrollViewTransform = scrollView.transform;
 
         // Resets the scroll content to the top each time the panel opens.
-        ContentTransform.GetChild(0).localPosition = SetContentTopPos;
+        scrollViewTransform.GetChild(0).localPosition = SetContentTopPos;
     }
 
     // Update is called once per frame
@@ -72,18 +72,18 @@ public class TradeItemPanel : MonoBehaviour
 
     public void CheckDonyatsuTrade(string productName)
     {
-        for (int Num = 0; Num < data.Length; Num++)
+        for (int i = 0; i < data.Length; i++)
         {
             // Every entry with a matching name is checked, so a duplicate name would open the
             // dialog twice.
-            if (data[Num].itemName == productName)
+            if (data[i].itemName == productName)
             {
                 // A shortage opens the purchase popup instead of the confirmation.
-                if (PurchasableCurrencyManager.instance.currencyCount >= data[Num].requireNum)
+                if (PurchasableCurrencyManager.instance.currencyCount >= data[i].requireNum)
                 {
-                    nowTradeData = data[Num];
+                    nowTradeData = data[i];
 
-                    SetActiveCheckTrade(data[Num].requireNum, data[Num].giveItemNum);
+                    SetActiveCheckTrade(data[i].requireNum, data[i].giveItemNum);
                 }
                 else
                 {
