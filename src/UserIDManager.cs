@@ -31,15 +31,15 @@ public class UserIDManager
     {
         idFactory = new IDFactory();
         // "0" means no stored ID. uint.Parse throws if the stored text is not an unsigned integer.
-        string userIDKey = SaveManager.Instance.GetString(UserIDManager.USER_ID_KEY, "0");
+        string storedUserID = SaveManager.Instance.GetString(UserIDManager.USER_ID_KEY, "0");
 
-        userID = uint.Parse(userIDKey);
+        userID = uint.Parse(storedUserID);
         Debug.Log("ユーザーIDは" + userID + "です");
     }
 
 
     // IDを作る処理
-    public void CreateID(IDNumber num)
+    public void CreateID(IDNumber idNumber)
     {
         // Once an ID exists, it is never regenerated.
         if (userID != 0)
@@ -51,7 +51,7 @@ public class UserIDManager
 
         var newID = idFactory.CreateID();
 
-        switch (num)
+        switch (idNumber)
         {
             case IDNumber.ID1:
                 id1 = newID;
