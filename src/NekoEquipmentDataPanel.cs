@@ -30,15 +30,13 @@ public class NekoEquipmentDataPanel : MonoBehaviour {
     /// </summary>
     public void SetEquipText(string key)
     {
-        Text equipText = null;
-
         EquipmentData data = EquipmentDataManager.Instance.GetEquipmentData(key);
         Component[] paramComArray = EquipmentDataManager.Instance.GetEquipmentParamater(key);
         Component[] skillComArray = EquipmentDataManager.Instance.GetEquipmentSkill(key);
 
 
         // 説明文の変更
-        equipText = skillText;
+        Text equipText = skillText;
         equipText.text = string.Empty;
 
         foreach (InterfaceParameter paramCom in paramComArray)

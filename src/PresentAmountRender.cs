@@ -20,9 +20,9 @@ public class PresentAmountRender : MakeNumModule
     {
 
         //桁数ー位置
-        int scoreDigit_temp = scoreDigit + 1;
+        int cellCount = scoreDigit + 1;
 
-        for (int i = 0; i < scoreDigit_temp; i++)
+        for (int i = 0; i < cellCount; i++)
         {
 
             GameObject imageNum = new GameObject("number" + i);
@@ -33,7 +33,7 @@ public class PresentAmountRender : MakeNumModule
 
             // Each cell is placed displayBetweenX further left.
             imageNum.transform.localPosition = new Vector3(-displayBetweenX * i, 0, 0);
-            imageNum.GetComponent<RectTransform>().sizeDelta = new Vector2(fontSize.x, fontSize.y);
+            imageNum.GetComponent<RectTransform>().sizeDelta = fontSize;
 
             if (i != scoreDigit)
             {

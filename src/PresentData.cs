@@ -296,14 +296,10 @@ public class PresentData : MonoBehaviour
     /// </summary>
     public string GetPresentDateText()
     {
-        string resultStr;
-
         // データ保存形式 : 年/月/日
         int year = _presentDate.Year;
         int month = _presentDate.Month;
         int day = _presentDate.Day;
-        resultStr = year + "/" + month + "/" + day;
-
-        return resultStr;
+        return year + "/" + month + "/" + day;
     }
 }
