@@ -19,7 +19,7 @@ public class SaveManager : MonoBehaviour
 
 	private Rijndael rijndael = null;
 
-	string sKy = "YOUR_32_BYTE_ENCRYPTION_KEY_HERE"; //32バイト英数
+	string sKey = "YOUR_32_BYTE_ENCRYPTION_KEY_HERE"; //32バイト英数
 	string sIV = "YOUR_32_BYTE_INITIAL_VECTOR_HERE"; //32バイト英数
 
 	#endregion
@@ -73,7 +73,7 @@ Instance = this;
 	public void SetInt(string key, int value, bool backup = false) 
 	{
 		// 暗号化
-		string encrypt = rijndael.Encrypt (sKy, sIV, string.Empty + value);
+		string encrypt = rijndael.Encrypt (sKey, sIV, string.Empty + value);
 		// 保存
 		PlayerPrefs.SetString (key, encrypt);
 		// The backup holds the same ciphertext under key + "Backup". The getters read it only when
@@ -100,7 +100,7 @@ Instance = this;
 		}
 
 		if (encrypt != string.Empty) {
-			decrypt = rijndael.Decrypt (sKy, sIV, encrypt);
+			decrypt = rijndael.Decrypt (sKey, sIV, encrypt);
 		}
 		else {
 			// The default goes through the same parse, so initialize 5 becomes "5" and then 5
@@ -121,7 +121,7 @@ Instance = this;
 	public void SetString(string key, string str, bool backup = false) 
 	{
 		// 暗号化
-		string encrypt = rijndael.Encrypt (sKy, sIV, str);
+		string encrypt = rijndael.Encrypt (sKey, sIV, str);
 		// 保存
 		PlayerPrefs.SetString (key, encrypt);
 		if (backup) {
@@ -146,7 +146,7 @@ Instance = this;
 		}
 
 		if (encrypt != string.Empty) {
-			decrypt = rijndael.Decrypt (sKy, sIV, encrypt);
+			decrypt = rijndael.Decrypt (sKey, sIV, encrypt);
 		}
 		else {
 			decrypt = str;
@@ -161,12 +161,12 @@ Instance = this;
 	/// <returns>なし</returns>
 	/// <param name="key">キー</param>
 	/// <param name="data">データ</param>
-	private void EncryptLogPrint(string key, string date, string encrypt)
+	private void EncryptLogPrint(string key, string data, string encrypt)
 	{
 		string log = string.Empty;
 
 		log += "キー　 = " + key + "\n";
-		log += "データ = " + date + "\n";
+		log += "データ = " + data + "\n";
 		log += "暗号化 = " + encrypt + "\n";
 
 		Debug.Log (log);
@@ -177,14 +177,14 @@ Instance = this;
 	/// </summary>
 	/// <returns>なし</returns>
 	/// <param name="key">キー</param>
-	/// <param name="date">データ</param>
+	/// <param name="data">データ</param>
 	/// <param name="decrypt">復号化</param>
-	private void DecryptLogPrint(string key, string date, string decrypt)
+	private void DecryptLogPrint(string key, string data, string decrypt)
 	{
 		string log = string.Empty;
 
 		log += "キー　 = " + key + "\n";
-		log += "復号化 = " + date + "\n";
+		log += "復号化 = " + data + "\n";
 		log += "データ = " + decrypt + "\n";
 
 		Debug.Log (log);
