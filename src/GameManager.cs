@@ -191,7 +191,7 @@ public class GameManager : MonoBehaviour
         GameObject staminaManager = new GameObject("StaminaManager", new Type[] { typeof(StaminaManager) });
 
         //チュートリアル終了の確認
-        CheckTtorialEnd();
+        CheckTutorialEnd();
     }
 
     /// <summary>
@@ -264,7 +264,7 @@ public class GameManager : MonoBehaviour
 	/// <summary>
 	/// チュートリアルが終わっているかチェックする
 	/// </summary>
-	public void CheckTtorialEnd()
+	public void CheckTutorialEnd()
 	{ 
 		// Only the stored value 1 means finished; it is not written here, and a missing key gives
 		// -1.

@@ -37,8 +37,8 @@ public class PurchasableCurrencyManager : MonoBehaviour
             // initialization.
             purchaser.Initialize();
 
-            purchaser.callbackOnPurchaseSucceeded += new System.Action<string>(CallbaekOnPurchaseSucceeded);
-            purchaser.callbackOnPurchaseFailed += new System.Action<string>(CallbaekOnPurchaseFailed);
+            purchaser.callbackOnPurchaseSucceeded += new System.Action<string>(CallbackOnPurchaseSucceeded);
+            purchaser.callbackOnPurchaseFailed += new System.Action<string>(CallbackOnPurchaseFailed);
 
             currencyPackDic = new Dictionary<string, PurchasableCurrencyPack>();
             foreach (PurchasableCurrencyPack pack in currencyAssets.purchasableCurrencyPack)
@@ -72,7 +72,7 @@ public class PurchasableCurrencyManager : MonoBehaviour
     /// <summary>
     /// 購入成功時コールバック
     /// </summary>
-    private void CallbaekOnPurchaseSucceeded(string productName)
+    private void CallbackOnPurchaseSucceeded(string productName)
     {
         //購入した商品が何かを判別し、適切な処理を行う
         PurchasableCurrencyPack pack = null;
@@ -88,7 +88,7 @@ public class PurchasableCurrencyManager : MonoBehaviour
     /// <summary>
     /// 購入失敗時コールバック
     /// </summary>
-    private void CallbaekOnPurchaseFailed(string productName)
+    private void CallbackOnPurchaseFailed(string productName)
     {
         Debug.LogError(productName + "の購入に失敗しました");
     }
