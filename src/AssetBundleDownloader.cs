@@ -36,7 +36,7 @@ public class AssetBundleDownloader : MonoBehaviour {
 	/// <summary>
 	/// ダウンロードした数
 	/// </summary>
-	private int progressAseetBundleCount = 0;
+	private int progressAssetBundleCount = 0;
 
 	void Awake(){
 		if (!_urlToServer.EndsWith ("/")) {
@@ -59,7 +59,7 @@ public class AssetBundleDownloader : MonoBehaviour {
 	/// </summary>
 	/// <value>The get progress loading.</value>
 	public float getProgressLoading{
-		get{ return (float)progressAseetBundleCount / (float)downloadAssetBundleList.Length; }
+		get{ return (float)progressAssetBundleCount / (float)downloadAssetBundleList.Length; }
 	}
 
 	/// <summary>
@@ -108,10 +108,10 @@ public class AssetBundleDownloader : MonoBehaviour {
 			for (int i = 0; i < isDownLoadedAssetBundle.Length; ++i) {
 				if (!isDownLoadedAssetBundle [i]) {
 					string error = string.Empty;
-					DownloadedAssetBundle asset = AssetBundleManager.instance.GetDownloadedAssetBundle (downloadAssetBundleList [i], out error);
-					if (asset != null || !string.IsNullOrEmpty (error)) {
+					DownloadedAssetBundle bundle = AssetBundleManager.instance.GetDownloadedAssetBundle (downloadAssetBundleList [i], out error);
+					if (bundle != null || !string.IsNullOrEmpty (error)) {
 						isDownLoadedAssetBundle [i] = true;
-						progressAseetBundleCount++;
+						progressAssetBundleCount++;
 					}
 				}
 			}

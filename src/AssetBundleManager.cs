@@ -181,8 +181,8 @@ public class AssetBundleManager : MonoBehaviour {
 	/// バンドルもしくはアセットバンドルマニフェストをダウンロードする
 	/// </summary>
 	/// <param name="assetBundleName">Asset bundle name.</param>
-	/// <param name="isDonwloadingAssetBundleManifest">If set to <c>true</c> is donwloading asset bundle manifest.</param>
-	private bool DownloadAssetBundleOrManifest(string url, string assetBundleName, bool isDonwloadingAssetBundleManifest ){
+	/// <param name="isDownloadingAssetBundleManifest">If set to <c>true</c> is downloading asset bundle manifest.</param>
+	private bool DownloadAssetBundleOrManifest(string url, string assetBundleName, bool isDownloadingAssetBundleManifest ){
 		
 		// ダウンロードされていなければ、AssetBundleをダウンロードする
 		DownloadedAssetBundle downloadedAssetBundle = null;
@@ -201,7 +201,7 @@ public class AssetBundleManager : MonoBehaviour {
 		WWW download = null;
 
 		// マニフェストファイルをダウンロードしているかを調べる
-		if (isDonwloadingAssetBundleManifest) {
+		if (isDownloadingAssetBundleManifest) {
 			download = new WWW (url + assetBundleName);
 
 			if( !string.IsNullOrEmpty( download.error ) ){
@@ -362,9 +362,9 @@ public class AssetBundleManager : MonoBehaviour {
 		}
 
 		foreach( var entry in completedAssetBundleList ){
-			WWW w = downloadingWWWDic [entry];
+			WWW www = downloadingWWWDic [entry];
 			downloadingWWWDic.Remove (entry);
-			w.Dispose ();
+			www.Dispose ();
 		}
 	}
 
@@ -397,8 +397,8 @@ public class AssetBundleManager : MonoBehaviour {
 	/// <param name="bundleName">Bundle name.</param>
 	public bool IsDownloaded(string bundleName)
 	{
-		string Err;
-		return (GetDownloadedAssetBundle (bundleName, out Err) != null);
+		string error;
+		return (GetDownloadedAssetBundle (bundleName, out error) != null);
 	}
 }
 
