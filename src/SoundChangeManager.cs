@@ -146,7 +146,7 @@ public class SoundChangeManager : MonoBehaviour
 	/// <summary>
 	/// BGMを変える
 	/// </summary>
-	public void ChangeBGM(BGM_KIND bgmKind, bool isBool = true)
+	public void ChangeBGM(BGM_KIND bgmKind, bool isLoop = true)
 	{
 		// いまかかっているのと違う時変えて、鳴らす
 		if (nowPlayBGM != bgmKind) {
@@ -156,7 +156,7 @@ public class SoundChangeManager : MonoBehaviour
 				audioManager.Stop (bgmName[(int)nowPlayBGM]);
 			}
 
-			audioManager.PlayBGM (bgmName [(int)bgmKind], isBool);
+			audioManager.PlayBGM (bgmName [(int)bgmKind], isLoop);
 			nowPlayBGM = bgmKind;
 		}
 	}
