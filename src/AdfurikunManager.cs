@@ -98,14 +98,14 @@ public class AdfurikunManager : MonoBehaviour {
 
 	void Start(){
 		// ユーティリティスクリプトが格納されているGameObjectを探す
-		GameObject ins = GameObject.Find( "AdfurikunUtility" );
+		GameObject utilityObject = GameObject.Find( "AdfurikunUtility" );
 		// Without this object, adfurikun stays null, and Update, the banner show and hide calls and
 		// the interstitial and wall ad calls do nothing.
-		if( ins == null ){
+		if( utilityObject == null ){
 			return;
 		}
 		// ユーティリティスクリプトを取得
-		adfurikun = ins.GetComponent< AdfurikunUtility >();
+		adfurikun = utilityObject.GetComponent< AdfurikunUtility >();
 
 		InitAd();
 	}

@@ -87,7 +87,7 @@ public class FadeManager : MonoBehaviour {
 
 	private Fade fade;
 
-    private EventSystem ev;
+    private EventSystem eventSystem;
 
     public bool isFading
     {
@@ -126,11 +126,11 @@ public class FadeManager : MonoBehaviour {
 	
 	private IEnumerator FadeScreen(float fadeTime, System.Action callback)
 	{
-		ev = FindObjectOfType<EventSystem>();
+		eventSystem = FindObjectOfType<EventSystem>();
 		fade = new Fade(Fade.FadeType.FadeOut, fadeTime);
         // Disabling the EventSystem blocks UI input for the whole fade; an EventSystem must exist
         // in the scene.
-        ev.enabled = false;
+        eventSystem.enabled = false;
 
         // Yielding the IEnumerator makes the coroutine step the fade each frame until MoveNext
         // returns false.
@@ -148,7 +148,7 @@ public class FadeManager : MonoBehaviour {
 
         // This is the EventSystem found before the callback; if the callback replaced the scene,
         // it was destroyed with it, and the new scene's EventSystem was never disabled.
-        if (ev != null) ev.enabled = true;
+        if (eventSystem != null) eventSystem.enabled = true;
         fade = null;	   
 	}
 	
