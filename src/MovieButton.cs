@@ -34,7 +34,7 @@ public class MovieButton : MonoBehaviour
 
 		// After initializing here, IsReady can still be false, in which case this press shows
 		// nothing.
-		if(!(Advertisement.isInitialized))
+		if(!Advertisement.isInitialized)
 		{
 			adManager.InitUnityAds ();
 		}

@@ -35,8 +35,6 @@ public class Rijndael : MonoBehaviour
     */
     public string Encrypt(string sKey, string sIv, string text)
     {
-        string targetText = text;
-
         byte[] byteKey = new byte[0];
         byte[] byteIv = new byte[0];
 
@@ -49,7 +47,7 @@ public class Rijndael : MonoBehaviour
         var cryptoStream = new CryptoStream(encryptStream, encryptor, CryptoStreamMode.Write);
 
         // 対象文字列をバイト変換
-        byte[] bytes = Encoding.UTF8.GetBytes(targetText);
+        byte[] bytes = Encoding.UTF8.GetBytes(text);
 
         // 暗号化
         cryptoStream.Write(bytes, 0, bytes.Length);
@@ -71,8 +69,6 @@ public class Rijndael : MonoBehaviour
     public string Decrypt(string sKey, string sIv, string text)
     {
         // 復号化
-        string targetText = text;
-
         byte[] byteKey = new byte[0];
         byte[] byteIv = new byte[0];
 
@@ -83,7 +79,7 @@ public class Rijndael : MonoBehaviour
         var decryptor = myRijndael.CreateDecryptor(byteKey, byteIv);
 
         // 暗号文字列をバイト変換
-        byte[] encryptBytes = System.Convert.FromBase64String(targetText);
+        byte[] encryptBytes = System.Convert.FromBase64String(text);
 
         //復号化したデータの値を入れる用
         byte[] drBytes = new byte[encryptBytes.Length];
