@@ -3,7 +3,7 @@ using UnityEngine;
 public class Fish : MonoBehaviour {
 
     Rigidbody2D rigidBody;
-    Transform chachTransform;
+    Transform cacheTransform;
     Collider2D collider;
     public int moneyNum = 1;
     public bool isSearch = false;
@@ -22,7 +22,7 @@ public class Fish : MonoBehaviour {
 	void Start () {
 
         rigidBody = GetComponent<Rigidbody2D>();
-        chachTransform = GetComponent<Transform>();
+        cacheTransform = GetComponent<Transform>();
 	
 	}
 	
@@ -50,7 +50,7 @@ public class Fish : MonoBehaviour {
         // During the run-game tutorial fish never home in, even once isSearch is set.
         if (GameManager.instance.tutorialState != GameManager.TUTORIAL_STATE.TUTORIAL_RUN_GAME)
         {
-            chachTransform.position = Vector3.MoveTowards(chachTransform.position, RunGameManager.instance.neko.transform.position, step);
+            cacheTransform.position = Vector3.MoveTowards(cacheTransform.position, RunGameManager.instance.neko.transform.position, step);
         } 
     }
     void OnTriggerEnter2D(Collider2D coll)
@@ -81,10 +81,10 @@ public class Fish : MonoBehaviour {
         // A SUB cat passes through without collecting the fish.
         if (neko.category != Neko.CATEGORY.SUB)
         {
-            FishParent fish_parent = GetComponentInParent<FishParent>();
-            if(fish_parent != null)
+            FishParent fishParent = GetComponentInParent<FishParent>();
+            if(fishParent != null)
             {
-                fish_parent.AddGet();
+                fishParent.AddGet();
             }
 
             // Destroy takes effect at the end of the frame, so the effect and score below still
