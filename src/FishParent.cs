@@ -11,8 +11,8 @@ public class FishParent : MonoBehaviour {
     void Awake()
     {
         //子要素のさかなをカウント
-        Fish[] getFish = GetComponentsInChildren<Fish>();
-        belongFishCount = getFish.Length;
+        Fish[] childFish = GetComponentsInChildren<Fish>();
+        belongFishCount = childFish.Length;
 
     }
 
@@ -21,8 +21,7 @@ public class FishParent : MonoBehaviour {
         getBelongCount++;
         // Uses >= so the bonus is paid when the last fish of the group is collected.
         if (getBelongCount >= belongFishCount){
-            ScoreManager score_manager = ScoreManager.instance;
-            score_manager.AddAllGetFishGroupBonus();
+            ScoreManager.instance.AddAllGetFishGroupBonus();
         }
 
     }
