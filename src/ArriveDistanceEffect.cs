@@ -76,7 +76,7 @@ public class ArriveDistanceEffect : MakeNumModule, IEffect
 			}
 			else
 			{
-				renderer.sprite = numberSprite[10];
+				renderer.sprite = numberSprite[plusSpriteID];
 			}
 			//レンダラーの登録
 			images.Add(renderer);

@@ -65,7 +65,7 @@ public class JumpScoreEffect : MakeNumModule,IEffect {
             }
             else
             {
-                renderer.sprite = numberSprite[10];
+                renderer.sprite = numberSprite[plusSpriteID];
             }
             //レンダラーの登録
             renderers.Add(renderer);
