@@ -32,8 +32,8 @@ public class ArriveDistanceEffect : MakeNumModule, IEffect
 	{
 		// Collects the existing child Images first so that fades also cover the background and
 		// silhouette, not only the digits.
-		Image[] image = GetComponentsInChildren<Image>();
-		foreach(Image img in image){
+		Image[] childImages = GetComponentsInChildren<Image>();
+		foreach(Image img in childImages){
 			images.Add(img);
 		}
 
