@@ -126,8 +126,8 @@ public class KawarabanMaker : MonoBehaviour {
 
         // Integer Range excludes 101 and the test is strict, so luckParcent 10 passes on 1 to 9,
         // about 9%.
-        int num = Random.Range(1, 101);
-        if(num < luckParcent)
+        int luckRoll = Random.Range(1, 101);
+        if(luckRoll < luckParcent)
         {
             makeLuck = true;        //ラッキーアイテム作成
             check = true;
@@ -159,9 +159,9 @@ public class KawarabanMaker : MonoBehaviour {
             float x = KAWARABAN_MAKE_POS_X;
             // Integer Range excludes the upper bound, so the lucky item height is one of -2 to 2.
             float y = Random.Range(-2, 3);
-            float rand = Random.Range(-0.3f, 0.3f);
-            float dl = delayCount + rand;
-            CreateObjectShooter(luckObj, x, y, dl,true);
+            float delayJitter = Random.Range(-0.3f, 0.3f);
+            float delay = delayCount + delayJitter;
+            CreateObjectShooter(luckObj, x, y, delay,true);
             makeLuck = false;
         }
 
@@ -171,14 +171,14 @@ public class KawarabanMaker : MonoBehaviour {
             // nothing is queued.
             int objNumber = Random.Range(0, kawaraban.Length);
 
-            float rand = Random.Range(-0.3f, 0.3f);
-            float dl = delayCount + rand;
+            float delayJitter = Random.Range(-0.3f, 0.3f);
+            float delay = delayCount + delayJitter;
             //パラボラ
             if (objNumber == 0)
             {
                 float x = KAWARABAN_MAKE_POS_X;
                 float y = Random.Range(-1, 4);
-                CreateObjectShooter(kawaraban[objNumber], x, y, dl);
+                CreateObjectShooter(kawaraban[objNumber], x, y, delay);
             }
             //水平
             else if (objNumber == 1)
@@ -186,7 +186,7 @@ public class KawarabanMaker : MonoBehaviour {
                 float x = KAWARABAN_MAKE_POS_X;
                 // With min above max the integer result falls in -4 to 0.
                 float y = Random.Range(0, -5);
-                CreateObjectShooter(kawaraban[objNumber], x, y, dl);
+                CreateObjectShooter(kawaraban[objNumber], x, y, delay);
             }
             makeKawara = false;
         }
