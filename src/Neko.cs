@@ -972,18 +972,18 @@ public class Neko : MonoBehaviour
     bool CheckIsGrounded()
     {
         //左から
-        Vector3 startPointZero = transform.position + new Vector3(-0.8f, -1.0f, 0);
+        Vector3 startPointLeft = transform.position + new Vector3(-0.8f, -1.0f, 0);
         //右から
-        Vector3 startPointZeroB = transform.position + new Vector3(0.6f, -1.0f, 0);
+        Vector3 startPointRight = transform.position + new Vector3(0.6f, -1.0f, 0);
 
         // Two probes are used, one from the left and one from the right of the feet, so the cat
         // counts as grounded while either edge is over ground.
-        if (Physics2D.Linecast(startPointZero, lineEnd1.transform.position, groundLayer))
+        if (Physics2D.Linecast(startPointLeft, lineEnd1.transform.position, groundLayer))
         {
             isGrounded = true;
         }
         //終点が細い線より右にあるとき
-        else if (Physics2D.Linecast(startPointZeroB, lineEnd2.transform.position, groundLayer))
+        else if (Physics2D.Linecast(startPointRight, lineEnd2.transform.position, groundLayer))
         {
             isGrounded = true;
         }
@@ -1106,7 +1106,7 @@ public class Neko : MonoBehaviour
             Transform animatorModel = transform.FindChild("TamanojouSprite");
 
             // On resume, every animator child is re-enabled, while pausing only disables the first
-            // animator found. This is a possible mismatch.
+            // animator found.
             for (int i = 0; i < animatorModel.childCount; ++i)
             {
                 Animator animator = animatorModel.GetChild(i).GetComponent<Animator>();
@@ -1202,7 +1202,7 @@ public class Neko : MonoBehaviour
     /// <returns>bool型 false:ガードそのまま通過 true:まだガードしてます</returns>
     bool SometimesGuardCheck()
     {
-        bool guardFrag = false;
+        bool isGuarded = false;
         NekoParameter equipmentParam = EquipmentManager.instance.NekoParam;
         float percentageGuardValue = equipmentParam.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PROBABILITY_GUARD);
 
@@ -1210,14 +1210,14 @@ public class Neko : MonoBehaviour
         {
             // The roll is a whole number from 0 to 100 inclusive. A value of 30 guards on rolls 0
             // to 29, which is 30 out of 101.
-            int number = Random.Range(0, 101);
+            int guardRoll = Random.Range(0, 101);
 
-            if (number < percentageGuardValue)
+            if (guardRoll < percentageGuardValue)
             {
-                guardFrag = true;
+                isGuarded = true;
             }
         }
-        return guardFrag;
+        return isGuarded;
     }
     /// <summary>
     /// 一部分の無敵時間の更新
