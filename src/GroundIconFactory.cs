@@ -7,7 +7,7 @@ public class GroundIconFactory : MonoBehaviour
     [SerializeField]
     private GameObject icon;
     private Rect canvasRect;
-    private Rect rect = new Rect(0.0f, 0.0f, 1.0f, 1.0f);
+    private Rect viewportRect = new Rect(0.0f, 0.0f, 1.0f, 1.0f);
     [SerializeField]
     private Vector2 checkGround;
 
@@ -19,7 +19,7 @@ public class GroundIconFactory : MonoBehaviour
         // Viewport coordinates run 0 to 1 on both axes, so the fixed unit rect means the ground
         // point is inside the camera view.
         Vector3 viewportPosition = targetCamera.WorldToViewportPoint(checkGround);
-        if (rect.Contains(viewportPosition)) //地面が描画範囲内であればアイコンはもう不要
+        if (viewportRect.Contains(viewportPosition)) //地面が描画範囲内であればアイコンはもう不要
         {
             icon.SetActive(false);
         }
