@@ -56,7 +56,7 @@ public class NekoBody : MonoBehaviour {
         // pass-through box, so the component order on the object matters.
         this.boxCollider = GetComponents<BoxCollider2D>();
         this.neko = FindObjectOfType<Neko>();
-        SetfishSearchCollider();
+        SetFishSearchCollider();
 	}
 	
 	void Update () {
@@ -84,7 +84,7 @@ public class NekoBody : MonoBehaviour {
     /// <summary>
     /// 魚を取得する判定の大きさを変更する
     /// </summary>
-    private void SetfishSearchCollider()
+    private void SetFishSearchCollider()
     {
         // Runs once in Start, so stat or skill changes made later do not resize the pickup area.
         NekoParameter nekoParam = EquipmentManager.instance.NekoParam;
