@@ -271,16 +271,15 @@ public class TutorialRunGameManager : MonoBehaviour {
 		//黒フェイド起動
 		blackImage.SetActive (true);
 
-		LoopScroll[] scroll = null ;
-		scroll =  FindObjectsOfType(typeof(LoopScroll)) as LoopScroll[];
+		LoopScroll[] scroll = FindObjectsOfType(typeof(LoopScroll)) as LoopScroll[];
 
 		//全体ストップ
 		stageManager.nowSpeed = 0;
 
 		// Null check covers scroll objects whose section was destroyed earlier in the frame.
-		foreach (LoopScroll roopScroll in scroll) {
-			if (roopScroll != null) {
-				roopScroll.enabled = false;
+		foreach (LoopScroll loopScroll in scroll) {
+			if (loopScroll != null) {
+				loopScroll.enabled = false;
 			}
 		}
 		modeCount = 0;
@@ -365,15 +364,14 @@ public class TutorialRunGameManager : MonoBehaviour {
 		//とりあえず最初つなぐところから作ります
 		initSection.PositionInit ();
 
-		LoopScroll[] scroll = null ;
-		scroll =  FindObjectsOfType(typeof(LoopScroll)) as LoopScroll[];
+		LoopScroll[] scroll = FindObjectsOfType(typeof(LoopScroll)) as LoopScroll[];
 
 		stageManager.nowSpeed = stageManager.defaultSpeed;
 
 
-		foreach (LoopScroll roopScroll in scroll) {
-			if (roopScroll != null) {
-				roopScroll.enabled = true;
+		foreach (LoopScroll loopScroll in scroll) {
+			if (loopScroll != null) {
+				loopScroll.enabled = true;
 			}
 		}
 	}
@@ -447,14 +445,13 @@ public class TutorialRunGameManager : MonoBehaviour {
 		stageManager.nowSpeedStock = stageManager.nowSpeed;
 		stageManager.nowSpeed = 0;
 		//直近のビルをストップしてる
-		LoopScroll[] scroll = null ;
-		scroll =  FindObjectsOfType (typeof(LoopScroll)) as LoopScroll[];
+		LoopScroll[] scroll = FindObjectsOfType (typeof(LoopScroll)) as LoopScroll[];
 
-		foreach (LoopScroll roopScroll in scroll) {
-			roopScroll.enabled = false;
+		foreach (LoopScroll loopScroll in scroll) {
+			loopScroll.enabled = false;
 		}
 
-		//かわらばんも停止させるaaa
+		//かわらばんも停止させる
 		Kawaraban[] kawarabans = FindObjectsOfType (typeof(Kawaraban)) as Kawaraban[];
 		foreach (Kawaraban kawaraban in kawarabans) {
 			kawaraban.enabled = false;
@@ -478,11 +475,10 @@ public class TutorialRunGameManager : MonoBehaviour {
 	{
 		stageManager.nowSpeed = stageManager.nowSpeedStock;
 
-		LoopScroll[] scroll = null ;
-		scroll =  FindObjectsOfType (typeof(LoopScroll)) as LoopScroll[];
+		LoopScroll[] scroll = FindObjectsOfType (typeof(LoopScroll)) as LoopScroll[];
 
-		foreach (LoopScroll roopScroll in scroll) {
-			roopScroll.enabled = true;
+		foreach (LoopScroll loopScroll in scroll) {
+			loopScroll.enabled = true;
 		}
 
 		Kawaraban[] kawarabans = FindObjectsOfType (typeof(Kawaraban)) as Kawaraban[];
@@ -513,8 +509,8 @@ public class TutorialRunGameManager : MonoBehaviour {
 		stageManager.nowSpeed = 0;
 		LoopScroll[] scroll  = FindObjectsOfType(typeof(LoopScroll)) as LoopScroll[];
 
-		foreach (LoopScroll roopScroll in scroll) {
-			roopScroll.enabled = false;
+		foreach (LoopScroll loopScroll in scroll) {
+			loopScroll.enabled = false;
 		}
 
 		//ねこは最後まで走る
@@ -558,7 +554,8 @@ public class TutorialRunGameManager : MonoBehaviour {
 				tutorialSectionFactory.factoryState = TutorialSectionFactory.TUTORIAL_SECTION_MODE.JUMP_KAWARABAN_TUTORIAL;
 			
 				TutorialTextSetActive (tutorialText [4], false);
-				TutorialTextSetActive (stamp.gameObject, false);				TutorialTextSetActive (tutorialText [5], true);
+				TutorialTextSetActive (stamp.gameObject, false);
+				TutorialTextSetActive (tutorialText [5], true);
 			}
 			break;
 		case TutorialCheckPoint.CHECK_POINT_STATE.MAKE_KAWARABAN:
@@ -611,29 +608,29 @@ public class TutorialRunGameManager : MonoBehaviour {
 		kawarabanMaker.TutorialKawarabanMake (0);
 	}
 
-	void SetArrayNonActive(GameObject[] obj)
+	void SetArrayNonActive(GameObject[] texts)
 	{
-		foreach (GameObject tutorialText in obj) {
-			if (tutorialText.active) {
-				tutorialText.SetActive (false);
+		foreach (GameObject text in texts) {
+			if (text.active) {
+				text.SetActive (false);
 			}
 		}
 		tutorialTextBackImage.SetActive (false);
 	}
-	private IEnumerator TextWaitNonActive(GameObject obj, float time,bool use)
+	private IEnumerator TextWaitNonActive(GameObject obj, float time,bool active)
 	{
 		yield return new WaitForSeconds (time);
-		TutorialTextSetActive (obj, use);
+		TutorialTextSetActive (obj, active);
 	}
 
 	/// <summary>
 	/// All instruction texts share one back image, so hiding any text also hides the back image,
 	/// even if another text is still showing.
 	/// </summary>
-	void TutorialTextSetActive(GameObject text,bool use)
+	void TutorialTextSetActive(GameObject text,bool active)
 	{
-		text.SetActive (use);
-		tutorialTextBackImage.SetActive (use);
+		text.SetActive (active);
+		tutorialTextBackImage.SetActive (active);
 	}
 
 }
