@@ -70,14 +70,14 @@ public class SectionFactory : MonoBehaviour {
 
     protected virtual void MakeSection()
     {
-        int num = 0;
+        int sectionIndex = 0;
         switch (makeMode)
         {
             case SECTION_MAKE_MODE.NORMAL:
                 if (!IsStartSection())
                 {
-                    num = Random.Range(oneModeSectionEndNum * modeEndNum , oneModeSectionEndNum * modeEndNum + oneModeSectionEndNum);
-                    GameManager.instance.LoadSceneAddAsync(sectionNameList[num]);
+                    sectionIndex = Random.Range(oneModeSectionEndNum * modeEndNum , oneModeSectionEndNum * modeEndNum + oneModeSectionEndNum);
+                    GameManager.instance.LoadSceneAddAsync(sectionNameList[sectionIndex]);
                 }
                 break;
             case SECTION_MAKE_MODE.MIDDLE:
@@ -85,19 +85,19 @@ public class SectionFactory : MonoBehaviour {
 
                 if (randomSelect <= 0.5f)
                 {
-                    num = Random.Range(oneModeSectionEndNum * modeEndNum, oneModeSectionEndNum * modeEndNum + oneModeSectionEndNum);
-                    GameManager.instance.LoadSceneAddAsync(sectionNameList[num]);
+                    sectionIndex = Random.Range(oneModeSectionEndNum * modeEndNum, oneModeSectionEndNum * modeEndNum + oneModeSectionEndNum);
+                    GameManager.instance.LoadSceneAddAsync(sectionNameList[sectionIndex]);
                 }
 
                 if(randomSelect > 0.5f)
                 {
-                    num = Random.Range(0, hardSectionNameList.Length);
-                    GameManager.instance.LoadSceneAddAsync(hardSectionNameList[num]);
+                    sectionIndex = Random.Range(0, hardSectionNameList.Length);
+                    GameManager.instance.LoadSceneAddAsync(hardSectionNameList[sectionIndex]);
                 }
                 break;
             case SECTION_MAKE_MODE.HARD:
-                num = Random.Range(0, hardSectionNameList.Length);
-                GameManager.instance.LoadSceneAddAsync(hardSectionNameList[num]);
+                sectionIndex = Random.Range(0, hardSectionNameList.Length);
+                GameManager.instance.LoadSceneAddAsync(hardSectionNameList[sectionIndex]);
                 break;
         }
 
@@ -110,8 +110,8 @@ public class SectionFactory : MonoBehaviour {
 
         if(result = stageManager.sectionEndNum < 5)
         {
-            int num = Random.Range(0, oneModeSectionEndNum / 4);
-            GameManager.instance.LoadSceneAddAsync(sectionNameList[num]);
+            int sectionIndex = Random.Range(0, oneModeSectionEndNum / 4);
+            GameManager.instance.LoadSceneAddAsync(sectionNameList[sectionIndex]);
         }
 
         return result;
@@ -131,8 +131,8 @@ public class SectionFactory : MonoBehaviour {
                 //通常セクションの表示
                 if (RainbowSectionCheck(stageManager.sectionEndNum))
                 {
-                    int num = Random.Range(0, rainbowFishsectionList.Length);
-                    GameManager.instance.LoadSceneAddAsync(rainbowFishsectionList[num]);
+                    int sectionIndex = Random.Range(0, rainbowFishsectionList.Length);
+                    GameManager.instance.LoadSceneAddAsync(rainbowFishsectionList[sectionIndex]);
                     return;
                 }
                 else if (!RainbowSectionCheck(stageManager.sectionEndNum))
@@ -145,8 +145,8 @@ public class SectionFactory : MonoBehaviour {
             //ボーナスセクションの表示
             if (isBonusStage)
             {
-                int num = Random.Range(0, bonusSectionNameList.Length);
-                GameManager.instance.LoadSceneAddAsync(bonusSectionNameList[num]);
+                int sectionIndex = Random.Range(0, bonusSectionNameList.Length);
+                GameManager.instance.LoadSceneAddAsync(bonusSectionNameList[sectionIndex]);
                 return;
             }
         }
@@ -164,16 +164,16 @@ public class SectionFactory : MonoBehaviour {
         GameManager.instance.LoadSceneAddAsync("Section" + sectionNameList[stageManager.sectionEndNum]);
     }
 
-    private bool RainbowSectionCheck(int SectionEndNum)
+    private bool RainbowSectionCheck(int sectionEndNum)
     {
         bool check = false;
 
-        if(SectionEndNum == 5)
+        if(sectionEndNum == 5)
         {
             check = true;
         }
 
-        if(SectionEndNum % 20 == 1 && SectionEndNum > 20)
+        if(sectionEndNum % 20 == 1 && sectionEndNum > 20)
         {
             check = true;
         }

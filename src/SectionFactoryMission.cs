@@ -12,10 +12,10 @@ public class SectionFactoryMission : SectionFactory {
     protected override void MakeSection()
     {
 
-        int num = stageManager.sectionEndNum;
-        Debug.Log("ステージ" + sectionNameList[num] + "を読み込みます");
+        int sectionIndex = stageManager.sectionEndNum;
+        Debug.Log("ステージ" + sectionNameList[sectionIndex] + "を読み込みます");
 
-        GameManager.instance.LoadSceneAddAsync(sectionNameList[num]);
+        GameManager.instance.LoadSceneAddAsync(sectionNameList[sectionIndex]);
 
     }
 }

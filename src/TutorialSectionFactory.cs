@@ -34,41 +34,41 @@ public class TutorialSectionFactory : SectionFactory {
 	private int NextSectionDicide () {
 		// Section index follows the enum order, FIRST = 0 to END_JUMP_WATER = 8, so
 		// sectionNameList needs at least 9 entries.
-		int beforSection = 0;
+		int nextSectionNum = 0;
 
 		switch (factoryState) {
 
 		case TUTORIAL_SECTION_MODE.FIRST:
-			beforSection = 0;
+			nextSectionNum = 0;
 			break;
 		case TUTORIAL_SECTION_MODE.GET_FISH_TUTORAL:
-			beforSection = 1;
+			nextSectionNum = 1;
 			break;
 		case TUTORIAL_SECTION_MODE.END_GET_FISH_TUTORIAL:
-			beforSection = 2;
+			nextSectionNum = 2;
 			break;
 		case TUTORIAL_SECTION_MODE.JUMP_OKE_TUTORIAL:
-			beforSection = 3;
+			nextSectionNum = 3;
 			break;
 		case TUTORIAL_SECTION_MODE.END_JUMP_OKE_TUTORIAL:
-			beforSection = 4;
+			nextSectionNum = 4;
 			break;
 		case TUTORIAL_SECTION_MODE.JUMP_KAWARABAN_TUTORIAL:
-			beforSection = 5;
+			nextSectionNum = 5;
 			break;
 		case TUTORIAL_SECTION_MODE.END_JUMP_KAWARABAN:
-			beforSection = 6;
+			nextSectionNum = 6;
 			break;
 		case TUTORIAL_SECTION_MODE.JUMP_WATER_TUTORIAL:
-			beforSection = 7;
+			nextSectionNum = 7;
 			break;
 		case TUTORIAL_SECTION_MODE.END_JUMP_WATER:
-			beforSection = 8;
+			nextSectionNum = 8;
 			break;
 
 		}
 
-		return beforSection;
+		return nextSectionNum;
 
 	}
 
