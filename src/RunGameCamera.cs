@@ -21,7 +21,7 @@ public class RunGameCamera : MonoBehaviour
 		
 	private Camera _camera;
 	private Neko neko;
-	private Transform cachiTransform;
+	private Transform cacheTransform;
 
 	TimeToMove timeToMove;
 
@@ -42,7 +42,7 @@ public class RunGameCamera : MonoBehaviour
 		_camera = GetComponent<Camera> ();
 		// Finds the neko by exact object name. Renaming that object breaks the camera.
 		neko = GameObject.Find ("TamanojouVer4").GetComponent<Neko> ();
-		cachiTransform = GetComponent<Transform> ();
+		cacheTransform = GetComponent<Transform> ();
 
 		timeToMove = GetComponent<TimeToMove> ();
 
@@ -81,21 +81,21 @@ public class RunGameCamera : MonoBehaviour
 		// 5 and size is 4 + 5/5 = 5. The y is then clamped to limitY 1, while the size stays 5.
 		if(moveStartYPosition < neko.transform.position.y)
 		{
-			cachiTransform.transform.position = new Vector3(0.0f,defaultYPosition + (neko.transform.position.y - moveStartYPosition),-10);
+			cacheTransform.position = new Vector3(0.0f,defaultYPosition + (neko.transform.position.y - moveStartYPosition),-10);
 
 			float distance = neko.transform.position.y - moveStartYPosition;
 			//横サイズ
 			_camera.orthographicSize = defaultCamerasize + distance / 5;
 
 			//上限より上にはいかない
-			if (cachiTransform.transform.position.y > limitY)
+			if (cacheTransform.position.y > limitY)
 			{
-				cachiTransform.transform.position = new Vector3 (0.0f, limitY, -10);
+				cacheTransform.position = new Vector3 (0.0f, limitY, -10);
 			}
 		} 
 		else if(moveStartYPosition > neko.transform.position.y)
 		{
-			cachiTransform.transform.position = new Vector3(0.0f,defaultYPosition,-10);
+			cacheTransform.position = new Vector3(0.0f,defaultYPosition,-10);
 
 			//横サイズ
 			_camera.orthographicSize = defaultCamerasize;

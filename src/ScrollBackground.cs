@@ -93,10 +93,10 @@ public class ScrollBackground : MonoBehaviour
 
 	void OnBecameInvisible()
 	{
-		var transform = other.transform;
+		var otherTransform = other.transform;
 		// The offset is the sprite width in world units times the partner's x scale. Example: 1024
 		// px at 100 pixels per unit and scale 1 gives 10.24 units.
-		var newPosition = transform.position + new Vector3(this.rend.sprite.texture.width / this.rend.sprite.pixelsPerUnit * transform.localScale.x,0,0);
+		var newPosition = otherTransform.position + new Vector3(this.rend.sprite.texture.width / this.rend.sprite.pixelsPerUnit * otherTransform.localScale.x,0,0);
 		this.cacheTrans.position = newPosition;
 	}
 	

@@ -38,12 +38,12 @@ public class StartCountController : MonoBehaviour
 			//Getを使わなくてもanimatorはtrueから再生できる
 			if (tr.name == "Count3")
 			{
-				Animator tmpAnima = tr.GetComponent<Animator>();
+				Animator countAnimator = tr.GetComponent<Animator>();
 
-				tmpAnima.gameObject.SetActive(true);
+				countAnimator.gameObject.SetActive(true);
 
 			//Timeをリスタートする
-			tmpAnima.SetTime(0.0);
+			countAnimator.SetTime(0.0);
 
 				// isCount only goes back to true when a child named "Count3" exists.
 				isCount = true;
