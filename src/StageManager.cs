@@ -167,7 +167,7 @@ public class StageManager : MonoBehaviour {
                 RunGameManager.instance.scoreManager.SpeedUpRateLevelUp();
 
                 CreateSpeedUpUIObject();
-                CreateSpeedUpUIObject2(speedUpEffect, speedUpEffectPosition, "SpeedUpEffectCanvas");
+                CreateSpeedUpEffectObject(speedUpEffect, speedUpEffectPosition, "SpeedUpEffectCanvas");
 
                 //カワらバン出現量を増やす
                 if (GameManager.instance.tutorialState != GameManager.TUTORIAL_STATE.TUTORIAL_RUN_GAME)
@@ -200,7 +200,7 @@ public class StageManager : MonoBehaviour {
         objRect.localScale = new Vector3(1f, 1f, 1f);
     }
 
-    private void CreateSpeedUpUIObject2(GameObject makeObj, Vector3 pos, string parentName)
+    private void CreateSpeedUpEffectObject(GameObject makeObj, Vector3 pos, string parentName)
     {
         GameObject obj = Instantiate(makeObj);
         obj.transform.parent = GameObject.Find(parentName).transform;
