@@ -58,8 +58,8 @@ public class PerFectBonusMaker : MonoBehaviour {
             obj = (GameObject)Instantiate(perfectBonusNumber, new Vector3(numberWidth * i, 0, 0), Quaternion.identity);
             
             obj.transform.SetParent(transform, false);
-            NumberImage num = obj.GetComponent<NumberImage>();
-            num.NumberImageInstanceUpadte(score, GetDigitNum(length - i), obj);
+            NumberImage numberImage = obj.GetComponent<NumberImage>();
+            numberImage.NumberImageInstanceUpadte(score, GetDigitNum(length - i), obj);
         }
     }
 
@@ -68,21 +68,21 @@ public class PerFectBonusMaker : MonoBehaviour {
     /// </summary>
     int GetDigitNum(int length)
     {
-        int return_num = 1;
+        int placeValue = 1;
 
         if (length == 1)
         {
-            return_num = 1;
+            placeValue = 1;
         }
         else
         {
             for (int i = 0; i < length - 1; i++)
             {
-                return_num *= 10;
+                placeValue *= 10;
             }
         }
 
-        return return_num;
+        return placeValue;
     }
 
 }

@@ -16,19 +16,18 @@ public class ScoreAmountRender : MakeNumModule
 	{
 		// Positions digits around a center. Example: 3 digits give linePos 1, so x offsets are -d,
 		// 0 and +d; 4 digits give 1.5 because the integer division is done first.
-		int actualScoreDigit = scoreDigit;
-		int adjustedNum = actualScoreDigit;
+		int digitCount = scoreDigit;
 
 		for(int i = 0; i < scoreDigit; i++)
 		{
 			float linePos = 0;
-			if (adjustedNum % 2 == 0)
+			if (digitCount % 2 == 0)
 			{
-				linePos = adjustedNum/ 2 - 0.5f;
+				linePos = digitCount/ 2 - 0.5f;
 			}
 			else
 			{
-				linePos = adjustedNum/ 2;
+				linePos = digitCount/ 2;
 			}
 			GameObject obj = new GameObject("number" + i);
 			
@@ -40,7 +39,7 @@ public class ScoreAmountRender : MakeNumModule
 
 			// Digit 0 lands on the right because of the negated offset, so digit arrays are taken
 			// as least significant first.
-			obj.transform.localPosition = new Vector3(-displayBetweenX * (i % adjustedNum - linePos), 0);
+			obj.transform.localPosition = new Vector3(-displayBetweenX * (i % digitCount - linePos), 0);
 			
 			RectTransform rect = obj.GetComponent<RectTransform>();
 

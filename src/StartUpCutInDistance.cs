@@ -33,11 +33,11 @@ public class StartUpCutInDistance
         }
         else
         {
-            // For example [100, 300] with interval 500: after both have passed, j = 1 gives 800,
-            // then 1300.
+            // For example [100, 300] with interval 500: after both have passed, intervalCount = 1
+            // gives 800, then 1300.
             targetDistance = createCutInDistance[createCutInDistance.Length - 1];
-            int j = compareDistanceNum - (createCutInDistance.Length - 1);
-            targetDistance += (j * intervalCutin);
+            int intervalCount = compareDistanceNum - (createCutInDistance.Length - 1);
+            targetDistance += (intervalCount * intervalCutin);
             if (targetDistance < distance)
             {
                 compareDistanceNum += 1;
