@@ -52,10 +52,9 @@ public class PerFectBonusMaker : MonoBehaviour {
 
         for (int i = 0; i < length; i++)
         {
-            GameObject obj = null;
             // Digits are laid left to right 24 units apart in the parent's local space, since
             // SetParent keeps local values.
-            obj = (GameObject)Instantiate(perfectBonusNumber, new Vector3(numberWidth * i, 0, 0), Quaternion.identity);
+            GameObject obj = Instantiate(perfectBonusNumber, new Vector3(numberWidth * i, 0, 0), Quaternion.identity);
             
             obj.transform.SetParent(transform, false);
             NumberImage numberImage = obj.GetComponent<NumberImage>();

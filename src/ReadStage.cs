@@ -34,13 +34,13 @@ public class ReadStage : MonoBehaviour {
 			string[] objInfos = textLine.Split(","[0]);
 		
 			// idからどのオブジェクトなのかを抽出
-			int obj = getObj (objInfos[0]);
+			int objIndex = getObj (objInfos[0]);
 			// オブジェクトを取得
-			GameObject _obj = _objs[obj];
+			GameObject prefab = _objs[objIndex];
 			// 座標を取得
 			Vector2 position = new Vector2(int.Parse(objInfos[1]), int.Parse(objInfos[2]));
 			// オブジェクトを一個作成
-			createObj(_obj, position);
+			createObj(prefab, position);
 		}
 	}
 
@@ -49,31 +49,31 @@ public class ReadStage : MonoBehaviour {
 	/// Unknown ids fall back to index 0. _objs needs four entries for "D".
 	/// </summary>
 	int getObj(string objType){
-		int obj = 0;
+		int objIndex = 0;
 		switch (objType) {
 			case "A": 
-				obj = 0;
+				objIndex = 0;
 				break;
 			case "B":
-				obj = 1;
+				objIndex = 1;
 				break;
 			case "C":
-				obj = 2;
+				objIndex = 2;
 				break;
 			case "D": 
-				obj = 3;
+				objIndex = 3;
 				break;
 			default:
-				obj = 0;
+				objIndex = 0;
 				break;
 		}
-		return obj;
+		return objIndex;
 	}
 		
 
 	void createObj(GameObject obj, Vector2 pos){
 		// Keeps the prefab's own rotation, and z is always 0.
-		GameObject newObj = Instantiate (obj, new Vector3(pos.x, pos.y, 0), obj.transform.rotation) as GameObject;
+		Instantiate (obj, new Vector3(pos.x, pos.y, 0), obj.transform.rotation);
 	}
 
 
