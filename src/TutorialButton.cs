@@ -16,7 +16,7 @@ public class TutorialButton : MonoBehaviour
 	private PanelManager panelManager;                          //パネルを作る
 
 	/// <summary>
-	/// This constant is not read in the code shown here.
+	/// No script reads this constant.
 	/// </summary>
 	public const int DONYATUBOU_PRESENT_NUM  = 3;
 
