@@ -41,8 +41,8 @@ public class PresentAmountRender : MakeNumModule
             }
             else
             {
-                // Sprite 10 comes after the ten digit sprites and is drawn in the extra cell.
-                image.sprite = numberSprite[10];
+                // plusSpriteID comes after the ten digit sprites and is drawn in the extra cell.
+                image.sprite = numberSprite[plusSpriteID];
             }
 
             images.Add(image);
