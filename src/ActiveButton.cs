@@ -9,7 +9,7 @@ public class ActiveButton : MonoBehaviour {
 	public GameObject menuObject;
 	public GameObject closeObject;
 
-	private Animator cachedAnimator;
+	private Animator cacheAnimator;
 
 	public string OnAnimetionFlag;
 	public string OffAnimetionFlag;
@@ -29,7 +29,7 @@ public class ActiveButton : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		cachedAnimator = GetComponent<Animator> ();
+		cacheAnimator = GetComponent<Animator> ();
 	}
 
 	/// <summary>
@@ -95,7 +95,7 @@ public class ActiveButton : MonoBehaviour {
 	/// </summary>
 	public void AnimationOn(){
 		Debug.Log (OnAnimetionFlag + "をオンします");
-		cachedAnimator.SetBool( OnAnimetionFlag, true );
+		cacheAnimator.SetBool( OnAnimetionFlag, true );
 	}
 
 
@@ -106,7 +106,7 @@ public class ActiveButton : MonoBehaviour {
 		Debug.Log (OffAnimetionFlag + "をオフします");
 		// This clears OffAnimetionFlag, which may be a different Animator parameter from
 		// OnAnimetionFlag.
-		cachedAnimator.SetBool( OffAnimetionFlag, false );
+		cacheAnimator.SetBool( OffAnimetionFlag, false );
 	}
 
 	private void PlayButtonSe(){

@@ -34,14 +34,14 @@ public class CountLogo : MonoBehaviour
 			return;
 		}
 
-		Animator nextLogoAnima = nextLogo.GetComponent<Animator>();
+		Animator nextLogoAnimator = nextLogo.GetComponent<Animator>();
 
 		// The next logo is switched on before its time is reset, so every countdown step plays
 		// from its first frame.
-		nextLogoAnima.gameObject.SetActive(true);
+		nextLogoAnimator.gameObject.SetActive(true);
 
 		//Timeをリスタートする
-		nextLogoAnima.SetTime(0.0);
+		nextLogoAnimator.SetTime(0.0);
 	}
 
 	public void GameStart()
@@ -73,9 +73,9 @@ public class CountLogo : MonoBehaviour
 		// Only the COUNT_2 logo hands off straight to the "UICount1_Start" state of the next logo.
 		if (state == LOGO_STATE.COUNT_2)
 		{
-			Animator nextLogoAnima = nextLogo.GetComponent<Animator>();
+			Animator nextLogoAnimator = nextLogo.GetComponent<Animator>();
 
-			nextLogoAnima.Play("UICount1_Start");
+			nextLogoAnimator.Play("UICount1_Start");
 		}
 
 	}

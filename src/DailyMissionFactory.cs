@@ -23,9 +23,9 @@ public class DailyMissionFactory : MonoBehaviour {
 		List<DailyMissionData> missionList = new List<DailyMissionData>();
 		// 前の日（ロードした分も含む）の難易度タグを外してから抽選する
 		foreach (DailyMissionData dat in missionData) dat.difficulty = DailyMission.DIFFICULTY.DIFFICLUTY_NONE;
-		SetDificultMission (missionList, DailyMission.DIFFICULTY.DIFFICULTY_EASY);
-		SetDificultMission (missionList, DailyMission.DIFFICULTY.DIFFICULTY_NORMAL);
-		SetDificultMission (missionList, DailyMission.DIFFICULTY.DIFFICULTY_DIFFICULT);
+		SetDifficultMission (missionList, DailyMission.DIFFICULTY.DIFFICULTY_EASY);
+		SetDifficultMission (missionList, DailyMission.DIFFICULTY.DIFFICULTY_NORMAL);
+		SetDifficultMission (missionList, DailyMission.DIFFICULTY.DIFFICULTY_DIFFICULT);
 
 		SaveMissionData (missionList);
 		return missionList;
@@ -59,7 +59,7 @@ public class DailyMissionFactory : MonoBehaviour {
 	/// given to two difficulties in one draw. CreateDailyMission clears the tags first, so the pool
 	/// needs at least as many entries as the draws of one day.
 	/// </summary>
-	void SetDificultMission(List<DailyMissionData> dat, DailyMission.DIFFICULTY dif){
+	void SetDifficultMission(List<DailyMissionData> dat, DailyMission.DIFFICULTY dif){
 		int index = 0;
 		do{
 			index = UnityEngine.Random.Range(0, missionData.Length);

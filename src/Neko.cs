@@ -39,7 +39,7 @@ public class Neko : MonoBehaviour
     [SerializeField] private CATEGORY _category = CATEGORY.MAIN;
     [SerializeField] private float _delayCount = 0f;
     [SerializeField] private GameObject hitEffect;
-    private BoxCollider2D cacheBoxColider;
+    private BoxCollider2D cacheBoxCollider;
     private Rigidbody2D rigidBody;
     private NekoAnimaState animaState;
     private RunGameManager runGameManager;
@@ -200,7 +200,7 @@ public class Neko : MonoBehaviour
         NekoBasePositionUpdate();
 
         rigidBody = GetComponent<Rigidbody2D>();
-        cacheBoxColider = GetComponent<BoxCollider2D>();
+        cacheBoxCollider = GetComponent<BoxCollider2D>();
 
         animaState = GetComponent<NekoAnimaState>();
 

@@ -73,7 +73,7 @@ public class PanelManager : MonoBehaviour {
 
         PanelDataSet(tempPanel);
         ButtonUpdateToOpen();
-        BannarUpdate();
+        BannerUpdate();
     }
 
     public void MakeNoticePanel(GameObject prefab)
@@ -89,7 +89,7 @@ public class PanelManager : MonoBehaviour {
 
         PanelDataSet(tempPanel);
         ButtonUpdateToOpen();
-        BannarUpdate();
+        BannerUpdate();
     }
 
     /// <summary>
@@ -118,7 +118,7 @@ public class PanelManager : MonoBehaviour {
 
         PanelDataSet(tempPanel);
         ButtonUpdateToOpen();
-        BannarUpdate();
+        BannerUpdate();
     }
 
     /// <summary>
@@ -173,7 +173,7 @@ public class PanelManager : MonoBehaviour {
         }
         Destroy(obj);
         ButtonUpdateToClose();
-        BannarUpdate();
+        BannerUpdate();
     }
 
     /// <summary>
@@ -216,7 +216,7 @@ public class PanelManager : MonoBehaviour {
 
         Destroy(tradePanel);
         ButtonUpdateToClose();
-        BannarUpdate();
+        BannerUpdate();
     }
      public bool PanelOpenCheck()
     {
@@ -288,7 +288,7 @@ public class PanelManager : MonoBehaviour {
 
         PanelDataSet(tempPanel);
         ButtonUpdateToOpen();
-        BannarUpdate();
+        BannerUpdate();
 
         OneGetExplainPanel panel = tempPanel.GetComponent<OneGetExplainPanel>();
         panel.SetPresentData(parent);
@@ -319,7 +319,7 @@ public class PanelManager : MonoBehaviour {
     }
 
 
-    void BannarUpdate()
+    void BannerUpdate()
     {
         if (CheckShowBanner())
         {

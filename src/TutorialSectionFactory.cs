@@ -31,7 +31,7 @@ public class TutorialSectionFactory : SectionFactory {
 	/// 次のステージ決める
 	/// </summary>
 
-	private int NextSectionDicide () {
+	private int NextSectionDecide () {
 		// Section index follows the enum order, FIRST = 0 to END_JUMP_WATER = 8, so
 		// sectionNameList needs at least 9 entries.
 		int nextSectionNum = 0;
@@ -78,7 +78,7 @@ public class TutorialSectionFactory : SectionFactory {
 	protected override void MakeSection()
 	{
 		// Loads additively, so the new section scene sits beside the running tutorial scene.
-		int nextSectionNum = NextSectionDicide();
+		int nextSectionNum = NextSectionDecide();
 		Debug.Log ("ステージ" + sectionNameList[nextSectionNum] + "を読み込みます");
 		GameManager.instance.LoadSceneAddAsync(sectionNameList[nextSectionNum]);
 	}
