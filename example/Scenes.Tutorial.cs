@@ -42,10 +42,13 @@ public static partial class Scenes
 		};
 	}
 
-	/// <summary>"TutorialRun": the run's stage with the first checkpoints, the lessons' factory and UI; the manager wakes last and finds the rest.</summary>
+	/// <summary>"TutorialRun": the run's stage with the tutorial's kawaraban (under a wrapper), the first checkpoints, the lessons' factory and UI; the manager wakes last and finds the rest.</summary>
 	public static TutorialRunGameManager TutorialRun()
 	{
 		RunStage();
+		GameObject kawaraban = StandIn.Prefab("TutorialKawaraban");
+		AddTo<Kawaraban>(PrefabChild(kawaraban, "Kawaraban", typeof(Rigidbody2D), typeof(BoxCollider2D)));
+		StandIn.Set(Object.FindObjectOfType<KawarabanMaker>(), "kawaraban", new[] { kawaraban });
 		CheckPoints(GameObject.Find("StartSection"), CheckPoint.NO1_JUMP_TEXT_ACTIVE, CheckPoint.NO2_FISH_TUTORIAL_START);
 		Add<TutorialSectionFactory>(new GameObject("TutorialSectionFactory"), "sectionNameList", TutorialSectionNames);
 		var ui = new GameObject("TutorialUI", typeof(Canvas));

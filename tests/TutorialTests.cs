@@ -127,6 +127,12 @@ public class TutorialTests
 		Assert.NotNull(GameObject.Find("CoutionEffect(Clone)"));
 		Assert.Null(Object.FindObjectOfType<Kawaraban>());
 		Assert.True(StandIn.RunUntil(() => Object.FindObjectOfType<Kawaraban>() != null, 60));
+		RunTests.Contact(Object.FindObjectOfType<Kawaraban>().gameObject, "OnTriggerEnter2D", run.neko);
+		StandIn.Frame();
+		Assert.Equal(2, Neko.life);
+		Assert.Null(Object.FindObjectOfType<Kawaraban>());
+		Assert.Null(GameObject.Find("TutorialKawaraban(Clone)"));
+		Assert.Equal(TutorialRunGameManager.STATE.PLAY, run.runState);
 		Pass(CheckPoint.CLIER_ENEMY);
 		Assert.True(run.stamp.activeSelf);
 		Next(6);
